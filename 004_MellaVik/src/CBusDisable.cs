@@ -1,0 +1,23 @@
+using System.Windows;
+using System.Windows.Controls;
+using CBusLogicModel;
+using CBusLogicModel.Units;
+using CBusLogicModel.Units.CoreUnit;
+using SharpLogger;
+
+namespace MellaVik
+{
+    /// <summary>
+    /// Interaction logic for CBusDisable.xaml
+    /// </summary>
+    public partial class CBusDisable : UserControl
+    {
+        /// <summary>
+        /// Code-behind holds no logic; the channel grid is defined entirely in XAML.
+        /// </summary>
+        public CBusDisable()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,24 @@
+/**
+ * @file FadeTimesTabRecoveryDialog.cs
+ * @brief View for the Fades Recovery Dialog
+ */
+
+using System.Windows;
+using System.Windows.Controls;
+using HydraCommon.HydraUtility;
+using SharpLogger;
+
+namespace MellaVik
+{
+    public partial class FadeTimesTabRecoveryDialog : Window
+    {
+        /// <summary>
+        /// Code-behind for the Fades recovery dialog only builds its XAML-defined buttons, image
+        /// and label.
+        /// </summary>
+        public FadeTimesTabRecoveryDialog()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace CBusLogicModel
+{
+    /// <summary>
+    /// Takes no arguments and returns a bool.
+    /// </summary>
+    public delegate bool GetValueFunction();
+}

@@ -1,0 +1,540 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Interop;
+using CBusLogicModel;
+using CBusLogicModel.CBusObjects;
+using CBusLogicModel.CBusObjects.BaseObjects;
+using CBusLogicModel.Interface;
+using CBusLogicModel.Logic;
+using CBusLogicModel.Units;
+using CBusLogicModel.Units.MultiSensor;
+using GlobalCommon;
+using HydraCommon;
+using HydraWPFPlugins;
+using MultiSensorPage;
+using MultiSensorPage.ViewModel;
+using MVVMBase;
+using MVVMBase.SharedControl;
+using RemObjects.Hydra;
+using RemObjects.Hydra.CrossPlatform;
+using SharpLogger;
+using WPFCommonControls;
+
+namespace HydraWPFPlugins;
+
+[NeedsManagedWrapper(typeof (WrappersSensor))]
+[VisualPlugin]
+[Plugin]
+public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl, IUserInterface
+{
+	public const int WM_NCLBUTTONDOWN = 161;
+
+	public const int HT_CAPTION = 2;
+
+	/// <summary>
+	/// This is a count of load attempts, not of retries after the first. It is public, static and
+	/// writable, so changing it affects every instance.
+	/// </summary>
+	public static int MAX_RETRY_PPLOAD = 2;
+
+	public static readonly DependencyProperty ScenarioSummaryProperty = DependencyProperty.Register("ScenarioSummary", typeof(string), typeof(SENVisualPlugin), new PropertyMetadata(null));
+
+	public MultiSensorVM SenPillVm
+	{
+		get;
+		set;
+	}
+
+	public string ScenarioSummary
+	{
+		get
+		{
+			return (string)GetValue(ScenarioSummaryProperty);
+		}
+		set
+		{
+			SetValue(ScenarioSummaryProperty, value);
+		}
+	}
+
+	[DllImport("user32.dll")]
+	public static extern int SendMessage(IntPtr hWnd, int Msg, int wParam, int lParam);
+
+	[DllImport("user32.dll")]
+	public static extern bool ReleaseCapture();
+
+	public SENVisualPlugin()
+	{
+		InitializeComponent();
+	}
+
+	public override bool OnCreateUnitDialog(string projectName, string networkAddress, string unitAddress, bool databaseUnit, string connectionAddress, string portNumber, string unitCaption, int hwnd, bool isReadOnly, string parameters)
+	{
+		// If the base setup fails, no network or unit objects are created.
+		if (!base.OnCreateUnitDialog(projectName, networkAddress, unitAddress, databaseUnit, connectionAddress, portNumber, unitCaption, hwnd, isReadOnly, parameters))
+		{
+			return false;
+		}
+		// With no network for this project and address the dialog is not built and false is
+		// returned.
+		CBusNetwork val = CBusNetworkGlobalManager.GetNetwork(projectName, networkAddress, true) as CBusNetwork;
+		if (val == null)
+		{
+			return false;
+		}
+		MultiSensorUnit val2 = new MultiSensorUnit(projectName, networkAddress, unitAddress, string.Empty, databaseUnit, val, unitCaption);
+		string parameterFromCGate = ((CBusBaseModel)val2).GetParameterFromCGate("Type", false);
+		// DoPSync runs only when the network is open, because && short-circuits. Saving to the
+		// network also needs the unit's Type to read as exactly "SENPILL" or "SENPIRIB".
+		_saveToNetworkEnabled = val.IsNetworkOpen && ((CBusBaseModel)val2).DoPSync();
+		_saveToNetworkEnabled = _saveToNetworkEnabled && (parameterFromCGate == "SENPILL" || parameterFromCGate == "SENPIRIB");
+		ProjectName = projectName;
+		NetworkAddrStr = networkAddress;
+		_unitController = new CBusBaseUnitController(this, val2, val)
+		{
+			DelphiWindHandler = _parentHwnd,
+			DelphiInterface = ((IVisualControl)this).Host
+		};
+		_unitController.LoadUnit(databaseUnit);
+		MultiSensorVM multiSensorVM = new MultiSensorVM();
+		multiSensorVM.DelphiHost = ((IVisualControl)this).Host as ICBusNetworkGlobalDelphiFunctions;
+		multiSensorVM.UnitController = _unitController;
+		((MVVMBase.ViewModelBase)multiSensorVM).Unit = val2;
+		// A unit opened from the database is treated as not being a network unit.
+		multiSensorVM.IsNetworkUnit = !databaseUnit;
+		multiSensorVM.EnableSaveToNetwork = _saveToNetworkEnabled;
+		((MVVMBase.ViewModelBase)multiSensorVM.ScenarioVm).Unit = val2;
+		((MVVMBase.ViewModelBase)multiSensorVM.OccupancyDetectionVm).Unit = val2;
+		((MVVMBase.ViewModelBase)multiSensorVM.BankSwitchingVm).Unit = val2;
+		multiSensorVM.NotReadOnly = !isReadOnly;
+		multiSensorVM.UnitTypeDelphi = parameters;
+		SenPillVm = multiSensorVM;
+		SenPillVm.UnitTitle = unitCaption;
+		((MVVMBase.ViewModelBase)SenPillVm.OccupancyDetectionVm.LightLevelTargetVm).Unit = val2;
+		((MVVMBase.ViewModelBase)SenPillVm.OccupancyDetectionVm.PotA).Unit = val2;
+		((MVVMBase.ViewModelBase)SenPillVm.OccupancyDetectionVm.PotB).Unit = val2;
+		// Occupancy messages go through ShowMessage, so they appear as host message boxes owned by
+		// the parent window.
+		SenPillVm.OccupancyDetectionVm.ShowMsg = ShowMessage;
+		SenPillVm.OccupancyDetectionVm.UnitTypeDelphi = parameters;
+		SenPillVm.OccupancyDetectionVm.UnitController = SenPillVm.UnitController;
+		((FrameworkElement)this).DataContext = SenPillVm;
+		// Loads the unit's settings in at most MAX_RETRY_PPLOAD attempts. With the value 2 there
+		// is a first try, one 1000 ms sleep on the calling thread, then a second try. A value of 0
+		// or 1 gives up after the first failure, because the test is i >= MAX_RETRY_PPLOAD.
+		for (int i = 1; ; i++)
+		{
+			try
+			{
+				SenPillVm.ScenarioVm.ReadModel();
+				// Night-move is forced as the scenario after the scenario model is read and before
+				// the occupancy model is read, so the occupancy read always sees that scenario.
+				SenPillVm.ScenarioVm.IsNightMove = true;
+				SenPillVm.OccupancyDetectionVm.ReadModel();
+				break;
+			}
+			catch (Exception)
+			{
+				if (i >= MAX_RETRY_PPLOAD)
+				{
+					ICBusNetworkGlobalDelphiFunctions val3 = _unitController.DelphiInterface as ICBusNetworkGlobalDelphiFunctions;
+					if (val3 != null)
+					{
+						val3.DelphiShowMessageBox("Failed to load data. Please close and try again", "Error", 1, 1, _parentHwnd);
+					}
+					CloseForm();
+					break;
+				}
+				Thread.Sleep(1000);
+			}
+		}
+		// Attached only after the load loop, so scenario changes made while loading never reach
+		// ScenarioOptChanged.
+		SenPillVm.ScenarioVm.ScenarioSelectedHandle += ScenarioOptChanged;
+		((CBusBaseObject)val).PropertyChanged += NetworkOnPropertyChanged;
+		_showChangeSaveOpt = Visibility.Hidden;
+		_showEntireSaveOpt = Visibility.Hidden;
+		((UIElement)MultiSenWizard).Focus();
+		return true;
+	}
+
+	/// <summary>
+	/// Every listed attribute must equal its accepted text exactly, and the match is case- and
+	/// format-sensitive, so "0x00" does not match "0x0". After the first mismatch the remaining
+	/// lookups are skipped by &amp;&amp;. The result is the same whether or not the warning is
+	/// shown.
+	/// </summary>
+	public override bool AbleOpenInCSharpWizard(bool showWarning)
+	{
+		List<PPAttribute> pPAttributes = ((CBusBaseModel)_unitController.Unit).PPAttributes;
+		bool flag = true;
+		// Three LightLevel patterns are accepted. They differ only in the last two bytes.
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightIndex") == "0x0";
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevel") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0 0xff 0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevel") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0 0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevel") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0 0xff 0x0");
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "DebounceTime") == "0xd";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "LongPressTime") == "0x19";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PIRDark") == "0x4";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "IRBank") == "0x0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "DisableIR") == "1";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "IRBankKeyOffset") == "0x0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "EEPROMLevelStore") == "0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "LearnMode") == "0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "LearnAnyApp") == "0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "LearnedFlag") == "1";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "EEPROMChecksumAlarm") == "0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "RampRate") == "0x1 0x3";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "StatusReportInterval") == "0x3";
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "CorridorLinkOfficeBlock") == "0x1" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "CorridorLinkOfficeBlock") == "0x0");
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "CorridorLinkBlock") == "0x0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "CorridorLinkActive") == "0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "IndicatorControl") == "0x0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "BroadcastActive") == "0x0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "TimerExpiryCommand") == "0xf 0xf 0xf 0xf 0xf 0xf 0xf 0xf";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "BlockGroupLogic") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "BlockBankSwitchActive") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SingleJoinEnablerGroup") == "0xff";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "DualJoinEnablerGroup") == "0xff";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "CorridorLinkEnablerGroup") == "0xff";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SingleJoinEnablerControlGroup") == "0xff";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "DualJoinEnablerControlGroup") == "0xff";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "ControlAppGroupAddress") == "0xff";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SceneKeySelector") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PECFunctionIRKey") == "0x0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PECFunctionIRActive") == "0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PIRFunctionIRKey") == "0x0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PIRFunctionIRActive") == "0";
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "PECLevelStore") == "1" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "PECLevelStore") == "0");
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PIRLevelStore") == "1";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PotentiometerBBankSwitchEnable") == "0x0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelStore1") == "0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelStore2") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SceneTablePointer") == "0xa2 0xb6 0xca 0xde 0xff 0xff 0xff 0xff";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PatchEnable") == "0xff 0xff";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SceneTable") == "0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff";
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "CUSTYPE") == "0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "CUSTYPE") == "0xaa 0xff 0xff 0xff 0xff 0xff 0xff 0xff");
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "DisableIRNEC") == "1";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SceneToggleSelector") == "0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "KeyDisableInverted") == "0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SceneCycleSelector") == "0";
+		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SecondApplicationBlocks") == "0x0";
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "RetardationIndex") == "0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "RetardationIndex") == "0x0");
+		// From here on, an empty value is accepted next to the listed values.
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "PowerUpTargetGroupLevel") == "0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "PowerUpTargetGroupLevel") == "");
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "PowerUpMarginGroupLevel") == "0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "PowerUpMarginGroupLevel") == "");
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "PowerUpBankSwitchGroupLevel") == "0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "PowerUpBankSwitchGroupLevel") == "");
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelTargetGroup") == "0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelTargetGroup") == "");
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelMarginGroup") == "0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelMarginGroup") == "");
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchThresholdGroup") == "0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchThresholdGroup") == "");
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelTargetGroupLevelStore") == "0" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelTargetGroupLevelStore") == "1" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelTargetGroupLevelStore") == "");
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelMarginGroupLevelStore") == "0" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelMarginGroupLevelStore") == "1" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelMarginGroupLevelStore") == "");
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchGroupLevelStore") == "0" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchGroupLevelStore") == "1" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchGroupLevelStore") == "");
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchThresholdBehaviour") == "0x0" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchThresholdBehaviour") == "0x1" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchThresholdBehaviour") == "");
+		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchGroupUsed") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchGroupUsed") == "");
+		// The warning is shown only when asked for and when the host offers message boxes. The
+		// caller still gets false either way.
+		if (!flag)
+		{
+			if (showWarning)
+			{
+				ICBusNetworkGlobalDelphiFunctions val = _unitController.DelphiInterface as ICBusNetworkGlobalDelphiFunctions;
+				if (val != null)
+				{
+					val.DelphiShowMessageBox("You cannot switch to the Rapid Commissioning Tool from the Classic view until returning the unsupported parameters to their original values. Alternatively, you can reset the unit configuration by clicking the Reset Unit button and Apply. Using the Reset Unit button, resets the unit to its default configuration.", "Warning", 1, 8, _parentHwnd);
+				}
+			}
+		}
+		return flag;
+	}
+
+	/// <summary>
+	/// The host title bar is hidden because this view supplies its own drag row and close label.
+	/// </summary>
+	public override bool HideDelphiTitleBar()
+	{
+		return true;
+	}
+
+	/// <summary>
+	/// The occupancy model is re-read only when a scenario becomes selected, not when one is
+	/// cleared.
+	/// </summary>
+	private void ScenarioOptChanged(object s, PropertyChangedEventArgsWithValue<bool> e)
+	{
+		if (e.NewValue)
+		{
+			SenPillVm.OccupancyDetectionVm.ReadModel();
+		}
+	}
+
+	/// <summary>
+	/// Any property change on the network refreshes all four combo sources, whatever the property
+	/// name.
+	/// </summary>
+	private void NetworkOnPropertyChanged(object s, PropertyChangedEventArgs e)
+	{
+		((CBusComboVM<CBusApplication>)(object)SenPillVm.OccupancyDetectionVm.VirtualKeyApp).RefreshDataSource(true);
+		((CBusComboVM<CBusGroup>)(object)SenPillVm.OccupancyDetectionVm.VirtualKeyGroup).RefreshDataSource(true);
+		((CBusComboVM<CBusGroup>)(object)SenPillVm.OccupancyDetectionVm.Override.OverrideGroup).RefreshDataSource(true);
+		((CBusComboVM<CBusGroup>)(object)SenPillVm.OccupancyDetectionVm.LightLevelHarvestVm.EnableGroup).RefreshDataSource(true);
+	}
+
+	/// <summary>
+	/// The owner is set to the host's native window so the confirmation stays in front of it.
+	/// Nothing closes unless the user confirms.
+	/// </summary>
+	private void MultiSensorWizard_OnCancel(object sender, RoutedEventArgs e)
+	{
+		WPFCommonControls.MessageBox messageBox = new WPFCommonControls.MessageBox();
+		new WindowInteropHelper((Window)(object)messageBox)
+		{
+			Owner = _parentHwnd
+		};
+		messageBox.ShowDialog("Are you sure you want to close the Rapid Commissioning Tool? (You will lose any unsaved changes for this unit)", "Confirm");
+		if (messageBox.Continue)
+		{
+			CloseForm();
+		}
+	}
+
+	/// <summary>
+	/// The hard casts throw InvalidCastException if the host lacks
+	/// ICBusNetworkGlobalDelphiFunctions.
+	/// </summary>
+	public void SetUseHydraWPFGUI(bool b)
+	{
+		((ICBusNetworkGlobalDelphiFunctions)((IVisualControl)this).Host).SetDelphiUseHydraWPFGUIForSENPILL(b);
+	}
+
+	public bool CheckUseHydraWPFGUI()
+	{
+		return ((ICBusNetworkGlobalDelphiFunctions)((IVisualControl)this).Host).CheckDelphiUseeHydraWPFGUIForSENPILL();
+	}
+
+	/// <summary>
+	/// Same confirmation as Cancel. Switching does not save pending edits.
+	/// </summary>
+	public void SwitchToClassicView(object sender, RoutedEventArgs e)
+	{
+		WPFCommonControls.MessageBox messageBox = new WPFCommonControls.MessageBox();
+		new WindowInteropHelper((Window)(object)messageBox)
+		{
+			Owner = _parentHwnd
+		};
+		messageBox.ShowDialog("Are you sure you want to close the Rapid Commissioning Tool? (You will lose any unsaved changes for this unit)", "Confirm");
+		if (messageBox.Continue)
+		{
+			ToClassicView();
+		}
+	}
+
+	/// <summary>
+	/// Apply saves but keeps the wizard open and ignores whether the save succeeded.
+	/// </summary>
+	private void OnApplyOpenUnit(object sender, RoutedEventArgs e)
+	{
+		if (Validate())
+		{
+			_unitController.SaveUnit();
+		}
+	}
+
+	/// <summary>
+	/// A failed check blocks the save unless its error code is 20093. That code alone lets the user
+	/// see the message and choose to continue. Other failures return false without showing anything
+	/// here.
+	/// </summary>
+	private bool Validate()
+	{
+		int errCode;
+		string msg;
+		if (!((MVVMBase.ViewModelBase)SenPillVm.OccupancyDetectionVm).Validate(out errCode, out msg))
+		{
+			if (errCode != 20093)
+			{
+				return false;
+			}
+			SenpillDialog senpillDialog = new SenpillDialog(msg, "Unrecommended Configuration", System.Drawing.SystemIcons.Warning);
+			new WindowInteropHelper((Window)(object)senpillDialog).Owner = _parentHwnd;
+			((Window)senpillDialog).ShowDialog();
+			if (!senpillDialog.Continue)
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// The form closes only when SaveUnit reports success, so a failed save leaves the wizard open
+	/// with its edits.
+	/// </summary>
+	private void OnSaveCloseUnit(object sender, RoutedEventArgs e)
+	{
+		if (!Validate())
+		{
+			return;
+		}
+		bool flag = _unitController.SaveUnit();
+		if (flag)
+		{
+			CloseForm();
+		}
+	}
+
+	/// <summary>
+	/// If the host does not implement IVisualCSharpToDelphi, nothing happens.
+	/// </summary>
+	private void ToClassicView()
+	{
+		if (((object)((IVisualControl)this).Host as IVisualCSharpToDelphi) != null)
+		{
+			Log.Info("Change to Classic View.");
+			((IVisualCSharpToDelphi)((IVisualControl)this).Host).ChangeToClassicView();
+		}
+	}
+
+	/// <summary>
+	/// Order: the list is reset first, then scenario settings are written, then exactly one of
+	/// bank-switching or occupancy settings, chosen by IsBankSwitch. The other set is not written.
+	/// </summary>
+	public override void FlushData()
+	{
+		SenPillVm.ResetPPList();
+		SenPillVm.ScenarioVm.WriteModel();
+		if (SenPillVm.ScenarioVm.IsBankSwitch)
+		{
+			SenPillVm.BankSwitchingVm.WriteModel();
+		}
+		else
+		{
+			SenPillVm.OccupancyDetectionVm.WriteModel();
+		}
+	}
+
+	/// <summary>
+	/// MessageBoxImage.Information, Error and Warning share values with Asterisk, Hand and
+	/// Exclamation, so they map the same way. None and any other value fall back to Information.
+	/// Without the host interface the message is dropped.
+	/// </summary>
+	public void ShowMessage(string tittle, string message, MessageBoxImage img)
+	{
+		ICBusNetworkGlobalDelphiFunctions val = _unitController.DelphiInterface as ICBusNetworkGlobalDelphiFunctions;
+		MsgBoxImgType imgType;
+		if (img == MessageBoxImage.Asterisk)
+		{
+			imgType = MsgBoxImgType.Information;
+		}
+		else if (img == MessageBoxImage.Hand)
+		{
+			imgType = MsgBoxImgType.Error;
+		}
+		else if (img == MessageBoxImage.Question)
+		{
+			imgType = MsgBoxImgType.Question;
+		}
+		else if (img == MessageBoxImage.Exclamation)
+		{
+			imgType = MsgBoxImgType.Warning;
+		}
+		else
+		{
+			imgType = MsgBoxImgType.Information;
+		}
+		if (val != null)
+		{
+			val.DelphiShowMessageBox(message, tittle, 1, (int)imgType, _parentHwnd);
+		}
+	}
+
+	/// <summary>
+	/// Releasing mouse capture and sending WM_NCLBUTTONDOWN with HT_CAPTION to the parent handle
+	/// makes the system treat the press as a caption drag, so the host window moves with the mouse.
+	/// </summary>
+	private void TittleBarMouseDown(object sender, MouseButtonEventArgs e)
+	{
+		ReleaseCapture();
+		SendMessage(_parentHwnd, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
+	}
+
+	private void Label_MouseDown(object sender, MouseButtonEventArgs e)
+	{
+		CloseForm();
+	}
+
+	/// <summary>
+	/// The help topic depends on unit type, then page, then scenario. Page1 is checked first and
+	/// the first true scenario flag wins. For another unit type, or no flag set, num stays 0 and
+	/// the host is still asked to show help.
+	/// </summary>
+	private void Wizard_OnHelp(object sender, RoutedEventArgs e)
+	{
+		if (SenPillVm == null || SenPillVm.ScenarioVm == null)
+		{
+			return;
+		}
+		int num = 0;
+		MultiSensorVM multiSensorVM = ((FrameworkElement)this).DataContext as MultiSensorVM;
+		if (multiSensorVM == null)
+		{
+			return;
+		}
+		if (multiSensorVM.UnitTypeDelphi == "SENPILL")
+		{
+			if (((object)MultiSenWizard.CurrentPage).Equals((object)Page1))
+			{
+				num = 22397;
+			}
+			else if (SenPillVm.ScenarioVm.IsNightMove)
+			{
+				num = 22404;
+			}
+			else if (SenPillVm.ScenarioVm.IsDayNightMove)
+			{
+				num = 22403;
+			}
+			else if (SenPillVm.ScenarioVm.IsAbsenceDetect)
+			{
+				num = 22402;
+			}
+		}
+		else if (multiSensorVM.UnitTypeDelphi == "SENPIRIB")
+		{
+			if (((object)MultiSenWizard.CurrentPage).Equals((object)Page1))
+			{
+				num = 22747;
+			}
+			else if (SenPillVm.ScenarioVm.IsNightMove)
+			{
+				num = 22749;
+			}
+			else if (SenPillVm.ScenarioVm.IsDayNightMove)
+			{
+				num = 22748;
+			}
+			else if (SenPillVm.ScenarioVm.IsAbsenceDetect)
+			{
+				num = 22750;
+			}
+		}
+		((ICBusNetworkGlobalDelphiFunctions)((IVisualControl)this).Host).ShowDelphiHelp(num);
+	}
+
+	/// <summary>
+	/// Only F1 opens help. Null arguments are passed because Wizard_OnHelp does not read them.
+	/// </summary>
+	private void MultiSenWizard_OnKeyDown(object sender, KeyEventArgs e)
+	{
+		if (e.Key != Key.F1)
+		{
+			return;
+		}
+		Wizard_OnHelp(null, null);
+	}
+}

@@ -1,0 +1,65 @@
+using System;
+using RemObjects.Hydra.WPF;
+using RemObjects.Hydra.WPF.Internal;
+using System.Runtime.InteropServices;
+
+namespace HydraWPFPlugins
+{
+    /// <summary>
+    /// This Guid is the class identity seen from the native side, so it must stay unique among the
+    /// wrappers and must not change.
+    /// </summary>
+    [GuidAttribute("AC1B3C3B-2B15-418B-8872-796ECC14DF36")]
+    public class WrappersExample : VisualPluginWrapper, IVisualControl
+    {
+        /// <summary>
+        /// Like WrappersArcDim, this wrapper needs an ArcDimVisualPlugin; any other plugin type
+        /// makes this null and every call below throw.
+        /// </summary>
+        private ArcDimVisualPlugin PluginInstance
+        {
+            get { return base.PluginInstance as ArcDimVisualPlugin; }
+        }
+
+        public bool OnCreateUnitDialog(string projectName, string networkAddress, string unitAddress, bool databaseUnit, string connectionAddress, string portNumber, string unitCaption, int hwnd, bool isReadOnly, string parameters)
+        {
+            IntPtr hwndDialog = (IntPtr)hwnd;
+            return PluginInstance.OnCreateUnitDialog(projectName, networkAddress, unitAddress, databaseUnit, connectionAddress, portNumber, unitCaption, hwnd, isReadOnly, parameters);
+        }
+
+        public bool AbleOpenInCSharpWizard(bool showWarning)
+        {
+            return PluginInstance.AbleOpenInCSharpWizard(showWarning);
+        }
+
+        public bool HideDelphiTitleBar()
+        {
+            return PluginInstance.HideDelphiTitleBar();
+        }
+
+        public bool OnCloseUnitDialog()
+        {
+            return PluginInstance.OnCloseUnitDialog();
+        }
+      
+        public void SetOkBtnEnable(bool enable)
+        {
+            PluginInstance.SetOkBtnEnable(enable);
+        }
+
+        public void SetApplyBtnEnable(bool enable)
+        {
+            PluginInstance.SetApplyBtnEnable(enable);
+        }
+
+        public void SetResetBtnEnable(bool enable)
+        {
+            PluginInstance.SetResetBtnEnable(enable);
+        }
+
+        public void SetTemplateBtnEnable(bool enable)
+        {
+            PluginInstance.SetTemplateBtnEnable(enable);
+        }
+    }
+}
