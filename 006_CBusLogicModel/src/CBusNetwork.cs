@@ -191,6 +191,17 @@ namespace CBusLogicModel
             }
         }
 
+        public void ShowMainHelp()
+        {
+            ShowHelpForContextId("");
+        }
+
+        /// <summary>The network keeps no units: none is found by OID.</summary>
+        public Units.CBusBaseUnit GetCBusUnit(string strOID)
+        {
+            return null;
+        }
+
         #region Properties
 
         [IgnorePropertyForXML]

@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.Linq;
 using CBusLogicModel.CustomAttributes;
-using CBusLogicModel.Devices.MWP3_1451;
-using CBusLogicModel.HelperClasses;
 using CBusLogicModel.Units;
 using CBusLogicModel.Units.EDLT;
 

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CBUSInterfacesLib.Logic;
-using CBUS_app.XmlConfig.ProjectReader;
-using CBusLogicModel.XmlConfig.ProjectReader;
 using SharpLogger;
-using CSharpCGateCommunicator;
 
 namespace CBusLogicModel.Logic
 {

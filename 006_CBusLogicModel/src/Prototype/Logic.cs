@@ -1,4 +1,3 @@
-using CBusLogicModel.CBusObjects.AttributeObjects;
 
 namespace CBusLogicModel.Prototype
 {

@@ -100,26 +100,6 @@ namespace CBusLogicModel.Units
         [NWLoad]
         public string UnitBlock { get; set; }
 
-        /// <summary>
-        /// Only these three properties also carry DBLoad and DBSave. SaveUnit passes all three when
-        /// it adds the unit to the database.
-        /// </summary>
-        [NWLoad]
-        [Alias("Version")]
-        [DBSave]
-        [DBLoad]
-        public string FirmwareVersion { get; set; }
-
-        [DBLoad]
-        [NWLoad]
-        [Alias("Type")]
-        [DBSave]
-        public string UnitType { get; set; }
-
-        [DBLoad]
-        [DBSave]
-        [NWLoad]
-        public string SerialNumber { get; set; }
         #endregion
     }
 }

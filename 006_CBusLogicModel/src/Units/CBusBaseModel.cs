@@ -111,6 +111,7 @@ namespace CBusLogicModel.Units
 		[DBLoad]
 		[NWLoad]		
 		[Alias("Type")]
+		[DBSave]
 		public string UnitType { get; set; }
 		
 		[DBLoad]
@@ -195,6 +196,7 @@ namespace CBusLogicModel.Units
 		[DBLoad]
 		[Alias("Version")]
 		[NWLoad]
+		[DBSave]
 		public string FirmwareVersion { get; set; }
 
 		[NWLoad]

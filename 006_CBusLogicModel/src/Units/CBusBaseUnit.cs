@@ -6,12 +6,9 @@ using System.Xml;
 using System.ComponentModel;
 using System.Xml.Linq;
 using CBusLogicModel.CBusObjects;
-using CustomControls;
 
 using CBusLogicModel.ProgramableProperties;
 using CBusLogicModel.Utilities;
-using CBusLogicModel.XML;
-using CGateCommunicatorFactory;
 using System.Windows.Forms;
 
 using CBusLogicModel.Units.EDLT.Utilities;
@@ -379,6 +376,8 @@ namespace CBusLogicModel.Units
         }
 
         public virtual void CheckIfGroupsExist() { GetKeyFunctionGroups(); }
+        /// <summary>The groups the unit's key functions use; a unit type with key functions overrides this.</summary>
+        public virtual List<CBusGroup> GetKeyFunctionGroups() { return new List<CBusGroup>(); }
         public void PopulatePrimarySecondaryApplication()
         {
             // Change events are paused during the rebuild so bound controls see one refresh, not
@@ -503,7 +502,7 @@ namespace CBusLogicModel.Units
                 string fullPath = "//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress;
                 // The unit spec is also loaded when CRC checking is wanted, because SaveUnit needs
                 // it to recompute CRC bytes and look up tags and defaults.
-                success = CGateCommunicatorFactory.CGateCommunicatorFactory.LoadDBUnit(fullPath, out dbGetedParas, out nwGetedParas, WantToLoadUnitSpec()||WantToUseCRCCheckInNetworkLoading(), out UnitSpec, UnitSpecFileName());
+                success = CGateCommunicatorFactory.LoadDBUnit(fullPath, out dbGetedParas, out nwGetedParas, WantToLoadUnitSpec()||WantToUseCRCCheckInNetworkLoading(), out UnitSpec, UnitSpecFileName());
 
                 if (success)
                 {
@@ -520,7 +519,7 @@ namespace CBusLogicModel.Units
                 if (WantToUseCRCCheckInNetworkLoading() && HasSameDbUnit(true))
                 {
                     Dictionary<string, string> dbParas;
-                    if (CGateCommunicatorFactory.CGateCommunicatorFactory.LoadDBUnit("//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress, out dbParas, out nwParas, true, out oldUnitSpec, UnitSpecFileName()))
+                    if (CGateCommunicatorFactory.LoadDBUnit("//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress, out dbParas, out nwParas, true, out oldUnitSpec, UnitSpecFileName()))
                     {
                         _readyToUseCRCCheckBytes = true;
                     }
@@ -531,7 +530,7 @@ namespace CBusLogicModel.Units
                 // The CRC skip path is enabled only when a database copy with matching address,
                 // type and serial number loaded, so stale CRC bytes from a different physical unit
                 // are never trusted.
-                success = CGateCommunicatorFactory.CGateCommunicatorFactory.LoadNWUnit("//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress, out dbGetedParas, out nwGetedParas, out temp, WantToLoadUnitSpec(), out UnitSpec, UnitSpecFileName(), _readyToUseCRCCheckBytes, oldUnitSpec, GetMappingCRCByteToParameterTag(), nwParas, WantToUseCRCCheckInNetworkLoading(), SetProgressCallback);
+                success = CGateCommunicatorFactory.LoadNWUnit("//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress, out dbGetedParas, out nwGetedParas, out temp, WantToLoadUnitSpec(), out UnitSpec, UnitSpecFileName(), _readyToUseCRCCheckBytes, oldUnitSpec, GetMappingCRCByteToParameterTag(), nwParas, WantToUseCRCCheckInNetworkLoading(), SetProgressCallback);
 
                 // Called with false, so catalog number, tag name and description are taken from
                 // the database even when the serial number differs, as long as address and type
@@ -574,7 +573,7 @@ namespace CBusLogicModel.Units
         {
             string dbPath = _strNetworkAddress + "/p/" + _strUnitAddress;
 
-            string catalogNumber = CGateCommunicatorFactory.CGateCommunicatorFactory.DBGet(dbPath, "CatalogNumber");
+            string catalogNumber = CGateCommunicatorFactory.DBGet(dbPath, "CatalogNumber");
             if (!string.IsNullOrEmpty(catalogNumber))
             {
                 if (getParas.ContainsKey("CatalogNumber"))
@@ -587,13 +586,13 @@ namespace CBusLogicModel.Units
                 }
             }
 
-            string tagName = CGateCommunicatorFactory.CGateCommunicatorFactory.DBGet(dbPath, "TagName");
+            string tagName = CGateCommunicatorFactory.DBGet(dbPath, "TagName");
             if (!string.IsNullOrEmpty(tagName))
             {
                 TagName = tagName;
             }
 
-            string description = CGateCommunicatorFactory.CGateCommunicatorFactory.DBGet(dbPath, "Description");
+            string description = CGateCommunicatorFactory.DBGet(dbPath, "Description");
             if (!string.IsNullOrEmpty(description))
             {
                 Description = description;
@@ -625,7 +624,7 @@ namespace CBusLogicModel.Units
                         Dictionary<string, string> paraReadFromNetwork;
                         // The CRC bytes currently stored on the device are read back, so a region
                         // is skipped only if the device already holds the same CRC as this unit.
-                        if (CGateCommunicatorFactory.CGateCommunicatorFactory.LoadCRCParametersFromNWUnit("//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress, out paraReadFromNetwork, UnitSpec))
+                        if (CGateCommunicatorFactory.LoadCRCParametersFromNWUnit("//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress, out paraReadFromNetwork, UnitSpec))
                         {
                             //populate okToSkipTags
                             foreach (KeyValuePair<string, string> tagNameCRCByte in GetMappingCRCByteToParameterTag())
@@ -756,7 +755,7 @@ namespace CBusLogicModel.Units
                 if (!saveForGlobalProgramming)
                 {
                     dbParaNeedSave = GetProperties(typeof(DBSaveAttribute));
-                    success = CGateCommunicatorFactory.CGateCommunicatorFactory.SaveDBUnit("//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress, dbParaNeedSave, ppToSaveToDb);
+                    success = CGateCommunicatorFactory.SaveDBUnit("//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress, dbParaNeedSave, ppToSaveToDb);
                 }
                 else
                 {
@@ -787,7 +786,7 @@ namespace CBusLogicModel.Units
                         // GlobalParameterCRC is zeroed whenever global parameters are written; Add
                         // throws if that key is already among the allowed PP names.
                         ppToSaveToDb.Add("GlobalParameterCRC", "0x0 0x0");
-                        success = CGateCommunicatorFactory.CGateCommunicatorFactory.SaveDBUnit("//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress, dbParaNeedSave, ppToSaveToDb);
+                        success = CGateCommunicatorFactory.SaveDBUnit("//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress, dbParaNeedSave, ppToSaveToDb);
                     }
                 }
             }
@@ -822,12 +821,12 @@ namespace CBusLogicModel.Units
 
 
 
-                success = success && CGateCommunicatorFactory.CGateCommunicatorFactory.SaveNWUnit("//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress, ppToSaveToNetwork, SetProgressCallback);
+                success = success && CGateCommunicatorFactory.SaveNWUnit("//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress, ppToSaveToNetwork, SetProgressCallback);
                 // The CRC batch is sent only if the data batch succeeded, so a failed data write
                 // never leaves a fresh CRC over old data.
                 if (success)
                 {
-                    success = success && CGateCommunicatorFactory.CGateCommunicatorFactory.SaveNWUnit("//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress, ppToSaveToNetworkLast, SetProgressCallback);
+                    success = success && CGateCommunicatorFactory.SaveNWUnit("//" + StrProjectName + "/" + _strNetworkAddress + "/" + _strUnitAddress, ppToSaveToNetworkLast, SetProgressCallback);
                 }
             }
 
@@ -919,7 +918,7 @@ namespace CBusLogicModel.Units
 
         public bool ResetToFactory()
         {
-            return CGateCommunicatorFactory.CGateCommunicatorFactory.Do("//" + StrProjectName + "/" + _strNetworkAddress + "/p/" + _strUnitAddress, "factorydefault");
+            return CGateCommunicatorFactory.Do("//" + StrProjectName + "/" + _strNetworkAddress + "/p/" + _strUnitAddress, "factorydefault");
         }
         public bool ResetToDefaults()
         {
@@ -986,7 +985,7 @@ namespace CBusLogicModel.Units
 
         public bool ClearEdltLabel()
         {
-            return CGateCommunicatorFactory.CGateCommunicatorFactory.ClearEdltLabel(_strNetworkAddress + "/p/" + _strUnitAddress);
+            return CGateCommunicatorFactory.ClearEdltLabel(_strNetworkAddress + "/p/" + _strUnitAddress);
         }
 
         private void EnsureBitfieldValuesAreSaved(Dictionary<string, string> savingPpList)
@@ -1140,21 +1139,21 @@ namespace CBusLogicModel.Units
         {
             if (!DatabaseUnit)
             {
-                string unitAddress = CGateCommunicatorFactory.CGateCommunicatorFactory.DBGet(_strNetworkAddress + "/p/" + _strUnitAddress, "Address");
+                string unitAddress = CGateCommunicatorFactory.DBGet(_strNetworkAddress + "/p/" + _strUnitAddress, "Address");
 
                 if (unitAddress.Equals(_strUnitAddress))
                 {
                     //let's check type
-                    string type1 = CGateCommunicatorFactory.CGateCommunicatorFactory.DBGet(_strNetworkAddress + "/p/" + _strUnitAddress, "UnitType");
-                    string type2 = CGateCommunicatorFactory.CGateCommunicatorFactory.Get(_strNetworkAddress + "/p/" + _strUnitAddress, "Type");
+                    string type1 = CGateCommunicatorFactory.DBGet(_strNetworkAddress + "/p/" + _strUnitAddress, "UnitType");
+                    string type2 = CGateCommunicatorFactory.Get(_strNetworkAddress + "/p/" + _strUnitAddress, "Type");
                     if (type1.Equals(type2))
                     {
                         //Has the same address and the same type
                         if (compareSerialNumber)
                         {
                             //need to check serial number as well before return true
-                            string serialNumber1 = CGateCommunicatorFactory.CGateCommunicatorFactory.DBGet(_strNetworkAddress + "/p/" + _strUnitAddress, "SerialNumber");
-                            string serialNumber2 = CGateCommunicatorFactory.CGateCommunicatorFactory.Get(_strNetworkAddress + "/p/" + _strUnitAddress, "SerialNumber");
+                            string serialNumber1 = CGateCommunicatorFactory.DBGet(_strNetworkAddress + "/p/" + _strUnitAddress, "SerialNumber");
+                            string serialNumber2 = CGateCommunicatorFactory.Get(_strNetworkAddress + "/p/" + _strUnitAddress, "SerialNumber");
 
                             // Both serials are formatted the same way before comparison, so
                             // different stored formats of the same number still match.
@@ -1187,21 +1186,21 @@ namespace CBusLogicModel.Units
             {
                 string path = _strNetworkAddress + "/p/" + _strUnitAddress;
 
-                string unitAddress = CGateCommunicatorFactory.CGateCommunicatorFactory.Get(path, "Address");
+                string unitAddress = CGateCommunicatorFactory.Get(path, "Address");
 
                 if (unitAddress.Equals(_strUnitAddress))
                 {
                     //let's check type
-                    string type1 = CGateCommunicatorFactory.CGateCommunicatorFactory.DBGet(path, "UnitType");
-                    string type2 = CGateCommunicatorFactory.CGateCommunicatorFactory.Get(path, "Type");
+                    string type1 = CGateCommunicatorFactory.DBGet(path, "UnitType");
+                    string type2 = CGateCommunicatorFactory.Get(path, "Type");
                     if (type1.Equals(type2))
                     {
                         //Has the same address and the same type
                         if (compareSerialNumber)
                         {
                             //need to check serial number as well before return true
-                            string serialNumber1 = CGateCommunicatorFactory.CGateCommunicatorFactory.DBGet(path, "SerialNumber");
-                            string serialNumber2 = CGateCommunicatorFactory.CGateCommunicatorFactory.Get(path, "SerialNumber");
+                            string serialNumber1 = CGateCommunicatorFactory.DBGet(path, "SerialNumber");
+                            string serialNumber2 = CGateCommunicatorFactory.Get(path, "SerialNumber");
 
                             serialNumber1 = PPHelper.FormatSerialNumber(serialNumber1);
                             serialNumber2 = PPHelper.FormatSerialNumber(serialNumber2);
@@ -1256,7 +1255,7 @@ namespace CBusLogicModel.Units
             }
             string dbPath = _strNetworkAddress + "/p/" + _strUnitAddress;
 
-            return CGateCommunicatorFactory.CGateCommunicatorFactory.Get(dbPath, parameter);
+            return CGateCommunicatorFactory.Get(dbPath, parameter);
 
         }
 
@@ -1266,7 +1265,7 @@ namespace CBusLogicModel.Units
 
             // The sync is given 60000 as its timeout argument; a false result makes
             // GetParameterFromCGate return null.
-            return CGateCommunicatorFactory.CGateCommunicatorFactory.Do(dbPath, "psync", 60000);
+            return CGateCommunicatorFactory.Do(dbPath, "psync", 60000);
         }
 
         //for inherited class to override

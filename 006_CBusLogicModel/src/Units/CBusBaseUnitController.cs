@@ -10,13 +10,11 @@ using RemObjects.Hydra.CrossPlatform;
 using HydraCommon;
 
 using CBusLogicModel.Interface;
-using CBusLogicModel.Logging;
 using CBusLogicModel.Utilities;
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.CustomAttributes;
 
 
-using Logger = CBusLogicModel.Logging.Logger;
 
 
 namespace CBusLogicModel.Units

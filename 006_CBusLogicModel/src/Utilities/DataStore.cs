@@ -30,6 +30,10 @@ namespace CBusLogicModel.Utilities
             }
         }
 
+        public DataStore(string strName) : this(strName, 255)
+        {
+        }
+
         public DataStore(string strName, int iValue)
         {
             Name = strName;

@@ -2,12 +2,10 @@ using RemObjects.Hydra;
 
 using CBusLogicModel.CustomAttributes;
 using CBusLogicModel.Interface;
-using CBusLogicModel.Logging;
 using CBusLogicModel.Utilities;
 using CBusLogicModel.ProgramableProperties;
 
 
-using Logger = CBusLogicModel.Logging.Logger;
 
 namespace CBusLogicModel.Units.ArcDimmer
 {

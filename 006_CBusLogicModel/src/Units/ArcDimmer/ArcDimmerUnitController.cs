@@ -3,12 +3,10 @@ using HydraCommon;
 
 using CBusLogicModel;
 using CBusLogicModel.Interface;
-using CBusLogicModel.Logging;
 using CBusLogicModel.Utilities;
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.CustomAttributes;
 
-using Logger = CBusLogicModel.Logging.Logger;
 
 namespace CBusLogicModel.Units.ArcDimmer
 {

@@ -3,11 +3,9 @@ using RemObjects.Hydra;
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.CustomAttributes;
 using CBusLogicModel.Interface;
-using CBusLogicModel.Logging;
 using CBusLogicModel.Utilities;
 using CBusLogicModel.ProgramableProperties;
 
-using Logger = CBusLogicModel.Logging.Logger;
 
 namespace CBusLogicModel.Units.MultiSensor
 {
