@@ -49,7 +49,7 @@ namespace CBusLogicModel.Utilities
         private List<int> includeValues = new List<int>();
 
         // Single(Shared object)
-        public BindingListCBusObject(CBusBaseObject listBaseObject, string listPropertyName, string include255Name, List<PPAttribute> listExcludePPValues)
+        public BindingListCBusObject(CBusBaseObject listBaseObject, string listPropertyName, string include255Name = null, List<PPAttribute> listExcludePPValues = null)
         {
             ListBaseObject = listBaseObject;
             ListBaseObject.PropertyChanged += CBusParentObjectPropertyChanged;
@@ -70,7 +70,7 @@ namespace CBusLogicModel.Utilities
         }
 
         // ParentChild
-        public BindingListCBusObject(CBusBaseObject parentBaseObject, string parentListPropertyName, PPAttribute parentValuePPAttribute, string listPropertyName, string include255Name, List<PPAttribute> listExcludePPValues)
+        public BindingListCBusObject(CBusBaseObject parentBaseObject, string parentListPropertyName, PPAttribute parentValuePPAttribute, string listPropertyName, string include255Name = null, List<PPAttribute> listExcludePPValues = null)
         {
             _cBusParentObject = parentBaseObject;
 
@@ -96,7 +96,7 @@ namespace CBusLogicModel.Utilities
         }
 
         // ParentChildController       
-        public BindingListCBusObject(CBusBaseObject parentBaseObject, string parentListPropertyName, PPAttribute parentValuePPAttribute, PPAttribute controllerPPAttribute, int controllerCheckValue, int controllerValue, string listPropertyName, string include255Name, List<PPAttribute> listExcludePPValues)
+        public BindingListCBusObject(CBusBaseObject parentBaseObject, string parentListPropertyName, PPAttribute parentValuePPAttribute, PPAttribute controllerPPAttribute, int controllerCheckValue, int controllerValue, string listPropertyName, string include255Name, List<PPAttribute> listExcludePPValues = null)
         {
             _cBusParentObject = parentBaseObject;
 

@@ -5,7 +5,6 @@ using CBusLogicModel.CBusObjects;
 using CBusLogicModel.EDLT.WidgetData;
 using CBusLogicModel.Units.EDLT;
 using CBusLogicModel.Units.EDLT.Utilities;
-using PropertyGrid;
 
 namespace CBusLogicModel.EDLT.WidgetData
 {

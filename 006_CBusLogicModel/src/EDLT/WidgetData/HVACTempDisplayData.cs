@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Windows;
 using CBusLogicModel.EDLT.WidgetData.WidgetDataInterfaces;
 using CBusLogicModel.CBusObjects;
-using CBusLogicModel.Units.EDLT.UIElements;
 using CBusLogicModel.Utilities;
 using System.ComponentModel;
 using CBusLogicModel.Units.EDLT;
-using CBusLogicModel.Units.EDLT.UIHelpers;
 using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
 

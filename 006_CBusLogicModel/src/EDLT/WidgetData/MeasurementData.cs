@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.EDLT.WidgetData.WidgetDataInterfaces;
-using CBusLogicModel.Units.EDLT.UIElements;
+using CBusLogicModel.Units.EDLT;
 using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
-using PropertyGrid;
 using SharpLogger;
 
 namespace CBusLogicModel.EDLT.WidgetData

@@ -8,7 +8,6 @@ using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
 using CBusLogicModel.Units.SystemMacros;
 using SharpLogger;
-using CBusLogicModel.Controller;
 using CBusLogicModel.EDLT.WidgetData.WidgetDataInterfaces;
 
 namespace CBusLogicModel.EDLT.WidgetData
@@ -37,7 +36,7 @@ namespace CBusLogicModel.EDLT.WidgetData
         {
             // if the left button changes then need to update ranges tol eft and right
             if (e.PropertyName == "LeftButtonMacrofunction" 
-                || e.PropertyName == "RightButtonMacrofunctin" )
+                || e.PropertyName == "RightButtonMacrofunction" )
             {
                 // tell the interface that the enable state may of changed
                 NotifyPropertyChanged("TargetLevel1Editable");

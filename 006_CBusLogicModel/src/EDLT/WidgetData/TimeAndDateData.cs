@@ -7,7 +7,6 @@ using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
 using CBusLogicModel.Units.SystemMacros;
 using SharpLogger;
-using CBusLogicModel.Controller;
 
 namespace CBusLogicModel.EDLT.WidgetData
 {

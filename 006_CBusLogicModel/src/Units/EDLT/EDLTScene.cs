@@ -96,7 +96,7 @@ namespace CBusLogicModel.Units.EDLT
                 {
                     // Storage is checked again before each item, so the limit can be reached
                     // partway through the copy.
-                    if (Unit.ScenesStorageUsedPercent >= 100)
+                    if (Unit.Scenes.Sum(s => 3 * s.Items.Count) + 3 > 191) // one more 3-byte item must fit in 191 bytes
                     {
                         if (storageCheck)
                         {
@@ -119,7 +119,7 @@ namespace CBusLogicModel.Units.EDLT
         {
             // Duplicate groups are not rejected here. AvailableGroups already leaves out groups
             // that are in the scene.
-            if (Unit.ScenesStorageUsedPercent >= 100)
+            if (Unit.Scenes.Sum(s => 3 * s.Items.Count) + 3 > 191) // one more 3-byte item must fit in 191 bytes
             {
                 throw new SceneStorageFullException("Scenes Storage Full");
             }

@@ -3,13 +3,10 @@
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.EDLT;
 using CBusLogicModel.EDLT.WidgetData.MRA;
-using CBusLogicModel.EDLT.WidgetData.Scene;
 using CBusLogicModel.ProgramableProperties;
 using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
-using CBusLogicModel.Units.EDLT.WidgetData.PageWidget;
 using CBusLogicModel.Utilities;
-using CGateCommunicatorFactory;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -26,6 +23,13 @@ namespace CBusLogicModel.Units.EDLT
 
     public class EDLTUnit : CBusBaseUnit
     {
+        /// <summary>Values of EDLTScene.PriSecApplication.</summary>
+        public static class ApplicationType
+        {
+            public const int PrimaryApplication = 0;
+            public const int SecondaryApplication = 1;
+        }
+
         #region Fields
 
         #region Private
@@ -42,7 +46,7 @@ namespace CBusLogicModel.Units.EDLT
 
         private string firmwareVersionUnit = string.Empty;
 
-        private CGateCommunicatorFactory.CGateCommunicatorFactory.LoadSaveProgressCallBack setProgressCallback;
+        private CGateCommunicatorFactory.LoadSaveProgressCallBack setProgressCallback;
 
         private EDLTPageWidget pageWidget;
 
@@ -1259,7 +1263,7 @@ namespace CBusLogicModel.Units.EDLT
                 for (var i = 0; i < Scenes.Count; i++)
                 {
                     var name = string.Concat(i + 1, " - ");
-                    if (Scenes[i].NameIndex > StaticLabels.Count)
+                    if (Scenes[i].NameIndex >= StaticLabels.Count)
                     {
                         name += string.Empty;
                     }
@@ -2085,7 +2089,7 @@ namespace CBusLogicModel.Units.EDLT
                 // The callback is kept in a field so the delegate stays referenced for the length
                 // of the upload.
                 setProgressCallback = SetProgressHandler;
-                CGateCommunicatorFactory.CGateCommunicatorFactory.SaveDltToUnit(GetFullPath(), dynamicIcons, setProgressCallback);
+                CGateCommunicatorFactory.SaveDltToUnit(GetFullPath(), dynamicIcons, setProgressCallback);
             }
             else
             {

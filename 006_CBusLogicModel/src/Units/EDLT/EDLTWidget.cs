@@ -3,10 +3,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using CBusLogicModel.CustomAttributes;
-using CBusLogicModel.Interface.CBusObjects;
-using CBusLogicModel.Model;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
-using CBusLogicModel.Utilities.Delta;
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.Utilities;
 using CBusLogicModel.Units.EDLT.WidgetData;
@@ -91,9 +88,9 @@ namespace CBusLogicModel.Units.EDLT
             {
                 if (GetAttribute(_widgetPrefix + "WidgetType").ValueAsInt != value)
                 {
-                    // Before a switch to Date, the unit's widget at this widget's number is set to
-                    // type 0 while data notifications are suppressed.
-                    if (value == (int)WidgetType_Values.Date)
+                    // Before a switch to Date (two slots), the next widget (list index = this number)
+                    // is set to type 0 while data notifications are suppressed; widget 21 has none.
+                    if (value == (int)WidgetType_Values.Date && _widgetNumber < Unit.Widgets.Count)
                     {
                         WidgetBaseData.DoNotFireNotifyPropertyChanged = true;
                         Unit.Widgets[_widgetNumber].WidgetType = 0;

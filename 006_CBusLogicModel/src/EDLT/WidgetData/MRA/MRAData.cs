@@ -4,11 +4,9 @@ using System.Windows.Markup;
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.EDLT.WidgetData.MRA;
 using CBusLogicModel.Units.EDLT;
-using CBusLogicModel.Units.EDLT.UIElements;
 using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
 using CBusLogicModel.Utilities;
-using PropertyGrid;
 
 namespace CBusLogicModel.EDLT.WidgetData.MRA
 {

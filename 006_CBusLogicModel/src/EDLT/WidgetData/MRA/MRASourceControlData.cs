@@ -4,10 +4,8 @@ using System.ComponentModel;
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.EDLT.WidgetData.MRA;
 using CBusLogicModel.Units.EDLT;
-using CBusLogicModel.Units.EDLT.UIElements;
 using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
-using PropertyGrid;
 
 namespace CBusLogicModel.EDLT.WidgetData.MRA
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using CBusLogicModel.Units.EDLT;
 using CBusLogicModel.Units.EDLT.Utilities;
-using CBusLogicModel.Units.EDLT.Utilities.MicroFunctions;
+using static CBusLogicModel.Units.EDLT.Utilities.MicroFunctions;
 using CBusLogicModel.Utilities;
 
 namespace CBusLogicModel.EDLT.WidgetData.MRA
@@ -11,8 +11,7 @@ namespace CBusLogicModel.EDLT.WidgetData.MRA
     /// Zone control button data: two button macrofunctions, ramp rate and offset, plus label and
     /// status text indexes, all held as raw widget bytes 7 to 12.
     /// </summary>
-    public class MRAZoneControlData : MRAData, WidgetDataInterfaces.IWidgetDataStatusLabelValue,
-        WidgetDataInterfaces.IWidgetDataStatusLabelDisplay
+    public class MRAZoneControlData : MRAData
     {
         public MRAZoneControlData(EDLTWidget cBusEDLTWidget, string widgetPrefix, BindingList<PPAttribute> attributes) :
             base(cBusEDLTWidget, widgetPrefix, attributes)

@@ -6,10 +6,8 @@ using System.Windows.Markup;
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.EDLT.WidgetData;
 using CBusLogicModel.EDLT.WidgetData.WidgetDataInterfaces;
-using CBusLogicModel.Units.EDLT.UIElements;
 using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
-using PropertyGrid;
 
 namespace CBusLogicModel.Units.EDLT.WidgetData
 {

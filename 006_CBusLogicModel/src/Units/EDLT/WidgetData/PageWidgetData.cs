@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using CBusLogicModel.CBusObjects;
-using CBusLogicModel.Interface.CBusObjects;
 using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
 using CBusLogicModel.Units.NavigationWidgets;

@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using CBusLogicModel.EDLT.Objects;
 using CBusLogicModel.EDLT.WidgetData.WidgetDataInterfaces;
 using CBusLogicModel.Utilities;
 using CBusLogicModel.Units.EDLT.Utilities;
-using CBusLogicModel.Units.EDLT.Utilities.MicroFunctions;
+using static CBusLogicModel.Units.EDLT.Utilities.MicroFunctions;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
-using CBusLogicModel.Units.EDLT.WidgetInfo;
 
 
 namespace CBusLogicModel.Units.EDLT.WidgetData
@@ -433,13 +431,13 @@ namespace CBusLogicModel.Units.EDLT.WidgetData
             }
         }
 
-        public int LabelValueIndex
+        public override int LabelValueIndex
         {
             get { return WidgetByte(11).ValueAsInt; }
             set { WidgetByte(11).ValueAsInt = value; }
         }
 
-        public int StatusValueIndex
+        public override int StatusValueIndex
         {
             get
             {

@@ -7,7 +7,6 @@ using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
 using CBusLogicModel.Units.EDLT.Utilities;
 using SharpLogger;
 using CBusLogicModel.Units.SystemMacros;
-using CBusLogicModel.Controller;
 using CBusLogicModel.EDLT.WidgetData.WidgetDataInterfaces;
 
 namespace CBusLogicModel.Units.EDLT.WidgetData

@@ -3,9 +3,8 @@ using System.ComponentModel;
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Utilities;
-using SharpCGateCommunicator.Messages;
 using SharpLogger;
-using CBusLogicModel.Units.EDLT.Utilities.MicroFunctions;
+using static CBusLogicModel.Units.EDLT.Utilities.MicroFunctions;
 using System.Linq;
 
 namespace CBusLogicModel.Units.EDLT.WidgetData.BaseObjects

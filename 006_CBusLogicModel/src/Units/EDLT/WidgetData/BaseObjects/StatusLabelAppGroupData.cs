@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using CBusLogicModel.Annotations;
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.EDLT.WidgetData.WidgetDataInterfaces;
 using CBusLogicModel.ProgramableProperties;
 using CBusLogicModel.Utilities;
-using SharpCGateCommunicator.Messages;
 using SharpLogger;
 
 namespace CBusLogicModel.Units.EDLT.WidgetData.BaseObjects

@@ -1,13 +1,8 @@
 using System.ComponentModel;
-using Beaver;
-using CBusLogicModel.Annotations;
 using CBusLogicModel.CBusObjects;
-using CBusLogicModel.EDLT.ColorFunctionCodes;
 using CBusLogicModel.EDLT.WidgetData.WidgetDataInterfaces;
 using CBusLogicModel.Utilities;
 using System.Linq;
-using HydraCommon.Extensions;
-using SharpCGateCommunicator.Messages;
 using SharpLogger;
 using CBusLogicModel.ProgramableProperties;
 using CBusLogicModel.Units.EDLT.Utilities;
