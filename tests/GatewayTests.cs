@@ -1,0 +1,254 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CBusLogicModel;
+using CBusLogicModel.Interface;
+using CBusLogicModel.Logic;
+using CBusLogicModel.Units;
+using CBusLogicModel.Units.ArcDimmer;
+using CBusLogicModel.Units.MultiSensor;
+using HydraCommon;
+using RemObjects.Hydra.CrossPlatform;
+using SharpCGateCommunicator;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The network and unit jobs of 006 run through the real model and factory against the in-process gateway
+    /// stand-in, seeded from stubs/SharpCGateCommunicator/Seed/HOME.xml (reloaded before each test).
+    /// </summary>
+    [Collection("Gateway")]
+    public class GatewayTests
+    {
+        readonly CBusNetwork net;
+        readonly TestUI ui = new TestUI();
+        readonly TestHost host = new TestHost();
+
+        public GatewayTests()
+        {
+            Gateway.Reload();
+            CGateCommunicatorFactory.CloseConnection();
+            CBusNetworkGlobalManager.SetCGateConnection("gateway.test", 20023, false);
+            net = (CBusNetwork)CBusNetworkGlobalManager.GetNetwork("HOME", "254");
+            CBusNetworkGlobalManager.OnProjectXMLChanged("HOME");
+        }
+
+        T Load<T>(T unit, bool fromDb, out CBusBaseUnitController controller) where T : CBusBaseGOC2
+        {
+            controller = new CBusBaseUnitController(ui, unit, net) { DelphiInterface = host };
+            controller.LoadUnit(fromDb);
+            return unit;
+        }
+
+        ArcDimmerUnit Dimmer(bool fromDb, out CBusBaseUnitController controller)
+        {
+            return Load(new ArcDimmerUnit("HOME", "254", "12", "1001", fromDb, net), fromDb, out controller);
+        }
+
+        static void AssertReleased()
+        {
+            CGateConnection connection = CGateCommunicatorFactory.GetConnection();
+            Assert.Empty(connection.PPLockList().Dict);
+            Assert.Empty(connection.PPUnits().Dict);
+        }
+
+        [Fact]
+        public void NetworkIsBuiltFromTheGatewayAndReloadsOnProjectXmlChange()
+        {
+            Assert.True(net.IsNetworkOpen);
+            CBusLogicModel.CBusObjects.CBusGroup kitchen = net.GetApplicationByAddress(56, false).GetGroupByAddress(1, false);
+            Assert.Equal("Kitchen", kitchen.TagName);
+            Assert.Equal("Kitchen", kitchen.TagsDLT[0].TagValue);
+            Assert.Equal("Evening", net.GetApplicationByAddress(202, false).GetGroupByAddress(1, false).GetLevelByAddress(1, false).TagsDLT[0].TagValue);
+
+            CGateConnection connection = CGateCommunicatorFactory.GetConnection();
+            connection.ProjectUse("HOME");
+            Assert.Equal(ResultStatus.OK, connection.LightingLabel("254/56", 1, 1, 1, "Cooking").Status);
+            CBusNetworkGlobalManager.OnProjectXMLChanged("HOME");
+
+            Assert.Equal("Cooking", net.GetApplicationByAddress(56, false).GetGroupByAddress(1, false).TagsDLT[1].TagValue);
+        }
+
+        [Fact]
+        public void ArcDimmerLoadsFromDatabaseAndNetwork()
+        {
+            CBusBaseUnitController controller;
+            ArcDimmerUnit db = Dimmer(true, out controller);
+            Assert.True(db.LoadSucceeded);
+            Assert.Equal("DIMAR12", db.UnitType);
+            Assert.Equal("Kitchen dimmer", db.Description);
+            Assert.Equal("Kitchen", db.PPAttributes.GetSingleStrValue("Channel1Name"));
+            Assert.Equal("Evening", db.PPAttributes.GetSingleStrValue("Scene001Name"));
+            AssertReleased();
+
+            ArcDimmerUnit nw = Dimmer(false, out controller);
+            Assert.True(nw.LoadSucceeded);
+            Assert.Equal("1234.5678", nw.SerialNumber);
+            Assert.Equal("5508DIMAR12", nw.CatalogNumber);       // database-only field merged in
+            Assert.Equal(12, nw.Channels.Count);
+            Assert.Equal("128", nw.Channels[2].Level);
+            int volts = 0;
+            Assert.True(nw.PPAttributes.GetSingleHexIntValue("LogPhaseAMaxVoltage", ref volts));
+            Assert.Equal(0xf5, volts);
+            AssertReleased();
+        }
+
+        [Fact]
+        public void MultiSensorLoadsFromDatabaseAndNetwork()
+        {
+            CBusBaseUnitController controller;
+            MultiSensorUnit db = Load(new MultiSensorUnit("HOME", "254", "20", "1002", true, net), true, out controller);
+            MultiSensorUnit nw = Load(new MultiSensorUnit("HOME", "254", "20", "1002", false, net), false, out controller);
+            foreach (MultiSensorUnit unit in new[] { db, nw })
+            {
+                Assert.True(unit.LoadSucceeded);
+                Assert.Equal("SENSOR1", unit.UnitName);
+                Assert.Equal("0x14 0xff 0xff 0xff 0xff 0xff 0xff 0xff", unit.PPAttributes.GetSingleStrValue("GroupAddress"));
+                Assert.Equal("1", unit.PPAttributes.GetSingleStrValue("PIRLevelStore"));
+            }
+            Assert.Equal("320", nw.Get("LightLevel"));
+            AssertReleased();
+        }
+
+        [Fact]
+        public void EditedNetworkUnitSavesToDatabaseAndNetworkAndReadsBack()
+        {
+            CBusBaseUnitController controller;
+            ArcDimmerUnit unit = Dimmer(false, out controller);
+            unit.PPAttributes.SetSingleStrValue("Channel3Name", "Lounge");
+            unit.PPAttributes.SetIntHexValue("MinDimmingLevel", Enumerable.Repeat(0x1a, 12));
+            ui.Answer = new SaveUnitPromptResult { Save = true, SaveToDatabase = true, SaveToNetwork = true };
+
+            Assert.True(controller.SaveUnit());
+            Assert.Equal(1, ui.Flushed);
+            Assert.Equal("HOME/254/DIMAR12/12", host.AddedUnit);
+            Assert.Equal("HOME/254/12 db=False saved db=True nw=True", host.Refreshed);
+            AssertReleased();
+
+            foreach (bool fromDb in new[] { true, false })
+            {
+                ArcDimmerUnit back = Dimmer(fromDb, out controller);
+                Assert.Equal("Lounge", back.PPAttributes.GetSingleStrValue("Channel3Name"));
+                Assert.Equal(string.Join(" ", Enumerable.Repeat("0x1a", 12)), back.PPAttributes.GetSingleStrValue("MinDimmingLevel"));
+                Assert.Equal("Kitchen", back.PPAttributes.GetSingleStrValue("Channel1Name"));
+            }
+            AssertReleased();
+        }
+
+        [Fact]
+        public void ResetGivesSpecDefaultsMarkedChangedUntilSaved()
+        {
+            CBusBaseUnitController controller;
+            ArcDimmerUnit unit = Dimmer(true, out controller);
+            unit.PPAttributes.SetIntHexValue("MaxDimmingLevel", Enumerable.Repeat(0x80, 12));
+
+            Assert.True(controller.ResetUnit());
+            PPAttribute name = unit.GetPPAttribute("Channel1Name");
+            Assert.Equal("", name.Value);
+            Assert.True(name.HasBeenChanged);
+            Assert.Equal(string.Join(" ", Enumerable.Repeat("0xff", 12)), unit.PPAttributes.GetSingleStrValue("MaxDimmingLevel"));
+            Assert.Equal("DIMAR12", unit.PPAttributes.GetSingleStrValue("UnitName"));
+            AssertReleased();
+
+            // the reset is the unit's until saved: the database copy still holds the old name
+            Assert.Equal("Kitchen", Dimmer(true, out controller).PPAttributes.GetSingleStrValue("Channel1Name"));
+        }
+
+        [Fact]
+        public void UnitNotInDatabaseFailsToLoadThenSavingCreatesIt()
+        {
+            CBusBaseUnitController controller;
+            MultiSensorUnit db = Load(new MultiSensorUnit("HOME", "254", "21", "", true, net), true, out controller);
+            Assert.False(db.LoadSucceeded);
+            AssertReleased();
+
+            MultiSensorUnit nw = Load(new MultiSensorUnit("HOME", "254", "21", "", false, net), false, out controller);
+            nw.TagName = "CORRIDOR";
+            ui.Answer = new SaveUnitPromptResult { Save = true, SaveToDatabase = true, SaveToNetwork = false };
+            Assert.True(controller.SaveUnit());
+
+            Assert.Equal("CORRIDOR", CGateCommunicatorFactory.DBGet("//HOME/254/p/21", "TagName"));
+            MultiSensorUnit back = Load(new MultiSensorUnit("HOME", "254", "21", "", true, net), true, out controller);
+            Assert.True(back.LoadSucceeded);
+            Assert.Equal("SENPILL", back.UnitType);
+            Assert.Equal("0xa2 0xb6 0xca 0xde 0xff 0xff 0xff 0xff", back.PPAttributes.GetSingleStrValue("SceneTablePointer"));
+            AssertReleased();
+        }
+
+        [Fact]
+        public void ProjectIsLoadedOnDemandAndAnUnknownProjectFails()
+        {
+            ICBusNetwork stored = CBusNetworkGlobalManager.GetNetwork("STORE", "1", false);
+            Assert.Equal("Lobby", ((CBusNetwork)stored).GetApplicationByAddress(56, false).GetGroupByAddress(1, false).TagName);
+
+            CBusBaseUnitController controller;
+            ArcDimmerUnit unit = Load(new ArcDimmerUnit("NOPE", "254", "12", "", true, net), true, out controller);
+            Assert.False(unit.LoadSucceeded);
+            AssertReleased();
+        }
+
+        [Fact]
+        public void NetworkLockedByAnotherClientRefusesTheLoadAndReleasesEverything()
+        {
+            CGateConnection other = new CGateConnection();
+            Assert.Equal(ResultStatus.OK, other.PPLock("HostLock", "//HOME/254").Status);
+
+            CBusBaseUnitController controller;
+            Assert.False(Dimmer(false, out controller).LoadSucceeded);
+            Assert.Equal(new[] { "HostLock" }, CGateCommunicatorFactory.GetConnection().PPLockList().Dict.Keys.ToArray());
+            Assert.Empty(CGateCommunicatorFactory.CreatedLocks);
+
+            Assert.Equal(ResultStatus.OK, other.PPUnlock("HostLock").Status);
+            Assert.True(Dimmer(false, out controller).LoadSucceeded);
+            AssertReleased();
+        }
+
+        class TestUI : IUserInterface
+        {
+            public ISaveUnitPromptResult Answer = new SaveUnitPromptResult { Save = false };
+            public int Flushed;
+            public bool SavingEnabled { get; set; } = true;
+            public ISaveUnitPromptResult SaveUnitPrompt() { return Answer; }
+            public void FlushData() { Flushed++; }
+
+            public bool StartTimeConsumingWork(string caption, Func<bool> task, ref Action<int> progressUpdate)
+            {
+                progressUpdate = p => { };
+                return task();
+            }
+        }
+
+        class TestHost : IHYCrossPlatformHost, ICBusNetworkGlobalDelphiFunctions
+        {
+            public string AddedUnit, Refreshed;
+
+            public void AddDelphiDBUnit(string project, string network, string unitType, string firmwareVersion, string serialNumber,
+                string catalogNumber, string unitAddress, string tagName, string description)
+            {
+                AddedUnit = project + "/" + network + "/" + unitType + "/" + unitAddress;
+            }
+
+            public void RefreshUnitsList(string project, string network, string unitAddress, bool isDatabaseUnit, bool savedToDatabase, bool savedToNetwork)
+            {
+                Refreshed = $"{project}/{network}/{unitAddress} db={isDatabaseUnit} saved db={savedToDatabase} nw={savedToNetwork}";
+            }
+
+            public void ShowDelphiHelp(int helpId) { }
+            public void OnCSharpProjectXMLChanged(string projectName) { }
+            public void BarCodeScan(out string serialNumber, out string catalogNumber) { serialNumber = catalogNumber = ""; }
+            public void DelphiShowMessageBox(string message, string caption, int buttons, int icon, IntPtr ownerHwnd) { }
+            public void SetDelphiUseHydraWPFGUIForSENPILL(bool use) { }
+            public bool CheckDelphiUseeHydraWPFGUIForSENPILL() { return true; }
+            public bool AddCBusAppNoGUI(string project, string network, string app) { return false; }
+            public bool AddCBusGroupNoGUI(string project, string network, string app, string group) { return false; }
+            public bool AddCBusLevelNoGUI(string project, string network, string app, string group, string level) { return false; }
+            public void AddCBusApplicationWithGUI(int hwnd, string project, string network, out string newApp) { newApp = null; }
+            public void AddCBusGroupWithGUI(int hwnd, string project, string network, string app, out string newGroup) { newGroup = null; }
+            public void AddCBusLeveLWithGUI(int hwnd, string project, string network, string app, string group, out string newLevel) { newLevel = null; }
+            public void EditCBusApplicationWithGUI(int hwnd, string project, string network, string app) { }
+            public void EditCBusGroupWithGUI(int hwnd, string project, string network, string app, string group) { }
+            public void EditCBusLevelWithGUI(int hwnd, string project, string network, string app, string group, string level) { }
+        }
+    }
+}
