@@ -1,4 +1,4 @@
-// Stand-in for the gateway server (C-Gate) behind the SharpCGateCommunicator client library: an in-process
+// Stand-in for the gateway server behind the SharpCGateCommunicator client library: an in-process
 // gateway holding a small project database in memory, shared by every CGateConnection of the process.
 // It is loaded from a seed project file read at run time (Seed/HOME.xml beside this assembly, or the file named
 // by the environment variable SHARPCGATE_SEED or Gateway.SeedFile): projects, networks, applications, groups,
