@@ -4,10 +4,11 @@ set -o pipefail
 cd "$(dirname "$0")/.."
 dotnet build CBus.slnx -c Release -v q -nologo || exit 1
 runner=$(ls ${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+out=$(mktemp)
 export MONO_IOMAP=all
-xvfb-run -a mono "$runner" tests/bin/Release/net48/Tests.dll -noappdomain "$@" 2>&1 | tee /tmp/xunit.out
+xvfb-run -a mono "$runner" tests/bin/Release/net48/Tests.dll -noappdomain "$@" 2>&1 | tee "$out"
 rc=$?
-total=$(grep -oP 'Total: \K[0-9]+' /tmp/xunit.out | tail -1); failed=$(grep -oP 'Failed: \K[0-9]+' /tmp/xunit.out | tail -1)
-errors=$(grep -oP 'Errors: \K[0-9]+' /tmp/xunit.out | tail -1)
+total=$(grep -oP 'Total: \K[0-9]+' "$out" | tail -1); failed=$(grep -oP 'Failed: \K[0-9]+' "$out" | tail -1)
+errors=$(grep -oP 'Errors: \K[0-9]+' "$out" | tail -1)
 echo "$(( ${total:-0} - ${failed:-0} )) passed, $(( ${failed:-0} + ${errors:-0} )) failed"
 [ "$rc" = 0 ] && [ "${total:-0}" -gt 0 ]
