@@ -1,19 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
-using MellaVik;
-using CBusLogicModel.CBusObjects.Channel;
-using CBusLogicModel.CBusObjects.DMX;
-using CBusLogicModel.CBusObjects.Driver.Sensor;
-using CBusLogicModel.CBusObjects.Group;
-using CBusLogicModel.CBusObjects.MultiStateGroup.ShortcutKey;
-using CBusLogicModel.CBusObjects.Scene;
-using CBusLogicModel.Units.ArcDimmer;
-using MVVMBase.DictionaryViewModel;
 using RemObjects.Hydra;
 using RemObjects.Hydra.CrossPlatform;
 using RemObjects.Hydra.WPF;
-using WPFCommonControls.ViewModel;
 
 namespace HydraWPFPlugins
 {

@@ -13,12 +13,12 @@ namespace HydraWPFPlugins
     public class WrappersExample : VisualPluginWrapper, IVisualControl
     {
         /// <summary>
-        /// Like WrappersArcDim, this wrapper needs an ArcDimVisualPlugin; any other plugin type
-        /// makes this null and every call below throw.
+        /// The as cast gives null when the hosted plugin is not a HydraExampleVisualPlugin, and
+        /// every forwarding call below then throws NullReferenceException.
         /// </summary>
-        private ArcDimVisualPlugin PluginInstance
+        private HydraExampleVisualPlugin PluginInstance
         {
-            get { return base.PluginInstance as ArcDimVisualPlugin; }
+            get { return base.PluginInstance as HydraExampleVisualPlugin; }
         }
 
         public bool OnCreateUnitDialog(string projectName, string networkAddress, string unitAddress, bool databaseUnit, string connectionAddress, string portNumber, string unitCaption, int hwnd, bool isReadOnly, string parameters)
