@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Collections.Generic;
 
 namespace MVVMBase
 {
@@ -69,6 +68,29 @@ namespace MVVMBase
                 source.Add(value);
             }
         }
+
+        /// <summary>
+        /// Set the first count items to a value; with resize the list ends with exactly count items,
+        /// all set to the value, otherwise its size is kept.
+        /// </summary>
+        public static void SetAll<T>(this IList<T> source, int count, T value, bool resize)
+        {
+            if (source == null)
+            {
+                return;
+            }
+            if (resize)
+            {
+                while (source.Count > count) source.RemoveAt(source.Count - 1);
+                source.SetAll(count, value);
+                return;
+            }
+            for (int i = 0; i < count && i < source.Count; ++i)
+            {
+                source[i] = value;
+            }
+        }
+
 
 
         

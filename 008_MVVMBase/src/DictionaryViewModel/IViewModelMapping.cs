@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Extensions;
 using CBusLogicModel.Units;
 
 namespace MVVMBase.DictionaryViewModel

@@ -1,7 +1,7 @@
 using System;
 
 
-namespace WPFCommonControls
+namespace MVVMBase.BaseViewModels
 {
 /// <summary>
 /// Equality compares Item and Name; Equals(T) checks Item alone. GetHashCode is not overridden, so

@@ -8,7 +8,7 @@ namespace MVVMBase.DictionaryViewModel
     /// Keyed set of view models that also routes typed property changes, either to listeners
     /// registered per property name or to every entry.
     /// </summary>
-    public class DictionaryVMContainer : ObservableDictionary<String, ViewModelBase>
+    public class NotifyingDictionary : ObservableDictionary<String, Object>
     {
        
         public Dictionary<String, List< Object>> SubscribeSpec { get; set; }
@@ -31,7 +31,7 @@ namespace MVVMBase.DictionaryViewModel
             }
             else
             {
-                ((Dictionary<String, ViewModelBase>)this).Where(entry => entry.Value is IListenPropertyChange<T> && entry.Value != sender)
+                ((Dictionary<String, Object>)this).Where(entry => entry.Value is IListenPropertyChange<T> && entry.Value != sender)
                                                          .ToList()
                                                          .ForEach(entry => { if (entry.Value != sender) {(entry.Value as IListenPropertyChange<T>).AcceptPropertyChange(sender, e); } });
             }
@@ -40,16 +40,15 @@ namespace MVVMBase.DictionaryViewModel
 
         }
 
-        public void Register<T>(String propertyName, IListenPropertyChange<T> listener)
+        public void Register(String propertyName, Object listener)
         {
             // The table is created lazily on first registration.
             SubscribeSpec = SubscribeSpec ?? new Dictionary<string, List<object>>();
             List<object> interestedListeners = null;
             if (SubscribeSpec.TryGetValue(propertyName, out interestedListeners))
             {
-                // A key mapped to null gets a fresh list here, but that list is never stored back
-                // into the table.
-                interestedListeners = interestedListeners ?? new List<object>();
+                // A key mapped to null gets a fresh list here, stored back into the table.
+                interestedListeners = interestedListeners ?? (SubscribeSpec[propertyName] = new List<object>());
                 interestedListeners.Add(listener);
             }
             else

@@ -5,15 +5,15 @@ using System.Diagnostics;
 using System.Linq;
 using MVVMBase;
 using System.Threading;
-using MellaVik.BaseViewModels;
+using MVVMBase.BaseViewModels;
+using MVVMBase.Mapping;
 using CBusLogicModel;
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.CBusObjects.BaseObjects;
 using HydraCommon;
-using WPFCommonControls;
 using ICommand = System.Windows.Input.ICommand;
 
-namespace MellaVik.ViewModel.SharedControl
+namespace MVVMBase.SharedControl
 {
     /// <summary>
     /// Drop-down over network objects that can select by numeric address and ask the host program
@@ -23,6 +23,15 @@ namespace MellaVik.ViewModel.SharedControl
     where T:CBusBaseObject
     {
         private bool _isEnabled = true;
+        /// <summary>
+        /// Constants of the unit family using this combo (the unused address, the creation timeout).
+        /// </summary>
+        protected UnitConst UnitConstants = new UnitConst();
+
+        /// <summary>
+        /// Look of the combo box in the view, e.g. "BLACK".
+        /// </summary>
+        public string ColorStyle { get; set; }
 
         public ICBusNetworkGlobalDelphiFunctions DelphiInterface { get; set; }
         public IntPtr MainWinHnd { get; set; }
@@ -53,7 +62,7 @@ namespace MellaVik.ViewModel.SharedControl
                     ItemSelected = DataList.FirstOrDefault();
                     return true;
                 }
-                if (item >= 0 && item < 255)
+                if (item >= 0 && item < UnitConstants.UnusedAddrInt)
                 {
                    CreateNewCBusObj(item);   
                 }
@@ -74,7 +83,7 @@ namespace MellaVik.ViewModel.SharedControl
         {
             // Address 255 is never created, so on an empty list this selects nothing, and
             // otherwise selects an entry at 255 if there is one.
-            Select(255);   
+            Select(UnitConstants.UnusedAddrInt);   
         }
 
         private BitArray _addressFilter;
@@ -191,6 +200,18 @@ namespace MellaVik.ViewModel.SharedControl
             DelphiInterface = idcs;
         }
 
+        public CBusGroupVM(GlobalName globalName, UnitConst unitConst)
+        {
+            UnitConstants = unitConst;
+        }
+
+        public CBusGroupVM(CBusApplication ca, ICBusNetworkGlobalDelphiFunctions idcs, GlobalName globalName, UnitConst unitConst)
+        {
+            UnitConstants = unitConst;
+            CurrentCBusApplication = ca;
+            DelphiInterface = idcs;
+        }
+
 
         public CBusApplication CurrentCBusApplication
         {
@@ -224,7 +245,7 @@ namespace MellaVik.ViewModel.SharedControl
             // Nothing is created under application address 255.
             if (CurrentCBusApplication == null ||
                  DelphiInterface == null ||
-                 CurrentCBusApplication.AddressAsInt==255) return;
+                 CurrentCBusApplication.AddressAsInt==UnitConstants.UnusedAddrInt) return;
 
             var sta = DelphiInterface.AddCBusGroupNoGUI(CurrentCBusApplication.Network.ProjectName,
                 CurrentCBusApplication.Network.Address,
@@ -238,7 +259,7 @@ namespace MellaVik.ViewModel.SharedControl
             while (sta &&
                    CurrentCBusApplication.Groups.All(
                               x => x.AddressAsInt != item) &&
-                   wt.ElapsedMilliseconds < 30000)
+                   wt.ElapsedMilliseconds < UnitConstants.MaxDelayCreatePrjObj)
             {
                 Thread.Sleep(300);
             }
@@ -315,6 +336,12 @@ namespace MellaVik.ViewModel.SharedControl
             // Name sent with the value-carrying selection event so listeners can tell which combo
             // box changed.
             SelectedItemPropertyName = "DimarPrimApp";
+        }
+
+        public CBusApplicationVM(ICBusNetwork cbn, ICBusNetworkGlobalDelphiFunctions idcs, GlobalName globalName, UnitConst unitConst)
+            : this(cbn, idcs)
+        {
+            UnitConstants = unitConst;
         }
 
         
@@ -402,7 +429,7 @@ namespace MellaVik.ViewModel.SharedControl
             while (sta &&
                    _currentCBusNetwork.Applications.All(
                               x => x.AddressAsInt != item) &&
-                   wt.ElapsedMilliseconds < 30000)
+                   wt.ElapsedMilliseconds < UnitConstants.MaxDelayCreatePrjObj)
             {
                 Thread.Sleep(300);
             }
@@ -429,6 +456,11 @@ namespace MellaVik.ViewModel.SharedControl
             CurrentCBusApplication = ca;
             CurrentCBusGroup = cg;
             DelphiInterface = idcs;
+        }
+
+        public CBusLevelVM(GlobalName globalName, UnitConst unitConst)
+        {
+            UnitConstants = unitConst;
         }
 
         public CBusGroup CurrentCBusGroup
@@ -513,7 +545,7 @@ namespace MellaVik.ViewModel.SharedControl
             if (CurrentCBusApplication == null ||
                  CurrentCBusGroup == null ||
                 DelphiInterface == null ||
-                CurrentCBusGroup == null || CurrentCBusGroup.AddressAsInt == 255) return;
+                CurrentCBusGroup == null || CurrentCBusGroup.AddressAsInt == UnitConstants.UnusedAddrInt) return;
 
             var sta = DelphiInterface.AddCBusLevelNoGUI(CurrentCBusApplication.Network.ProjectName,
                 CurrentCBusApplication.Network.Address,
@@ -527,7 +559,7 @@ namespace MellaVik.ViewModel.SharedControl
             // current group.
             while (sta && CurrentCBusGroup.Levels.All(
                               x => x.AddressAsInt != item) &&
-                   wt.ElapsedMilliseconds < 30000)
+                   wt.ElapsedMilliseconds < UnitConstants.MaxDelayCreatePrjObj)
             {
                 Thread.Sleep(300);
             }

@@ -4,7 +4,7 @@ using System.Windows.Input;
 using MVVMBase;
 
 
-namespace WPFCommonControls
+namespace MVVMBase.BaseViewModels
 {
 /// <summary>
 /// Drop-down contract whose add and edit commands act on DataList; SelectItemHandler reports each

@@ -2,10 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using WPFCommonControls;
 using MVVMBase;
 
-namespace MellaVik.BaseViewModels
+namespace MVVMBase.BaseViewModels
 {
     /// <summary>
     /// Base for drop-down view models: wraps each source item in a ComboItem with a display name
@@ -186,7 +185,7 @@ where T : struct
             
         }
 
-        public PrimiBasicComboVM(IEnumerable<T> comboList, Dictionary<T, string> comboMap)
+        public PrimiBasicComboVM(IEnumerable<T> comboList, Dictionary<T, string> comboMap = null)
         {
            InitialiseList(comboList,comboMap);
         } 

@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
 
 
-namespace WPFCommonControls
+namespace MVVMBase.BaseViewModels
 {
 /// <summary>
 /// Minimal drop-down contract: a bindable list and the currently selected entry.
