@@ -1,0 +1,103 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using CBusLogicModel;
+using CBusLogicModel.Logic;
+using Host;
+using HydraWPFPlugins;
+using SharpCGateCommunicator;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The module's jobs as the host stand-in (stubs/Host) drives them: the module loads and its controller and
+    /// plug-ins are found; a project-XML notice to the non-visual plug-in reloads the loaded networks from the
+    /// in-process gateway; host log lines and the log shutdown reach the log file (Host.exe run under Mono).
+    /// </summary>
+    [Collection("Gateway")]
+    public class ModuleTests
+    {
+        static readonly string bin = Path.GetDirectoryName(typeof(ModuleTests).Assembly.Location);
+        readonly HostObject host;
+        readonly ModuleHost module;
+
+        public ModuleTests()
+        {
+            Gateway.Reload();
+            CGateCommunicatorFactory.CloseConnection();
+            host = new HostObject("gateway.test", 20023) { Out = new StringWriter() };
+            module = ModuleHost.Load(Path.Combine(bin, "HydraWPFPlugins.dll"), host);
+        }
+
+        [Fact]
+        public void ModuleLoadsWithItsControllerAndNonVisualPlugin()
+        {
+            Assert.Equal(typeof(TheModuleController), module.ControllerType);
+            using (var controller = module.CreateController())
+            {
+                Assert.NotNull(controller.SmallImages);
+                Assert.NotNull(controller.LargeImages);
+            }
+            var plugin = Assert.IsType<ProjectXMLChangePlugin>(Assert.Single(module.NonVisualPlugins));
+            Assert.Same(host, plugin.Host);
+            Assert.Same(plugin, host.Plugins.Single());
+        }
+
+        [Fact]
+        public void ProjectXmlNoticeReloadsTheProjectsLoadedNetworks()
+        {
+            var net = (CBusNetwork)CBusNetworkGlobalManager.GetNetwork("HOME", "254");
+            CBusNetworkGlobalManager.OnProjectXMLChanged("HOME");
+            CGateConnection connection = CGateCommunicatorFactory.GetConnection();
+            connection.ProjectUse("HOME");
+            Assert.Equal(ResultStatus.OK, connection.LightingLabel("254/56", 1, 2, 1, "Dinner").Status);
+            Assert.DoesNotContain(net.GetApplicationByAddress(56, false).GetGroupByAddress(2, false).TagsDLT, t => t.TagValue == "Dinner");
+
+            module.GetPlugin<IProjectXMLChangeNotifications>().OnProjectXMLChanged("HOME");
+
+            Assert.Contains(net.GetApplicationByAddress(56, false).GetGroupByAddress(2, false).TagsDLT, t => t.TagValue == "Dinner");
+        }
+
+        static string RunHost(string logFile, out int exitCode, params string[] args)
+        {
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "Host.exe") + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
+            {
+                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true,
+            };
+            start.EnvironmentVariables["SHARPLOGGER_FILE"] = logFile;
+            using (Process p = Process.Start(start))
+            {
+                string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                exitCode = p.ExitCode;
+                return output;
+            }
+        }
+
+        [Fact]
+        public void HostLogLinesAndShutdownReachTheLogFile()
+        {
+            string logFile = Path.Combine(Path.GetTempPath(), "ModuleTests-" + Guid.NewGuid() + ".log");
+            int exitCode;
+            RunHost(logFile, out exitCode, "log", "first line", "second line");
+            string[] lines = File.ReadAllLines(logFile);
+            File.Delete(logFile);
+
+            Assert.Equal(0, exitCode);
+            Assert.EndsWith("Log From Delphi: first line", lines[lines.Length - 3]);
+            Assert.EndsWith("Log From Delphi: second line", lines[lines.Length - 2]);
+            Assert.EndsWith("Log shut down", lines[lines.Length - 1]);
+        }
+
+        [Fact]
+        public void OpeningAVisualPluginWithoutWpfStopsWithAMessage()
+        {
+            int exitCode;
+            string output = RunHost(Path.Combine(Path.GetTempPath(), "ModuleTests-open.log"), out exitCode, "open", "HydraExampleVisualPlugin", "HOME", "254", "12");
+            Assert.Equal(2, exitCode);
+            Assert.Contains("WPF", output);
+        }
+    }
+}
