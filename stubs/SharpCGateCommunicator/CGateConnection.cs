@@ -266,6 +266,14 @@ namespace SharpCGateCommunicator
                 bool db;
                 Project p = Resolve(path, out segs, out db);
                 if (p == null) return Err("project not loaded");
+                DbObject obj = DbObjects(p).FirstOrDefault(o => segs.Length == 2 && "!" + o.Oid == segs[0] ||
+                    segs.Length >= 3 && segs.Length <= 5 && segs[segs.Length - 1] == "TagName" && o == FindObject(p, segs.Take(segs.Length - 1).ToArray()));
+                if (obj != null && (segs[segs.Length - 1] == "Address" || segs[segs.Length - 1] == "TagName"))
+                {
+                    if (segs[segs.Length - 1] == "Address") obj.Address = value;
+                    else obj.TagName = value;
+                    return Ok();
+                }
                 if (segs.Length == 2 && segs[0].StartsWith("!"))
                 {
                     Unit byOid = p.Networks.SelectMany(n => n.Units).FirstOrDefault(u => u.Db != null && "!" + u.Db["OID"] == segs[0]);
@@ -299,6 +307,29 @@ namespace SharpCGateCommunicator
             });
         }
 
+        static IEnumerable<DbObject> DbObjects(Project p)
+        {
+            foreach (App a in p.Networks.SelectMany(n => n.Apps))
+            {
+                yield return a;
+                foreach (Group g in a.Groups)
+                {
+                    yield return g;
+                    foreach (Level l in g.Levels) yield return l;
+                }
+            }
+        }
+
+        /// <summary>The application, group or level at "N/A[/G[/L]]", or null.</summary>
+        static DbObject FindObject(Project p, string[] segs)
+        {
+            Network net = Gateway.FindNetwork(p, segs[0]);
+            if (net == null || segs.Length < 2) return null;
+            if (segs.Length == 2) return net.FindApp(segs[1]);
+            Group g = net.FindGroup(segs[1], segs[2]);
+            return segs.Length == 3 || g == null ? g : g.Levels.FirstOrDefault(l => Gateway.SameAddress(l.Address, segs[3]));
+        }
+
         /// <summary>"//P/N Unit": a new database unit, without address yet; replies its OID.</summary>
         public CGateRspResult DBAdd(string what)
         {
@@ -309,6 +340,17 @@ namespace SharpCGateCommunicator
                 bool db;
                 Project p = Resolve(parts[0], out segs, out db);
                 Network net = Gateway.FindNetwork(p, segs.Length > 0 ? segs[0] : null);
+                // "//P/N Application", "//P/N/A Group", "//P/N/A/G Level": a new object without address yet
+                var parent = net == null || parts.Length != 2 ? null : parts[1] == "Application" && segs.Length == 1 ? (object)net.Apps
+                    : parts[1] == "Group" && segs.Length == 2 ? net.FindApp(segs[1])?.Groups : parts[1] == "Level" && segs.Length == 3 ? (object)net.FindGroup(segs[1], segs[2])?.Levels : null;
+                if (parent != null)
+                {
+                    string newOid = (p.NextOid++).ToString();
+                    if (parent is List<App>) ((List<App>)parent).Add(new App { Oid = newOid, TagName = "" });
+                    else if (parent is List<Group>) ((List<Group>)parent).Add(new Group { Oid = newOid, TagName = "" });
+                    else ((List<Level>)parent).Add(new Level { Oid = newOid, TagName = "" });
+                    return Reply("OID", newOid);
+                }
                 if (net == null || parts.Length != 2 || parts[1] != "Unit") return NotFound(what);
                 string oid = (p.NextOid++).ToString();
                 net.Units.Add(new Unit { Db = new Dictionary<string, string> { { "OID", oid } }, DbPP = new Dictionary<string, string>() });

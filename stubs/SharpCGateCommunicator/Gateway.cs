@@ -254,23 +254,26 @@ namespace SharpCGateCommunicator
         }
     }
 
-    internal class App
+    /// <summary>An application, group or level of the database: DBAdd makes one without address, DBSet names it.</summary>
+    internal class DbObject
     {
-        public string Address, TagName;
+        public string Address, TagName, Oid;
+    }
+
+    internal class App : DbObject
+    {
         public List<Group> Groups = new List<Group>();
     }
 
-    internal class Group
+    internal class Group : DbObject
     {
-        public string Address, TagName;
         public int Level;
         public List<Label> Labels = new List<Label>();
         public List<Level> Levels = new List<Level>();
     }
 
-    internal class Level
+    internal class Level : DbObject
     {
-        public string Address, TagName;
         public List<Label> Labels = new List<Label>();
     }
 
