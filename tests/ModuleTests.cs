@@ -50,14 +50,12 @@ namespace Tests
         {
             var net = (CBusNetwork)CBusNetworkGlobalManager.GetNetwork("HOME", "254");
             CBusNetworkGlobalManager.OnProjectXMLChanged("HOME");
-            CGateConnection connection = CGateCommunicatorFactory.GetConnection();
-            connection.ProjectUse("HOME");
-            Assert.Equal(ResultStatus.OK, connection.LightingLabel("254/56", 1, 2, 1, "Dinner").Status);
-            Assert.DoesNotContain(net.GetApplicationByAddress(56, false).GetGroupByAddress(2, false).TagsDLT, t => t.TagValue == "Dinner");
+            Assert.True(host.AddToProject("HOME", "254/56", "Group", "30", "Patio", notify: false));
+            Assert.DoesNotContain(net.GetApplicationByAddress(56, false).Groups, g => g.Address == "30");
 
             module.GetPlugin<IProjectXMLChangeNotifications>().OnProjectXMLChanged("HOME");
 
-            Assert.Contains(net.GetApplicationByAddress(56, false).GetGroupByAddress(2, false).TagsDLT, t => t.TagValue == "Dinner");
+            Assert.Equal("Patio", net.GetApplicationByAddress(56, false).Groups.Single(g => g.Address == "30").TagName);
         }
 
         static string RunHost(string logFile, out int exitCode, params string[] args)
