@@ -257,7 +257,8 @@ namespace SharpCGateCommunicator
             });
         }
 
-        /// <summary>"N/p/U/Field" sets a database field; "//P/!OID/Address" gives a just-added unit its address.</summary>
+        /// <summary>"N/p/U/Field" sets a database field; "//P/!OID/Address" gives a just-added unit, application, group or level
+        /// its address; "N/A[/G[/L]]/TagName" renames an application, group or level.</summary>
         public CGateRspResult DBSet(string path, string value)
         {
             return Serve(() =>
