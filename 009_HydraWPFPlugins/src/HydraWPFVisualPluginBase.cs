@@ -13,7 +13,6 @@ using HydraCommon;
 using WPFCommonControls.ViewModel;
 using WPFCommonControls;
 using CBusLogicModel.CBusObjects.BaseObjects;
-using CBusLogicModel.Units.CBusUnitTypeNameGlobal;
 
 namespace HydraWPFPlugins
 {
@@ -51,6 +50,8 @@ namespace HydraWPFPlugins
         public virtual bool OnCreateUnitDialog(string projectName, string networkAddress, string unitAddress, bool databaseUnit, string connectionAddress, string portNumber, string unitCaption, int hwnd, bool isReadOnly, string parameters)
         {
             _openedFromDatabase = databaseUnit;
+            ProjectName = projectName;
+            NetworkAddrStr = networkAddress;
             // The host window handle becomes the owner of every dialog opened later, so those
             // dialogs stay in front of the host.
             this._parentHwnd = new System.IntPtr(hwnd);
@@ -60,7 +61,7 @@ namespace HydraWPFPlugins
                 return false;
 
             CBusNetworkGlobalManager.SetCGateConnection(connectionAddress, portNumInt, true);
-            return CBusLogicModel.CGateCommunicatorFactory.useProject(projectName).Status == SharpCGateCommunicator.ResultStatus.Success;
+            return CBusLogicModel.CGateCommunicatorFactory.useProject(projectName).Status == SharpCGateCommunicator.ResultStatus.OK;
         }
 
         public virtual bool AbleOpenInCSharpWizard(bool showWarning)
@@ -137,7 +138,7 @@ namespace HydraWPFPlugins
                 // The path is "//" + project + "/" + network address + "/p/" + unit address. For
                 // example, project P, network 254 and unit 12 give //P/254/p/12.
                 var networkDBType = CGateCommunicatorFactory.DBGet("//" + _unitController.Network.ProjectName +
-                    "/" + _unitController.Network.Address + "/p/" + _unitController.Unit.Address, "UnitType");
+                    "/" + _unitController.Network.Address + "/p/" + _unitController.Unit.StrUnitAddress, "UnitType");
                 if ((!string.IsNullOrEmpty(networkDBType)) && (networkDBType != _unitController.Unit.UnitType))
                 {
                     vm.AllowDBSave = false;
@@ -162,7 +163,7 @@ namespace HydraWPFPlugins
                 vm.AllowDBSave = true;
                 vm.ShowDBSaveWarning = Visibility.Hidden;
                 var networkNetType = CGateCommunicatorFactory.Get("//" + _unitController.Network.ProjectName +
-                    "/" + _unitController.Network.Address + "/p/" + _unitController.Unit.Address, "Type");
+                    "/" + _unitController.Network.Address + "/p/" + _unitController.Unit.StrUnitAddress, "Type");
                 if ((IsNetworkOpen &&
                    (!string.IsNullOrEmpty(networkNetType)) && (networkNetType == _unitController.Unit.UnitType)))
                 {
