@@ -15,6 +15,19 @@ namespace WPFCommonControls
         protected const int MaximumProgressValue = 100;
         private readonly Func<bool> _task;
 
+        /// <summary>
+        /// The task reports its progress through reportProgress, which is set to this dialog's
+        /// progress bar.
+        /// </summary>
+        public ProgressDialog(Func<bool> task, ref Action<int> reportProgress, string caption)
+        {
+            InitializeComponent();
+            _task = task;
+            reportProgress = ReportAct;
+            Caption.Content = caption;
+            Loaded += MainWindow_Loaded;
+        }
+
         private void MainWindow_Loaded(object sender, RoutedEventArgs e)
         {
             SetWinPos(this);

@@ -1,8 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
-using GlobalCommon;
 using RemObjects.Hydra.CrossPlatform;
 using HydraCommon;
+using WPFCommonControls.ViewModel;
 
 namespace WPFCommonControls
 {
@@ -13,6 +13,15 @@ namespace WPFCommonControls
     {
         public IHYCrossPlatformHost Host
         { get; set; }
+
+        public SaveDialog()
+        {
+            InitializeComponent();
+            DataContext = new SaveDialogViewModel();
+            // The warning icons next to the two save choices show when a unit type does not match.
+            AlertImg.Source = AlertImg2.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(System.Drawing.SystemIcons.Warning.Handle,
+                Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+        }
 
         private void Ok_Click(object sender, RoutedEventArgs e)
         {

@@ -1,6 +1,4 @@
 using MVVMBase;
-using HydraCommon.Model;
-using MVVMBase.Messages;
 using System.Windows;
 
 namespace WPFCommonControls.ViewModel
