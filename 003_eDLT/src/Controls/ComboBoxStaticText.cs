@@ -3,9 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Drawing.Imaging;
-using CustomControls;
-using eDLT;
-using LabelEditor;
 
 namespace eDLT.Controls
 {

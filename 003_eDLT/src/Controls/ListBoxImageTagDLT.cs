@@ -5,8 +5,6 @@ namespace eDLT.Controls
   using System.Drawing;
   using System.Windows.Forms;
 
-  using CBusApplications;
-  using CBusGroups;
   using SharpLogger;
 
   /// <summary>

@@ -4,10 +4,6 @@ namespace eDLT.Controls
   using System.Windows.Forms;
 
   using CBusLogicModel.CBusObjects;
-  using CBusLogicModel.Events;
-  using CBusLogicModel.PictureManager;
-  using Clipboard;
-  using eDLT.Properties;
 
   public partial class PowerRestoreLevelControl : UserControl
   {

@@ -7,6 +7,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using CBusLogicModel.Units.EDLT.Utilities;
 
 namespace eDLT.WidgetPanels
 {
@@ -39,7 +40,7 @@ namespace eDLT.WidgetPanels
             : base(unit)
         {
             InitializeComponent();
-            WidgetType = WidgetTypes.eHVAC_TEMPERATURE_DISPLAY;
+            WidgetType = WidgetTypes.HVACTempDisplay;
             pnlIcon.Visible = true;
             pnlIcon.DataBindings.Clear();
             // DataSourceUpdateMode.Never: the panel only reflects UseBigIcon and hiding it never

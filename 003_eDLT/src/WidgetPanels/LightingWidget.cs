@@ -10,8 +10,8 @@ using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
 using eDLT.Controls;
 
 using SharpLogger;
+using CBusLogicModel.Units.EDLT.Utilities;
 
-using GlobalCommon;
 
 namespace eDLT.WidgetPanels
 {
@@ -52,7 +52,7 @@ namespace eDLT.WidgetPanels
             : base(unit)
         {
             this.InitializeComponent();
-            this.WidgetType = eDLTWidgetType.WIDGET_TYPE_APPGROUP;
+            this.WidgetType = WidgetTypes.Lighting;
         }
 
         /// <summary>

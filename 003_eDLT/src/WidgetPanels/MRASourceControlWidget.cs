@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using CBusLogicModel.EDLT;
 using eDLT.Controls;
 using CBusLogicModel.EDLT.WidgetData.MRA;
+using CBusLogicModel.Units.EDLT.Utilities;
 
 namespace eDLT.WidgetPanels {
     /// <summary>
@@ -14,7 +15,7 @@ namespace eDLT.WidgetPanels {
             // The designer code must run first, since the bindings below and the data source set
             // later use the controls and binding sources it creates.
             InitializeComponent();
-            WidgetType = (int)WidgetTypeEnum.MRASourceControl;
+            WidgetType = WidgetTypes.MRASourceControl;
             this.pnlIcon.Visible = true;
             this.pnlIcon.DataBindings.Clear();
             // Never-update keeps panel visibility one-way: the unit's UseBigIcon flag shows or

@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using CBusLogicModel.EDLT.WidgetData.MRA;
 using eDLT.Controls;
 using CBusLogicModel.EDLT;
+using CBusLogicModel.Units.EDLT.Utilities;
 
 namespace eDLT.WidgetPanels {
     /// <summary>
@@ -12,7 +13,7 @@ namespace eDLT.WidgetPanels {
         public MRASourceSelectWidget(CBusLogicModel.Units.EDLT.EDLTUnit unit) :
             base(unit) {
             InitializeComponent();
-            WidgetType = (int)WidgetTypeEnum.MRASourceSelect;
+            WidgetType = WidgetTypes.MRASourceSelect;
             this.pnlIcon.Visible = true;
             this.pnlIcon.DataBindings.Clear();
             // Each panel drops any designer bindings and is shown by default, then the bound flag

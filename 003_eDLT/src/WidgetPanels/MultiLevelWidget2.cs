@@ -9,6 +9,7 @@ using CBusLogicModel.EDLT.WidgetData;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
 using CBusLogicModel.Utilities;
 using CBusLogicModel.Units.EDLT;
+using CBusLogicModel.Units.EDLT.Utilities;
 
 namespace eDLT.WidgetPanels
 {
@@ -27,7 +28,7 @@ namespace eDLT.WidgetPanels
             :base(unit)
         {
             InitializeComponent();
-            WidgetType = (int)eWidgetType.MultiLevel;
+            WidgetType = WidgetTypes.MultiLevel;
 
             //bind the visibility of the status and icon buttons
             pnlIcons.DataBindings.Add(new Binding("Visible", eDLTUnitBindingSource, "UseBigIcon", true, DataSourceUpdateMode.Never));
@@ -54,7 +55,7 @@ namespace eDLT.WidgetPanels
             // Designer-only constructor. It has no unit, so the runtime bindings and the links
             // between the threshold controls are not set up.
             InitializeComponent();
-            WidgetType = (int)eWidgetType.MultiLevel;
+            WidgetType = WidgetTypes.MultiLevel;
         }
         
         #endregion

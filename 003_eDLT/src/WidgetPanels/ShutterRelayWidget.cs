@@ -2,10 +2,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using CBusLogicModel.Units.EDLT;
 using CBusLogicModel.EDLT.WidgetData;
-using eDLT.Common;
-using eDLT.EDLT.MacroFunctions;
 using eDLT.WidgetPanels.baseWidgePanels;
-using ZALLAVIOControlLibrary;
+using CBusLogicModel.Units.EDLT.Utilities;
 
 namespace eDLT.WidgetPanels
 {
@@ -29,7 +27,7 @@ namespace eDLT.WidgetPanels
             // key function is live before SetUpDataSource runs.
             cmbLeftMacroFunction.DataBindings.Clear();
 
-            WidgetType = WidgetType.ShutterRelay;
+            WidgetType = WidgetTypes.Shutter;
         }
 
         public override void SetUpDataSource()

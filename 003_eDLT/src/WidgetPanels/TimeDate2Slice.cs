@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using CBusLogicModel.Units.EDLT;
-using Globals;
+using CBusLogicModel.Units.EDLT.Utilities;
 
 namespace eDLT.WidgetPanels
 {
@@ -21,7 +21,7 @@ namespace eDLT.WidgetPanels
             // Runs after the base InitializeComponent, so it only moves the inherited controls.
             // The widget type set by the base constructor is replaced here.
             InitializeComponent();
-            WidgetType = WidgetType.Timedate2Slice;
+            WidgetType = WidgetTypes.TimeDate2Slice;
         }
         #endregion
 

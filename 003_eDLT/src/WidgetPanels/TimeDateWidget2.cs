@@ -1,15 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CBusLogicModel.CommonData;
 using CBusLogicModel.EDLT.WidgetData;
 using CBusLogicModel.Units.EDLT;
-using eDLT.Common;
-using eDLT.EDLT.MacroFunctions;
-using eDLT.Localisation;
 using eDLT.WidgetPanels.baseWidgePanels;
-using ZALLAVIOControlLibrary;
-using Globals;
+using CBusLogicModel.Units.EDLT.Utilities;
 
 namespace eDLT.WidgetPanels
 {
@@ -28,7 +23,7 @@ namespace eDLT.WidgetPanels
         {
             // InitializeComponent runs before the widget type is set.
             InitializeComponent();
-            WidgetType = WidgetType.Timedate2;
+            WidgetType = WidgetTypes.TimeDate;
         }
 
         /// <summary>
@@ -38,7 +33,7 @@ namespace eDLT.WidgetPanels
         public TimeDateWidget2()
         {
             InitializeComponent();
-            WidgetType = WidgetType.Timedate2;
+            WidgetType = WidgetTypes.TimeDate;
 
         }
         /// <summary>

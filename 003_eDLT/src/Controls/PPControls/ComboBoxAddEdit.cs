@@ -6,7 +6,6 @@ namespace eDLT.Controls.PPControls
   using System.Reflection;
   using System.Windows.Forms;
 
-  using CBusApplications;
   using CBusLogicModel.ProgramableProperties;
   using CBusLogicModel.Units;
   using CBusLogicModel.Utilities;
@@ -296,7 +295,7 @@ namespace eDLT.Controls.PPControls
 
       // The parent chain is walked once, at Load. If nothing matches, frmBaseUnit stays null and
       // Add and Edit do nothing.
-      while (subFormLookup != null && !subFormLookup.GetType().IsAssignableFrom(typeof(FrmBaseUnit)))
+      while (subFormLookup != null && !(subFormLookup is FrmBaseUnit))
       {
         subFormLookup = subFormLookup.Parent;
       }

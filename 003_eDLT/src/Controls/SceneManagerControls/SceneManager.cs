@@ -19,7 +19,6 @@ using CBusLogicModel.Units.EDLT;
 using CBusLogicModel.Utilities;
 using LabelEditor;
 using CustomControls;
-using eDLT.Properties;
 using SharpLogger;
 
 #endregion

@@ -3,13 +3,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CBusLogicModel.Utilities;
-using CustomControls;
 using eDLT.Controls;
 using CBusLogicModel.ProgramableProperties;
 using CBusLogicModel.Units;
 using CBusLogicModel.Units.EDLT;
 using CBusLogicModel.Units.EDLT.WidgetData;
-using eDLT.Properties;
 
 namespace eDLT.WidgetPanels.baseWidgePanels
 {
@@ -449,8 +447,6 @@ namespace eDLT.WidgetPanels.baseWidgePanels
         }
         #endregion
 
-        private eDLT.Controls.EDLTWidgetIconPanel edltWidgetIconPanel1;
-        private eDLT.Controls.IconSelectionPanel iconSelectionPanel1;
         public eDLT.Controls.SharpImageSelector btnOffIcon;
         public eDLT.Controls.SharpImageSelector btnOnIcon;
         public System.Windows.Forms.ComboBox cmbApplication;

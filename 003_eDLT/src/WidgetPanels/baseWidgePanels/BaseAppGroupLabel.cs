@@ -14,7 +14,6 @@ using CBusLogicModel.CBusObjects;
 using CBusLogicModel.Units.EDLT;
 using CBusLogicModel.Units.EDLT.WidgetData;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
-using eDLT.Properties;
 
 namespace eDLT.WidgetPanels.baseWidgePanels
 {

@@ -11,12 +11,12 @@ using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
 #region SharpLogger
 
 using SharpLogger;
+using CBusLogicModel.Units.EDLT.Utilities;
 
 #endregion
 
 #region GlobalCommon
 
-using GlobalCommon;
 
 #endregion
 
@@ -35,9 +35,6 @@ namespace eDLT.WidgetPanels.baseWidgePanels
         /// </summary>
         private System.ComponentModel.IContainer components;
 
-        private EDLTWidgetIconPanel edltWidgetIconPanel1;
-
-        private IconSelectionPanel iconSelectionPanel1;
 
         public ComboBox cmbLeftMacroFunction;
 
@@ -51,13 +48,13 @@ namespace eDLT.WidgetPanels.baseWidgePanels
             base(unit)
         {
             this.InitializeComponent();
-            this.WidgetType = eDLTWidgetType.WIDGET_TYPE_APPGROUP;
+            this.WidgetType = WidgetTypes.Lighting;
         }
 
         public BaseDualKey()
         {
             this.InitializeComponent();
-            this.WidgetType = eDLTWidgetType.WIDGET_TYPE_APPGROUP;
+            this.WidgetType = WidgetTypes.Lighting;
         }
 
         /// <summary>

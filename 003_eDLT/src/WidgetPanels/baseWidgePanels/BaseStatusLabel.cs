@@ -7,15 +7,11 @@ namespace eDLT.WidgetPanels.baseWidgePanels
     using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
 
     using eDLT.Controls;
-    using eDLT.Helpers;
 
     public class BaseStatusLabel : BaseWidget
     {
         private IContainer components;
 
-        private EDLTWidgetIconPanel edltWidgetIconPanel1;
-
-        private IconSelectionPanel iconSelectionPanel1;
 
         public ComboBox cmbStatusType;
 

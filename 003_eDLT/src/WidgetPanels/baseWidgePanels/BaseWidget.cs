@@ -1,0 +1,105 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+using CBusLogicModel.Units.EDLT;
+using CBusLogicModel.Utilities;
+
+namespace eDLT.WidgetPanels.baseWidgePanels
+{
+    /// <summary>
+    /// The base of every widget panel: holds the unit and the widget shown, the common constant lists and the
+    /// binding sources, redraw timer and section labels the panels' designers use.
+    /// </summary>
+    public class BaseWidget : UserControl
+    {
+        private IContainer components;
+
+        protected EDLTUnit _unit;
+
+        protected EDLTWidget _edltWidget;
+
+        protected CommonConstants commonConstants = new CommonConstants();
+
+        public System.Timers.Timer RedrawTimer;
+
+        public BindingSource commonConstantsBindingSource;
+
+        public BindingSource eDLTUnitBindingSource;
+
+        public Label lblDisplaySettings;
+
+        public Label lblFunctionalitySettings;
+
+        public BaseWidget()
+        {
+            InitializeComponent();
+        }
+
+        public BaseWidget(EDLTUnit unit)
+            : this()
+        {
+            _unit = unit;
+        }
+
+        /// <summary>The widget the panel edits; set it before <see cref="SetUpDataSource"/>.</summary>
+        [Browsable(false)]
+        public EDLTWidget EDLTWidget
+        {
+            get { return _edltWidget; }
+            set { _edltWidget = value; }
+        }
+
+        public int WidgetType { get; set; }
+
+        /// <summary>Binds the panel to the unit; the panels bind their widget data after calling this.</summary>
+        public virtual void SetUpDataSource()
+        {
+            eDLTUnitBindingSource.DataSource = _unit;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            components = new Container();
+            RedrawTimer = new System.Timers.Timer();
+            commonConstantsBindingSource = new BindingSource(components);
+            eDLTUnitBindingSource = new BindingSource(components);
+            lblDisplaySettings = new Label();
+            lblFunctionalitySettings = new Label();
+            ((ISupportInitialize)RedrawTimer).BeginInit();
+            ((ISupportInitialize)commonConstantsBindingSource).BeginInit();
+            ((ISupportInitialize)eDLTUnitBindingSource).BeginInit();
+            SuspendLayout();
+            RedrawTimer.Enabled = false;
+            RedrawTimer.SynchronizingObject = this;
+            commonConstantsBindingSource.DataSource = commonConstants;
+            eDLTUnitBindingSource.DataSource = typeof(EDLTUnit);
+            lblDisplaySettings.AutoSize = true;
+            lblDisplaySettings.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Bold);
+            lblDisplaySettings.Location = new System.Drawing.Point(4, 164);
+            lblDisplaySettings.Name = "lblDisplaySettings";
+            lblDisplaySettings.Text = "Display Settings";
+            lblFunctionalitySettings.AutoSize = true;
+            lblFunctionalitySettings.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Bold);
+            lblFunctionalitySettings.Location = new System.Drawing.Point(4, 4);
+            lblFunctionalitySettings.Name = "lblFunctionalitySettings";
+            lblFunctionalitySettings.Text = "Functionality Settings";
+            Controls.Add(lblDisplaySettings);
+            Controls.Add(lblFunctionalitySettings);
+            Name = "BaseWidget";
+            Size = new System.Drawing.Size(480, 420);
+            ((ISupportInitialize)RedrawTimer).EndInit();
+            ((ISupportInitialize)commonConstantsBindingSource).EndInit();
+            ((ISupportInitialize)eDLTUnitBindingSource).EndInit();
+            ResumeLayout(false);
+            PerformLayout();
+        }
+    }
+}
