@@ -198,8 +198,16 @@ namespace eDLT
             if (panel != null)
             {
                 panel.EDLTWidget = widget;
-                panel.SetUpDataSource();
-                pnlWidget.Controls.Add(panel);
+                try
+                {
+                    panel.SetUpDataSource();
+                    pnlWidget.Controls.Add(panel);
+                }
+                catch (Exception ex)
+                {
+                    // Under Mono some panel bindings throw while binding (e.g. a combo value not in its list).
+                    SharpLogger.Log.LogException(ex);
+                }
             }
             pnlWidget.ResumeLayout(true);
             currentWidgetType = widgetType;

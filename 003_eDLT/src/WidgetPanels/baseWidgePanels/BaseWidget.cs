@@ -37,7 +37,10 @@ namespace eDLT.WidgetPanels.baseWidgePanels
         public BaseWidget(EDLTUnit unit)
             : this()
         {
+            // Bound before the panels' designers add binding sources on it (Mono's currency managers do not
+            // survive a later switch from the design-time type to the unit).
             _unit = unit;
+            eDLTUnitBindingSource.DataSource = (object)unit ?? typeof(EDLTUnit);
         }
 
         /// <summary>The widget the panel edits; set it before <see cref="SetUpDataSource"/>.</summary>
@@ -53,7 +56,8 @@ namespace eDLT.WidgetPanels.baseWidgePanels
         /// <summary>Binds the panel to the unit; the panels bind their widget data after calling this.</summary>
         public virtual void SetUpDataSource()
         {
-            eDLTUnitBindingSource.DataSource = _unit;
+            if (eDLTUnitBindingSource.DataSource != _unit)
+                eDLTUnitBindingSource.DataSource = _unit;
         }
 
         protected override void Dispose(bool disposing)

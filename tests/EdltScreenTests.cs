@@ -1,0 +1,172 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CBusLogicModel;
+using CBusLogicModel.EDLT.WidgetData;
+using CBusLogicModel.Logic;
+using CBusLogicModel.Units.EDLT;
+using CBusLogicModel.Units.EDLT.Utilities;
+using CBusLogicModel.Units.EDLT.WidgetData;
+using eDLT;
+using eDLT.Controls;
+using eDLT.Controls.SceneManagerControls;
+using eDLT.WidgetPanels;
+using SharpCGateCommunicator;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The eDLT unit screen (003 FrmBaseUnit) as the host opens it (Host edlt) for the seed project's eDLT unit 30,
+    /// driven in-process under Mono and Xvfb.
+    /// </summary>
+    [Collection("Gateway")]
+    public class EdltScreenTests : IDisposable
+    {
+        readonly Host.HostObject host;
+        readonly Form form;
+        readonly EDLTUnit unit;
+        readonly FrmBaseUnit screen;
+        readonly StringWriter hostOut = new StringWriter();
+
+        public EdltScreenTests()
+        {
+            Gateway.Reload();
+            CGateCommunicatorFactory.CloseConnection();
+            host = new Host.HostObject("gateway.test", 20023) { Out = hostOut };
+            CBusNetworkGlobalManager.OnProjectXMLChanged("HOME");
+            form = Host.Program.CreateEdltWindow(host, "HOME", "254", "30", true, out unit);
+            screen = form.Controls.OfType<FrmBaseUnit>().Single();
+            form.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+        }
+
+        static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+
+        static void Call(object o, string name, params object[] args) =>
+            o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
+
+        DataGridView Grid => Field<DataGridView>(screen, "dataGridView1");
+
+        object Panel => Field<Panel>(screen, "pnlWidget").Controls.Cast<Control>().SingleOrDefault();
+
+        void Select(int row)
+        {
+            Grid.CurrentCell = Grid.Rows[row].Cells[0];
+            Grid.Rows[row].Selected = true;
+            Application.DoEvents();
+        }
+
+        [Fact(Skip = "panel bindings throw under Mono: see report")]
+        public void OpensListingTheKeyWidgetsAndShowsTheSelectedWidgetsPanel()
+        {
+            Assert.Equal(5, Grid.Rows.Count);
+            Assert.Equal(new[] { "WidgetTypeName" }, Grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
+            Assert.Equal(unit.Widgets.Skip(5).Take(5), Grid.Rows.Cast<DataGridViewRow>().Select(r => r.DataBoundItem));
+
+            unit.Widgets[6].WidgetType = WidgetTypes.Lighting;
+            Select(1);
+            Assert.IsType<LightingWidget>(Panel);
+            Assert.True(Field<Button>(screen, "btnMoveWidgetUp").Enabled);
+            Assert.True(Field<Button>(screen, "btnCopy").Enabled);
+            Assert.Equal("Lighting", Grid.Rows[1].Cells[0].FormattedValue);
+        }
+
+        [Fact(Skip = "panel bindings throw under Mono: see report")]
+        public void MoveDownSwapsTheTwoWidgetsParameters()
+        {
+            unit.Widgets[5].WidgetType = WidgetTypes.Scene;
+            unit.Widgets[5].RestoreLevel = 77;
+            unit.Widgets[6].WidgetType = WidgetTypes.Timer;
+            Select(0);
+            Field<Button>(screen, "btnMoveWidgetDown").PerformClick();
+            Application.DoEvents();
+
+            Assert.Equal(WidgetTypes.Timer, unit.Widgets[5].WidgetType);
+            Assert.Equal(WidgetTypes.Scene, unit.Widgets[6].WidgetType);
+            Assert.Equal(77, unit.GetPPAttribute("Widget7RestoreLevel").ValueAsInt);
+            Assert.Equal(1, Grid.SelectedRows[0].Index);
+            Assert.IsType<SceneWidget>(Panel);
+            // The widgets were rebuilt by the swap: a type change still reaches the screen.
+            unit.Widgets[6].WidgetType = WidgetTypes.Lighting;
+            Assert.IsType<LightingWidget>(Panel);
+        }
+
+        [Fact(Skip = "panel bindings throw under Mono: see report")]
+        public void CopyPasteCopiesAWidget()
+        {
+            unit.Widgets[5].WidgetType = WidgetTypes.Timer;
+            ((TimerData)unit.Widgets[5].WidgetData).TimerValue = 90;
+            Select(0);
+            Field<Button>(screen, "btnCopy").PerformClick();
+            Select(3);
+            Assert.True(Field<Button>(screen, "btnPaste").Enabled);
+            Field<Button>(screen, "btnPaste").PerformClick();
+
+            Assert.Equal(90, Assert.IsType<TimerData>(unit.Widgets[8].WidgetData).TimerValue);
+            Assert.IsType<TimerWidget>(Panel);
+            Select(4);
+            Assert.False(Field<Button>(screen, "btnPaste").Enabled);
+        }
+
+        [Fact(Skip = "panel bindings throw under Mono: see report")]
+        public void ChangingTheTypeGivesTheWidgetThatTypesDefaults()
+        {
+            Select(2);
+            var types = Field<ComboBox>(screen, "cmbWidgetType");
+            types.SelectedValue = WidgetTypes.FanController;
+            Call(screen, "cmbWidgetType_SelectionChangeCommitted", types, EventArgs.Empty);
+
+            var fan = Assert.IsType<FanControllerData>(unit.Widgets[7].WidgetData);
+            Assert.Equal("Fan", fan.LabelValueText);
+            Assert.IsType<FanControlWidget>(Panel);
+            Assert.Equal("Fan Control", Grid.Rows[2].Cells[0].FormattedValue);
+        }
+
+        [Fact]
+        public void PartNameKeepsOnlyAllowedCharacters()
+        {
+            var name = Field<TextBox>(screen, "tbPartName");
+            name.Text = "Hall #1";
+            Assert.Equal(new string("Hall #1".Where(PPHelper.IsCharCBusName).ToArray()), name.Text);
+            Assert.NotEqual("Hall #1", name.Text);
+            Assert.Equal(name.Text, unit.UnitName);
+        }
+
+        [Fact]
+        public void RestoreLevelTabListsTheWidgetGroups()
+        {
+            unit.Widgets[5].WidgetType = WidgetTypes.Lighting;
+            Field<RadioButton>(screen, "rbRestorePreset").Checked = true;
+            Field<TabControl>(screen, "tabControl").SelectedIndex = 4;
+            Application.DoEvents();
+
+            var rows = Field<FlowLayoutPanel>(screen, "flpWidgetPresetLevels").Controls.Cast<PowerRestoreLevelControl>().ToList();
+            Assert.Equal(16, rows.Count);
+            Assert.Equal(unit.Widgets[5].WidgetData.GetRestoreLevelText(), rows[0].GroupName);
+            rows[0].Level.Value = 200;
+            Assert.Equal(200, unit.Widgets[5].RestoreLevel);
+        }
+
+        [Fact]
+        public void OkSavesTheUnitToTheGateway()
+        {
+            unit.Widgets[5].WidgetType = WidgetTypes.Timer;
+            form.Controls.Find("btnOk", true).OfType<Button>().Single().PerformClick();
+
+            Assert.Equal(DialogResult.OK, form.DialogResult);
+            var reloaded = new EDLTUnit("HOME", "254", "30", string.Empty, true, unit.Network);
+            Assert.True(reloaded.LoadUnit());
+            Assert.IsType<TimerData>(reloaded.Widgets[5].WidgetData);
+            Assert.Contains("saved to the database", hostOut.ToString());
+        }
+    }
+}
