@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using CBusLogicModel;
 using CBusLogicModel.Units;
-using CBusLogicModel.Units.CoreUnit;
-using SharpLogger;
 
 namespace MellaVik
 {

@@ -5,9 +5,6 @@
 
 using System.Windows;
 using System.Windows.Controls;
-using HydraCommon.HydraUtility;
-using MVVMBase.ViewModels;
-using MellaVik.ViewModel.FadeTimesTab;
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.Units;
 using CBusLogicModel;

@@ -5,8 +5,6 @@
 
 using System.Windows;
 using System.Windows.Controls;
-using HydraCommon.HydraUtility;
-using SharpLogger;
 
 namespace MellaVik
 {

@@ -19,15 +19,10 @@ using System.Windows.Threading;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using MellaVik.ViewModel.ChannelsTab;
-using MellaVik.ViewModel.MacroKeysTab;
 using MellaVik.ViewModel.RecoveryTab;
 using MellaVik.ViewModel.ScenesTab;
-using CBusLogicModel.Device;
 using CBusLogicModel.Units.ArcDimmer;
-using ChannelValues1_0;
 using HydraCommon;
-using MVVMBase.DataMapperFacade;
-using MVVMBase.UserControlHandler;
 using Microsoft.Win32;
 
 namespace MellaVik

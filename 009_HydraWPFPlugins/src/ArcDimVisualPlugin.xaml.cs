@@ -32,7 +32,7 @@ namespace HydraWPFPlugins
         /// This dictionary becomes the DataContext. It holds the host, the controller, the channel
         /// config and each tab's view model, keyed by PelreNexGlobalName names.
         /// </summary>
-        private DictionaryViewModel.NotifyingDictionary _dictVM = null;
+        private NotifyingDictionary _dictVM = null;
         private IEnumerable<DataMapper> _mappers = null;
         #endregion  
         #region Methods  
@@ -58,7 +58,7 @@ namespace HydraWPFPlugins
             _unitController.LoadUnit(true);
             // Set after LoadUnit, so the load runs without the host interface assigned.
             _unitController.DelphiInterface = this.Host;
-            _dictVM = new DictionaryViewModel.NotifyingDictionary();
+            _dictVM = new NotifyingDictionary();
             _dictVM[PelreNexGlobalName.GetInstance().DelphiHost] = this.Host;
             _dictVM[PelreNexGlobalName.GetInstance().Controller] = _unitController;
             // Parameters are "key=value" pairs split on ';'. For "CHANNELNUM=6" chanelNum is 6. A
@@ -92,9 +92,9 @@ namespace HydraWPFPlugins
             if (cbn != null)
             {
                 CBusNetwork cbus = cbn as CBusNetwork;
-                // Only changes to the Applications property are forwarded. Dispatcher.Invoke runs
-                // the broadcast on the dialog's thread and blocks the raising thread until it
-                // finishes. The value passed is null.
+                // Only changes to the Applications property are forwarded, to every tab that
+                // listens for applications. Dispatcher.Invoke runs the broadcast on the dialog's
+                // thread and blocks the raising thread until it finishes. The value passed is null.
                 cbus.PropertyChanged += (sender, args) =>
                 {
 
@@ -104,7 +104,7 @@ namespace HydraWPFPlugins
                     Action doit = () =>
                     {
                         _dictVM.BroadcastPropertyChange(sender,
-                        new PropertyChangedEventArgsWithValue<CBusApplication>(args.PropertyName, default(CBusApplication)));
+                        new PropertyChangedEventArgsWithValue<CBusApplication>(args.PropertyName, default(CBusApplication)), true);
                     };
                     Dispatcher.Invoke(doit);
                 };

@@ -8,8 +8,6 @@ namespace MellaVik.Mapping
     using HydraCommon;
     using MVVMBase.DictionaryViewModel;
     using MellaVik.ViewModel.CBusDisableTab;
-    using MVVMBase.ViewModels;
-    using CBusLogicModel.Mapping;
     using MVVMBase.SharedControl;
     using CBusLogicModel.CBusObjects;
 

@@ -8,10 +8,7 @@ namespace MellaVik.Mapping
 {
     using MVVMBase.DictionaryViewModel;
     using MellaVik.ViewModel.FadeTimesTab;
-    using MellaVik.ContextModel;
-    using MVVMBase.ViewModels;
     using CBusLogicModel.CBusObjects;
-    using CBusLogicModel.Mapping;
     using CBusLogicModel.Units;
     using CBusLogicModel.Units.ArcDimmer;
 

@@ -14,9 +14,7 @@ namespace MellaVik.Mapping
     using MellaVik.ViewModel.SpecialScenesTab;
     using MellaVik.ViewModel.ScenesTab;
     using MellaVik.ViewModel.RecoveryTab;
-    using HydraCommon.Mapping;
     using CBusLogicModel.CBusObjects;
-    using CBusLogicModel.Mapping;
     using CBusLogicModel.Units.ArcDimmer;    
 
     /// <summary>Data Mapper for the Outputs tab
@@ -54,9 +52,10 @@ namespace MellaVik.Mapping
             channelsTabVM.Model2VM();    //should do this first since it returns a new object so later linkages will not be broken
 
             // Handlers are attached after Model2VM because it replaces the row collection; rows
-            // attached earlier would be lost.
+            // attached earlier would be lost. Removing first keeps one subscription per row on reload.
             foreach (ChannelOutPutRow row in channelsTabVM.ChannelColl)
             {             
+                row.ChannelGroupSelectionChangedHandler -= OnChannelGroupSelectionChanged;
                 row.ChannelGroupSelectionChangedHandler += OnChannelGroupSelectionChanged;
             }
             

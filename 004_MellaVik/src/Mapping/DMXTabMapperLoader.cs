@@ -11,10 +11,7 @@ namespace MellaVik.Mapping
     using System.Windows;    
     using MVVMBase.DictionaryViewModel;
     using MellaVik.ViewModel.DMXTab;
-    using MVVMBase.ViewModels;
     using CBusLogicModel.CBusObjects;
-    using CBusLogicModel.Mapping;
-    using MellaVik.ContextModel;
     using CBusLogicModel.Units.ArcDimmer;
 
     /// <summary>Data Mapper for the DMX tab

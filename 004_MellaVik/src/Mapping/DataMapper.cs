@@ -2,7 +2,6 @@ using MellaVik.ViewModel.ErrorReportingTab;
 using CBusLogicModel;
 using CBusLogicModel.Units;
 using MVVMBase.DictionaryViewModel;
-using SharpLogger;
 using HydraCommon;
 
 namespace MellaVik.Mapping

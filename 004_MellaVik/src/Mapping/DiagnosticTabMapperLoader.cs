@@ -7,7 +7,6 @@ namespace MellaVik.Mapping
 {
     using MVVMBase.DictionaryViewModel;
     using MellaVik.ViewModel.DiagnosticTab;
-    using CBusLogicModel.Mapping;    
 
     /// <summary>Data Mapper for the Diagnostic tab
     /// </summary>

@@ -8,10 +8,8 @@ namespace MellaVik.Mapping
     using System.Collections.Generic;
     using MVVMBase.DictionaryViewModel;
     using MellaVik.ViewModel.LogicTab;
-    using MVVMBase.ViewModels;
     using CBusLogicModel.CBusObjects;
     using MVVMBase.Mapping;
-    using CBusLogicModel.Mapping;
 
     /// <summary>Data Mapper for the Logic tab
     /// </summary>
@@ -38,8 +36,9 @@ namespace MellaVik.Mapping
             // indexer throw.
             logicTabVM.Model2VM();
 
-            // A new handler is added on every load, so a reused view model collects one
-            // subscription per FromModel call and rebroadcasts each change that many times.
+            // The handler is added only when the view model is first stored, so a reused view
+            // model rebroadcasts each change once.
+            if (!Dict.ContainsKey(VMKey))
             logicTabVM.ChannelGroupChangedHandler += (sender, arg) =>
             {
                 // Passes true to BroadcastPropertyChange so other tabs learn of logic channel

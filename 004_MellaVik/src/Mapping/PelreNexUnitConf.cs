@@ -1,7 +1,6 @@
 namespace MellaVik.Mapping
 {
     using System.Collections.Generic;
-    using MellaVik.ContextModel;
     using CBusLogicModel.CBusObjects;
     using MVVMBase.Mapping;
     using MellaVik.ViewModel.UnitIdentificationTab;
@@ -72,7 +71,7 @@ namespace MellaVik.Mapping
         /// </summary>
         public string GetDefaultChannelName(int channelNo) { return "Channel " + channelNo; }
         public string GetDefaultGroupName(int channelNo) { return "Group " + channelNo; }
-        public int DefaultDimmingCurve() { return (int)DimmingCurve.NormalCAL; }
+        public int DefaultDimmingCurve() { return (int)DimmingCurve.Linear11; }
         public int DefaultFanKickstartTime() { return 3; }
 
         public int DefaultNormalRMSLineVoltage() { return 240; }

@@ -1,6 +1,5 @@
 using System.Linq;
 
-using Extensions = MVVMBase.ExtensionMethods;
 
 using CBusLogicModel;
 using CBusLogicModel.Units;

@@ -13,7 +13,6 @@ using CBusLogicModel.Units.ArcDimmer;
 using HydraCommon;
 using MVVMBase;
 using MVVMBase.SharedControl;
-using MVVMBase.Utility;
 
 namespace MellaVik.ViewModel.CBusDisableTab
 {

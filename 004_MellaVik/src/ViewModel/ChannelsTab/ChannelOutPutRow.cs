@@ -5,7 +5,6 @@ using CBusLogicModel.CBusObjects;
 using MVVMBase;
 using MVVMBase.BaseViewModels;
 using MVVMBase.SharedControl;
-using MVVMBase.Utility;
 
 namespace MellaVik.ViewModel.ChannelsTab
 {

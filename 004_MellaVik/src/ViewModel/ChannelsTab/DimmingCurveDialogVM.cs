@@ -4,7 +4,6 @@ using MellaVik.BaseViewModels;
 using HydraCommon;
 using MVVMBase;
 using MVVMBase.SharedControl;
-using MVVMBase.Utility;
 using WPFCommonControls;
 
 namespace MellaVik.ViewModel.ChannelsTab

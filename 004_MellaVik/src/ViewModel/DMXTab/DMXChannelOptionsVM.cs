@@ -3,7 +3,6 @@ using System.Windows.Input;
 using MellaVik.Mapping;
 using MVVMBase;
 using MVVMBase.BaseViewModels;
-using MVVMBase.Utility;
 
 namespace MellaVik.ViewModel.DMXTab
 {

@@ -16,7 +16,6 @@ using HydraCommon;
 using MVVMBase;
 using MVVMBase.BaseViewModels;
 using MVVMBase.SharedControl;
-using Xceed.Wpf.Toolkit;
 
 #endregion
 
@@ -59,9 +58,9 @@ namespace MellaVik.ViewModel.DMXTab
 
         public DMXSetEnableValueVM()
         {
-            // Every level starts allowed; the filter is sized by MaxLevel, so a level address is
-            // used directly as an index and must stay below that bound.
-            _levelFilter = new BitArray(PelreNexConst.GetInstance().MaxLevel, true);//by defaul assume all group values are allowed at all directly after instantiation of this object
+            // Every level starts allowed; the filter holds MaxLevel + 1 entries, so a level address
+            // up to MaxLevel is used directly as an index.
+            _levelFilter = new BitArray(PelreNexConst.GetInstance().MaxLevel + 1, true);//by defaul assume all group values are allowed at all directly after instantiation of this object
             CBusLevelVMList = new List<CBusLevelVM>();
             for (var i = 0; i < 4; i++)
             {

@@ -13,7 +13,6 @@ using CBusLogicModel;
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.CBusObjects.BaseObjects;
 using CBusLogicModel.Units;
-using GlobalCommon;
 using HydraCommon;
 using MVVMBase;
 using MVVMBase.BaseViewModels;

@@ -1,5 +1,4 @@
 using System.Collections;
-using System.ComponentModel.DataAnnotations;
 using MellaVik.BaseViewModels;
 using MellaVik.Mapping;
 using CBusLogicModel;
@@ -54,7 +53,7 @@ namespace MellaVik.ViewModel.ErrorReportingTab
                 {
                     // The filter is created on the first group selection, so UpdateTriggerFilter
                     // relies on a group having been picked before either selector changes.
-                    TriggerASFilter = TriggerASFilter ?? new BitArray(PelreNexConst.GetInstance().MaxLevel);
+                    TriggerASFilter = TriggerASFilter ?? new BitArray(PelreNexConst.GetInstance().MaxLevel + 1);
                     TriggerASFilter.SetAll(true);
                     ActionSelectorClearRpt.AddressFilter = TriggerASFilter;
                     ActionSelectorFullRpt.AddressFilter = TriggerASFilter;
@@ -110,13 +109,13 @@ namespace MellaVik.ViewModel.ErrorReportingTab
             TriggerGPRpt.Initialize();
 
             ActionSelectorFullRpt.Initialize();
-            ActionSelectorFullRpt.Initialize();
+            ActionSelectorClearRpt.Initialize();
             DeviceID.Initialize();
         }
 
         /// <summary>
-        /// Blocks the newly chosen address and frees the previous one. Both indexes must be below
-        /// MaxLevel, the filter's length.
+        /// Blocks the newly chosen address and frees the previous one. Both indexes must be at most
+        /// MaxLevel, the filter's last index.
         /// </summary>
         private void UpdateTriggerFilter(PropertyChangedEventArgsWithValue<ComboItem<CBusLevel, string>> value)
         {

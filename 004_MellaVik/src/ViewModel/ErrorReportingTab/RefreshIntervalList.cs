@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.ComponentModel.DataAnnotations;
 using MVVMBase.BaseViewModels;
 
 namespace MellaVik.ViewModel.ErrorReportingTab

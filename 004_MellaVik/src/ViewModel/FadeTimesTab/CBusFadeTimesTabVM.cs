@@ -10,7 +10,6 @@ using CBusLogicModel;
 using CBusLogicModel.Units;
 using HydraCommon;
 using MVVMBase;
-using Xceed.Wpf.Toolkit;
 
 namespace MellaVik.ViewModel.FadeTimesTab
 {

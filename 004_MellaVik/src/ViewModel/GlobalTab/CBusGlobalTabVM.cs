@@ -11,13 +11,10 @@ using HydraCommon;
 using CBusLogicModel.CBusObjects.BaseObjects;
 using CBusLogicModel;
 using MVVMBase.SharedControl;
-using CBusLogicModel.CBusCoding;
 using CBusLogicModel.Units;
-using CBusLogicModel.Mapping;
 using MellaVik.BaseViewModels;
 using MVVMBase.BaseViewModels;
 
-using Tracer;
 using MVVMBase.Mapping;
 
 namespace MellaVik.ViewModel.GlobalTab

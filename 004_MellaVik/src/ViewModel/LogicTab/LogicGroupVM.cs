@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using MVVMBase;
 using CBusLogicModel.CBusObjects;
-using CBusLogicModel.CBusCoding;
 using System.Collections.ObjectModel;
 using HydraCommon;
 using MVVMBase.SharedControl;

@@ -6,7 +6,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using CBusLogicModel;
 using CBusLogicModel.CBusObjects;
-using CBusLogicModel.CBusCoding;
 using HydraCommon;
 using MVVMBase.SharedControl;
 using CBusLogicModel.Units;
@@ -14,7 +13,6 @@ using MellaVik.BaseViewModels;
 using MellaVik.Mapping;
 using MVVMBase.BaseViewModels;
 
-using Tracer;
 
 namespace MellaVik.ViewModel.LogicTab
 {

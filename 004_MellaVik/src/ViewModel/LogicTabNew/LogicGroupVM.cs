@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using MellaVik.ViewModel.SharedControl;
+using MVVMBase.SharedControl;
 using CBusLogicModel;
 using CBusLogicModel.CBusObjects;
 using MVVMBase;
 using System.Linq;
-using WPFCommonControls;
+using MVVMBase.BaseViewModels;
 
 namespace MellaVik.ViewModel.LogicTabNew
 {

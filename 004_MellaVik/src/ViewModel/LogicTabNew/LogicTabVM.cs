@@ -1,9 +1,9 @@
 using System.Collections.ObjectModel;
-using MellaVik.ViewModel.SharedControl;
+using MVVMBase.SharedControl;
 using CBusLogicModel;
 using CBusLogicModel.CBusObjects;
 using MVVMBase;
-using WPFCommonControls;
+using MVVMBase.BaseViewModels;
 
 namespace MellaVik.ViewModel.LogicTabNew
 {

@@ -6,14 +6,11 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Interop;
-using MellaVik.CBusReplacement.Objects.Options;
-using MellaVik.HydraDialogs;
 using MellaVik.Mapping;
 using MellaVik.ViewModel.DMXTab;
 using CBusLogicModel.CBusObjects;
 using MVVMBase;
 using MVVMBase.BaseViewModels;
-using MVVMBase.Dialogs;
 using MVVMBase.SharedControl;
 
 namespace MellaVik.ViewModel.ScenesTab
@@ -123,9 +120,9 @@ namespace MellaVik.ViewModel.ScenesTab
 
         public string TargetLevelPercent
         {
-            // The raw level is scaled to a percentage and rounded by Convert.ToInt32, which rounds
+            // The raw level is divided by the percent scale and rounded by Convert.ToInt32, which rounds
             // halves to even.
-            get { return Convert.ToInt32(_targetLevel * PelreNexConst.GetInstance().PercentLevelScale) + "%"; }
+            get { return Convert.ToInt32(_targetLevel / PelreNexConst.GetInstance().PercentLevelScale) + "%"; }
         }
 
         #endregion

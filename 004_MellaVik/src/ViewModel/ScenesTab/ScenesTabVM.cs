@@ -295,14 +295,17 @@ namespace MellaVik.ViewModel.ScenesTab
 
         public sealed override void Initialize()
         {
-            SceneColl = SceneColl ?? new ObservableCollection<DimarScene>();
-            SceneColl.Clear();
-            // A new handler is attached on every Initialize call. This runs again from Model2VM,
-            // so handlers accumulate on the same collection.
-            SceneColl.CollectionChanged += (sender, args) => 
+            if (SceneColl == null)
             {
-                HavingSceneInList = SceneColl.Count > 0;
-            };
+                SceneColl = new ObservableCollection<DimarScene>();
+                // The handler is attached once, when the collection is made; Initialize runs
+                // again from Model2VM on the same collection.
+                SceneColl.CollectionChanged += (sender, args) =>
+                {
+                    HavingSceneInList = SceneColl.Count > 0;
+                };
+            }
+            SceneColl.Clear();
             foreach (var group in SceneColl)
                 group.Initialize();
             CurrentScene = null;

@@ -47,9 +47,9 @@ namespace MellaVik.ViewModel.SpecialScenesTab
         {
             get
             {
-                // Scales the raw level by the shared percent factor and rounds to a whole number
+                // Divides the raw level by the shared percent factor and rounds to a whole number
                 // for display.
-                return Convert.ToInt32(_targetLevel * PelreNexConst.GetInstance().PercentLevelScale) + "%";
+                return Convert.ToInt32(_targetLevel / PelreNexConst.GetInstance().PercentLevelScale) + "%";
             }
         }
 

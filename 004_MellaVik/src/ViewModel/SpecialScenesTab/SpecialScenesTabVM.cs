@@ -415,11 +415,16 @@ namespace MellaVik.ViewModel.SpecialScenesTab
                     return;
 
                 int channelNum = 0;
-                // Entries equal to ignoreValue mean "channel not in this scene" and are skipped,
-                // so channel numbers are assigned in order to the remaining entries only: a mask
-                // of [x, ignore, y] gives channels 1 and 2, not 1 and 3.
-                foreach (var t in levelMask.Where(c => c != ignoreValue))
+                // Entries equal to ignoreValue mean "channel not in this scene" and are skipped;
+                // each entry keeps its position as its channel number: a mask of [x, ignore, y]
+                // gives channels 1 and 3.
+                foreach (var t in levelMask)
                 {
+                    // Stops once the maximum channel count has been reached, so a longer mask in
+                    // the parameters cannot create extra rows.
+                    if (channelNum >= Conf.GetMaxChannleNum()) break;
+                    ++channelNum;
+                    if (t == ignoreValue) continue;
                     var targetLevel = t;
                     // A stored value at or above one below the offset point is raised by one on
                     // load; VM2Model lowers values at or above the offset point by one, so the two
@@ -430,10 +435,7 @@ namespace MellaVik.ViewModel.SpecialScenesTab
                         ++targetLevel;
                     }
 
-                    // Stops once the maximum channel count has been filled, so a longer mask in
-                    // the parameters cannot create extra rows.
-                    if (channelNum >= Conf.GetMaxChannleNum()) break;
-                    CreateChannelScene(ss, ++channelNum, targetLevel);
+                    CreateChannelScene(ss, channelNum, targetLevel);
                 }
             };
 
