@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using CBusLogicModel;
 using CBusLogicModel.CBusObjects;
+using CBusLogicModel.Units;
 using HydraCommon;
 using MellaVik.BaseViewModels;
 using MellaVik.Mapping;

@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CBusLogicModel;
+using CBusLogicModel.Interface;
+using CBusLogicModel.Logic;
+using CBusLogicModel.Units;
+using CBusLogicModel.Units.ArcDimmer;
+using HydraCommon;
+using MellaVik.Mapping;
+using MellaVik.ViewModel.ChannelsTab;
+using MellaVik.ViewModel.DiagnosticTab;
+using MellaVik.ViewModel.ErrorReportingTab;
+using MellaVik.ViewModel.GlobalTab;
+using MellaVik.ViewModel.RecoveryTab;
+using MellaVik.ViewModel.ScenesTab;
+using MellaVik.ViewModel.SpecialScenesTab;
+using MellaVik.ViewModel.StatusTab;
+using MellaVik.ViewModel.UnitIdentificationTab;
+using MVVMBase;
+using MVVMBase.DictionaryViewModel;
+using RemObjects.Hydra.CrossPlatform;
+using SharpCGateCommunicator;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The arc-dimmer dialog's tabs (004) on the seed project's DIMAR12 unit (HOME/254/12), through the
+    /// 13 data mappers over one NotifyingDictionary as ArcDimVisualPlugin joins them, and the save path
+    /// CBusBaseUnitController.SaveUnit -> IUserInterface.FlushData -> each mapper's ToModel.
+    /// </summary>
+    [Collection("Gateway")]
+    public class ArcDimmerTests
+    {
+        static readonly PelreNexGlobalName Names = PelreNexGlobalName.GetInstance();
+        readonly CBusNetwork net;
+
+        public ArcDimmerTests()
+        {
+            Gateway.Reload();
+            CGateCommunicatorFactory.CloseConnection();
+            CBusNetworkGlobalManager.SetCGateConnection("gateway.test", 20023, false);
+            net = (CBusNetwork)CBusNetworkGlobalManager.GetNetwork("HOME", "254");
+            CBusNetworkGlobalManager.OnProjectXMLChanged("HOME");
+        }
+
+        /// <summary>Plays ArcDimVisualPlugin's part: controller, dictionary entries, the mappers in its order.</summary>
+        class Dialog : IUserInterface
+        {
+            public readonly NotifyingDictionary Dict = new NotifyingDictionary();
+            public readonly ArcDimmerUnitController Controller;
+            public readonly ArcDimmerUnit Unit;
+            public readonly List<DataMapper> Mappers;
+            public ISaveUnitPromptResult Answer = new SaveUnitPromptResult { Save = true, SaveToDatabase = true, SaveToNetwork = true };
+
+            public Dialog(CBusNetwork net, bool databaseUnit)
+            {
+                var host = new TestHost();
+                Unit = new ArcDimmerUnit("HOME", "254", "12", string.Empty, databaseUnit, net);
+                Controller = new ArcDimmerUnitController(this, Unit, net);
+                Controller.LoadUnit(true);
+                Controller.DelphiInterface = host;
+                PelreNexConf conf = PelreNex12Conf.Ins();
+                Dict[Names.DelphiHost] = host;
+                Dict[Names.Controller] = Controller;
+                Dict[Names.PelreNexConf] = conf;
+                Mappers = new List<DataMapper>
+                {
+                    new UnitIdentificationTabMapperLoader(Names.UnitIdentificationTab, conf),
+                    new ChannelsTabMapperLoader(Names.ChannelsTab, conf),
+                    new CBusDisableTabMapperLoader(Names.CBusDisableTab, conf),
+                    new DMXTabMapperLoader(Names.DMXTab, conf),
+                    new LogicTabMapperLoader(Names.LogicTab, conf),
+                    new RecoveryTabMapperLoader(Names.RecoveryTab, conf),
+                    new SpecialScenesTabMapperLoader(Names.SpecialScenesTab, conf),
+                    new StatusTabMapperLoader(Names.StatusTab, conf),
+                    new DiagnosticTabMapperLoader(Names.DiagnosticTab, conf),
+                    new CBusFadeTimesTabMapperLoader(Names.CBusFadeTimesTab, conf),
+                    new ErrorRptTabMapperLoader(Names.ErrorReportingTab, conf),
+                    new ScenesTabMapperLoader(Names.ScenesTab, conf),
+                    new GlobalTabMapperLoader(Names.GlobalTab, conf),
+                };
+                foreach (DataMapper mapper in Mappers)
+                {
+                    mapper.Unit = Unit;
+                    mapper.Conf = conf;
+                    mapper.Dict = Dict;
+                }
+                Reload();
+            }
+
+            public void Reload()
+            {
+                Dict[Names.LoadingData] = true;
+                foreach (DataMapper mapper in Mappers) mapper.FromModel();
+                Dict[Names.LoadingData] = false;
+            }
+
+            public T Tab<T>(string key) { return (T)Dict[key]; }
+
+            public bool SavingEnabled { get; set; } = true;
+            public ISaveUnitPromptResult SaveUnitPrompt() { return Answer; }
+            public void FlushData() { foreach (DataMapper mapper in Mappers) mapper.ToModel(); }
+            public bool StartTimeConsumingWork(string caption, Func<bool> task, ref Action<int> progressUpdate)
+            {
+                progressUpdate = p => { };
+                return task();
+            }
+        }
+
+        /// <summary>Every parameter as numbers where it holds hex tokens, else as text, to compare values not spellings.</summary>
+        static Dictionary<string, string> Values(CBusBaseModel unit)
+        {
+            return unit.PPAttributes.ToDictionary(a => a.Name, a => string.Join(" ", a.Values.Select(v =>
+                v != null && v.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? PPListHelpUtility.PPStr2Int(v).ToString() : v)));
+        }
+
+        [Fact]
+        public void EveryTabLoadsAndWritesBackTheSameValues()
+        {
+            var dialog = new Dialog(net, false);
+            Assert.Equal(13 + 4, dialog.Dict.Count);
+            Dictionary<string, string> before = Values(dialog.Unit);
+
+            dialog.FlushData();
+
+            Dictionary<string, string> after = Values(dialog.Unit);
+            Assert.Empty(before.Where(kv => after[kv.Key] != kv.Value).Select(kv => kv.Key + ": " + kv.Value + " -> " + after[kv.Key]));
+        }
+    }
+
+    /// <summary>The host's callbacks as the arc-dimmer tabs and the save path call them.</summary>
+    class TestHost : IHYCrossPlatformHost, ICBusNetworkGlobalDelphiFunctions
+    {
+        public int Help = -1;
+        public void AddDelphiDBUnit(string project, string network, string unitType, string firmwareVersion, string serialNumber,
+            string catalogNumber, string unitAddress, string tagName, string description) { }
+        public void RefreshUnitsList(string project, string network, string unitAddress, bool isDatabaseUnit, bool savedToDatabase, bool savedToNetwork) { }
+        public void ShowDelphiHelp(int helpId) { Help = helpId; }
+        public void OnCSharpProjectXMLChanged(string projectName) { }
+        public void BarCodeScan(out string serialNumber, out string catalogNumber) { serialNumber = catalogNumber = ""; }
+        public void DelphiShowMessageBox(string message, string caption, int buttons, int icon, IntPtr ownerHwnd) { }
+        public void SetDelphiUseHydraWPFGUIForSENPILL(bool use) { }
+        public bool CheckDelphiUseeHydraWPFGUIForSENPILL() { return true; }
+        public bool AddCBusAppNoGUI(string project, string network, string app) { return false; }
+        public bool AddCBusGroupNoGUI(string project, string network, string app, string group) { return false; }
+        public bool AddCBusLevelNoGUI(string project, string network, string app, string group, string level) { return false; }
+        public void AddCBusApplicationWithGUI(int hwnd, string project, string network, out string newApp) { newApp = null; }
+        public void AddCBusGroupWithGUI(int hwnd, string project, string network, string app, out string newGroup) { newGroup = null; }
+        public void AddCBusLeveLWithGUI(int hwnd, string project, string network, string app, string group, out string newLevel) { newLevel = null; }
+        public void EditCBusApplicationWithGUI(int hwnd, string project, string network, string app) { }
+        public void EditCBusGroupWithGUI(int hwnd, string project, string network, string app, string group) { }
+        public void EditCBusLevelWithGUI(int hwnd, string project, string network, string app, string group, string level) { }
+    }
+}
