@@ -27,14 +27,18 @@ namespace Tests
 {
     /// <summary>
     /// The arc-dimmer dialog's tabs (004) on the seed project's DIMAR12 unit (HOME/254/12), through the
-    /// 13 data mappers over one NotifyingDictionary as ArcDimVisualPlugin joins them, and the save path
+    /// data mappers over one NotifyingDictionary as ArcDimVisualPlugin joins them, and the save path
     /// CBusBaseUnitController.SaveUnit -> IUserInterface.FlushData -> each mapper's ToModel.
+    /// The channels, DMX, logic, special-scenes and fade-times view models hold WPF types in fields
+    /// (their dialogs, Visibility), and the scenes tab needs the channels tab: Mono cannot load them,
+    /// so those six mappers are left out here (WpfBound).
     /// </summary>
     [Collection("Gateway")]
     public class ArcDimmerTests
     {
         static readonly PelreNexGlobalName Names = PelreNexGlobalName.GetInstance();
         readonly CBusNetwork net;
+        static readonly string[] WpfBound = { Names.ChannelsTab, Names.DMXTab, Names.LogicTab, Names.SpecialScenesTab, Names.CBusFadeTimesTab, Names.ScenesTab };
 
         public ArcDimmerTests()
         {
@@ -81,6 +85,7 @@ namespace Tests
                     new ScenesTabMapperLoader(Names.ScenesTab, conf),
                     new GlobalTabMapperLoader(Names.GlobalTab, conf),
                 };
+                Mappers.RemoveAll(m => WpfBound.Contains(m.VMKey));
                 foreach (DataMapper mapper in Mappers)
                 {
                     mapper.Unit = Unit;
@@ -117,16 +122,77 @@ namespace Tests
         }
 
         [Fact]
-        public void EveryTabLoadsAndWritesBackTheSameValues()
+        public void TabsLoadFromTheUnitAndWriteBackTheSameValues()
         {
             var dialog = new Dialog(net, false);
-            Assert.Equal(13 + 4, dialog.Dict.Count);
+            Assert.Equal(7 + 4, dialog.Dict.Count);
+            Assert.Equal("DIMMER1", dialog.Tab<UnitIdentificationTabVM>(Names.UnitIdentificationTab).PartName);
+            Assert.Equal(56, dialog.Tab<UnitIdentificationTabVM>(Names.UnitIdentificationTab).PrimaryAppColl.GetSelected().AddressAsInt);
+            Assert.Equal("245 volts", dialog.Tab<DiagnosticTabVM>(Names.DiagnosticTab).L1MaxVoltage);
+            Assert.Equal("2", dialog.Tab<DiagnosticTabVM>(Names.DiagnosticTab).MainsFailureCount);
+            StatusTabVM status = dialog.Tab<StatusTabVM>(Names.StatusTab);
+            Assert.True(status.LineMainsPresent);
+            Assert.Equal(12, status.ChannelErrorStates.Count);
+            // Help reads the selected tab's IHelpId: the 12-channel global tab's topic
+            Assert.Equal(7923, ((IHelpId)dialog.Dict[Names.GlobalTab]).HelpId);
             Dictionary<string, string> before = Values(dialog.Unit);
 
             dialog.FlushData();
 
             Dictionary<string, string> after = Values(dialog.Unit);
             Assert.Empty(before.Where(kv => after[kv.Key] != kv.Value).Select(kv => kv.Key + ": " + kv.Value + " -> " + after[kv.Key]));
+        }
+
+        [Fact]
+        public void EditsSavedThroughTheControllerShowAgainAfterReload()
+        {
+            var dialog = new Dialog(net, false);
+            UnitIdentificationTabVM id = dialog.Tab<UnitIdentificationTabVM>(Names.UnitIdentificationTab);
+            id.SerialNumber = "555";
+            id.TagName = "HALL DIMMER";
+            id.Notes = "Hall";
+            CBusGlobalTabVM global = dialog.Tab<CBusGlobalTabVM>(Names.GlobalTab);
+            global.EnableBurden = !global.EnableBurden;
+            global.AllowLearnMode = !global.AllowLearnMode;
+            ErrorReportingTabVM errors = dialog.Tab<ErrorReportingTabVM>(Names.ErrorReportingTab);
+            errors.TriggerGPRpt.Select(1, false);
+            errors.ActionSelectorFullRpt.Select(1, false);
+            errors.ActionSelectorClearRpt.Select(2, false);
+
+            Assert.True(dialog.Controller.SaveUnit());
+
+            foreach (bool databaseUnit in new[] { true, false })
+            {
+                var back = new Dialog(net, databaseUnit);
+                CBusGlobalTabVM global2 = back.Tab<CBusGlobalTabVM>(Names.GlobalTab);
+                Assert.Equal(global.EnableBurden, global2.EnableBurden);
+                Assert.Equal(global.AllowLearnMode, global2.AllowLearnMode);
+                ErrorReportingTabVM errors2 = back.Tab<ErrorReportingTabVM>(Names.ErrorReportingTab);
+                Assert.Equal(1, errors2.TriggerGPRpt.GetSelected().AddressAsInt);
+                Assert.Equal("Evening", errors2.ActionSelectorFullRpt.GetSelected().TagName);
+                Assert.Equal(2, errors2.ActionSelectorClearRpt.GetSelected().AddressAsInt);
+            }
+            var fromDb = new Dialog(net, true).Tab<UnitIdentificationTabVM>(Names.UnitIdentificationTab);
+            Assert.Equal("000000000555", fromDb.SerialNumber);
+            Assert.Equal("HALL DIMMER", fromDb.TagName);
+            Assert.Equal("Hall", fromDb.Notes);
+        }
+
+        [Fact]
+        public void ErrorReportingRefusesATriggerGroupWithoutBothActionSelectors()
+        {
+            var dialog = new Dialog(net, false);
+            ErrorReportingTabVM errors = dialog.Tab<ErrorReportingTabVM>(Names.ErrorReportingTab);
+            errors.TriggerGPRpt.Select(1, false);
+            errors.ActionSelectorFullRpt.Select(1, false);
+            errors.ActionSelectorClearRpt.ItemSelected = null;
+            int id;
+            string text;
+            Assert.False(((ViewModelBase)errors).Validate(out id, out text));
+            Assert.Equal(2066, id);
+
+            errors.ActionSelectorClearRpt.Select(2, false);
+            Assert.True(dialog.Dict.Values.OfType<ViewModelBase>().All(vm => vm.Validate(out id, out text)));
         }
     }
 

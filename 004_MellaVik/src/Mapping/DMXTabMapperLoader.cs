@@ -53,8 +53,7 @@ namespace MellaVik.Mapping
         /// </summary>
         public override void ToModel()
         {
-            // The exception message names C-Bus Disable, although this loader saves DMX data.
-            if (!Dict.ContainsKey(VMKey)) throw new System.IO.InvalidDataException("Cannot save C-Bus Disable data!!");
+            if (!Dict.ContainsKey(VMKey)) throw new System.IO.InvalidDataException("Cannot save DMX data!!");
 
             // Get desired Model Set we are mapping to
             DMXTabVM dmxTabVM = Dict[VMKey] as DMXTabVM;
