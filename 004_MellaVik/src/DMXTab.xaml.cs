@@ -1,0 +1,13 @@
+using System.Windows.Controls;
+using System.Windows;
+
+namespace MellaVik
+{
+    public partial class DMXTab : UserControl
+    {
+        public DMXTab()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Windows.Controls;
+using System.Windows;
+
+namespace MellaVik
+{
+    public partial class DiagnosticTab : UserControl
+    {
+        public DiagnosticTab()
+        {
+            InitializeComponent();
+        }
+    }
+}
