@@ -100,11 +100,11 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 		_unitController = new CBusBaseUnitController(this, val2, val)
 		{
 			DelphiWindHandler = _parentHwnd,
-			DelphiInterface = ((IVisualControl)this).Host
+			DelphiInterface = Host
 		};
 		_unitController.LoadUnit(databaseUnit);
 		MultiSensorVM multiSensorVM = new MultiSensorVM();
-		multiSensorVM.DelphiHost = ((IVisualControl)this).Host as ICBusNetworkGlobalDelphiFunctions;
+		multiSensorVM.DelphiHost = Host as ICBusNetworkGlobalDelphiFunctions;
 		multiSensorVM.UnitController = _unitController;
 		((MVVMBase.ViewModelBase)multiSensorVM).Unit = val2;
 		// A unit opened from the database is treated as not being a network unit.
@@ -138,6 +138,7 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 				// the occupancy model is read, so the occupancy read always sees that scenario.
 				SenPillVm.ScenarioVm.IsNightMove = true;
 				SenPillVm.OccupancyDetectionVm.ReadModel();
+				SenPillVm.BankSwitchingVm.ReadModel();
 				break;
 			}
 			catch (Exception)
@@ -309,12 +310,12 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 	/// </summary>
 	public void SetUseHydraWPFGUI(bool b)
 	{
-		((ICBusNetworkGlobalDelphiFunctions)((IVisualControl)this).Host).SetDelphiUseHydraWPFGUIForSENPILL(b);
+		((ICBusNetworkGlobalDelphiFunctions)Host).SetDelphiUseHydraWPFGUIForSENPILL(b);
 	}
 
 	public bool CheckUseHydraWPFGUI()
 	{
-		return ((ICBusNetworkGlobalDelphiFunctions)((IVisualControl)this).Host).CheckDelphiUseeHydraWPFGUIForSENPILL();
+		return ((ICBusNetworkGlobalDelphiFunctions)Host).CheckDelphiUseeHydraWPFGUIForSENPILL();
 	}
 
 	/// <summary>
@@ -393,10 +394,10 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 	/// </summary>
 	private void ToClassicView()
 	{
-		if (((object)((IVisualControl)this).Host as IVisualCSharpToDelphi) != null)
+		if (((object)Host as IVisualCSharpToDelphi) != null)
 		{
 			Log.Info("Change to Classic View.");
-			((IVisualCSharpToDelphi)((IVisualControl)this).Host).ChangeToClassicView();
+			((IVisualCSharpToDelphi)Host).ChangeToClassicView();
 		}
 	}
 
@@ -523,7 +524,7 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 				num = 22750;
 			}
 		}
-		((ICBusNetworkGlobalDelphiFunctions)((IVisualControl)this).Host).ShowDelphiHelp(num);
+		((ICBusNetworkGlobalDelphiFunctions)Host).ShowDelphiHelp(num);
 	}
 
 	/// <summary>

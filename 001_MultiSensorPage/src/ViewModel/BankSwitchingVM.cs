@@ -189,8 +189,47 @@ namespace MultiSensorPage.ViewModel
             }
         }
 
+        /// <summary>
+        /// The inverse of ReadModel: the enable group, then per bank its group, whether its bank
+        /// switch is active (the first NumberOfBanks banks), its group logic and its two lux stores.
+        /// </summary>
         public void WriteModel()
         {
+            if (Unit == null || Unit.PPAttributes == null)
+            {
+                return;
+            }
+
+            var ppas = Unit.PPAttributes;
+            if (LightLevelHarvest.EnableGroup.GetSelected() != null)
+            {
+                PPListHelpUtility.SetSingleHexValue(ppas, "PECEnablerGroup", LightLevelHarvest.EnableGroup.GetSelected().AddressAsInt);
+            }
+
+            var bgAdds = new List<int>();
+            PPListHelpUtility.GetHexIntValue(ppas, "GroupAddress", ref bgAdds);
+            var bankSwitch = new List<int>();
+            var groupLogic = new List<int>();
+            var lux1 = new List<int>();
+            var lux2 = new List<int>();
+            var bgCount = 0;
+            foreach (var bankGp in BankGroups)
+            {
+                if (bankGp.BankGroup.GetSelected() != null)
+                {
+                    bgAdds[bgCount] = bankGp.BankGroup.GetSelected().AddressAsInt;
+                }
+                bankSwitch.Add(bgCount < NumberOfBanks ? 1 : 0);
+                groupLogic.Add(bankGp.FunctionOn ? 0 : 1);
+                lux1.Add(bankGp.HighLux);
+                lux2.Add(bankGp.LowLux);
+                bgCount++;
+            }
+            PPListHelpUtility.SetIntHexValue(ppas, "GroupAddress", bgAdds);
+            PPListHelpUtility.SetIntHexValue(ppas, "BlockBankSwitchActive", bankSwitch);
+            PPListHelpUtility.SetIntHexValue(ppas, "BlockGroupLogic", groupLogic);
+            PPListHelpUtility.SetIntHexValue(ppas, "LightLevelStore1", lux1);
+            PPListHelpUtility.SetIntHexValue(ppas, "LightLevelStore2", lux2);
         }
         #endregion 
     }

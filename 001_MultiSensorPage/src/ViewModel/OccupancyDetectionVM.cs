@@ -677,8 +677,8 @@ namespace MultiSensorPage.ViewModel
             PPListHelpUtility.GetHexIntValue(PPList, "TimerLowByte", ref timerLow);
             int high, low;
             Timer.GetHighLowBytes(out high, out low);
-            timerHigh[index] = low;
-            timerLow[index] = high;
+            timerHigh[index] = high;
+            timerLow[index] = low;
             PPListHelpUtility.SetIntHexValue(PPList, "TimerHighByte", timerHigh);
             PPListHelpUtility.SetIntHexValue(PPList, "TimerLowByte", timerLow);
 

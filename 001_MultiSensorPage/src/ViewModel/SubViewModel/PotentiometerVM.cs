@@ -67,6 +67,7 @@ namespace MultiSensorPage.ViewModel.SubViewModel
                 // choice.
                 IsBlockEnabled = value.FuncIdx == 2;
                 SetProperty(ref _function, value, () => SelectedFunction);
+                FunctionIdx = value.FuncIdx;
 
                 //Notify Mediator
                 if (FunctionChangeDelegate != null)
