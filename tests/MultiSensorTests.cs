@@ -1,0 +1,237 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using CBusLogicModel;
+using CBusLogicModel.Interface;
+using CBusLogicModel.Logic;
+using CBusLogicModel.Units;
+using CBusLogicModel.Units.MultiSensor;
+using HydraCommon;
+using MultiSensorPage.ViewModel;
+using RemObjects.Hydra.CrossPlatform;
+using SharpCGateCommunicator;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The multi-sensor wizard's view models on the seed project's SENPILL unit (HOME/254/20), opened, flushed and
+    /// saved as SENVisualPlugin does it (the plug-in itself is a WPF control and does not load under Mono).
+    /// </summary>
+    [Collection("Gateway")]
+    public class MultiSensorTests
+    {
+        readonly CBusNetwork net;
+        readonly SenUI ui = new SenUI();
+        readonly SenHost host = new SenHost();
+
+        public MultiSensorTests()
+        {
+            WpfEnumsForMono.Install();
+            Gateway.Reload();
+            CGateCommunicatorFactory.CloseConnection();
+            CBusNetworkGlobalManager.SetCGateConnection("gateway.test", 20023, false);
+            net = (CBusNetwork)CBusNetworkGlobalManager.GetNetwork("HOME", "254");
+            CBusNetworkGlobalManager.OnProjectXMLChanged("HOME");
+        }
+
+        /// <summary>SENVisualPlugin.OnCreateUnitDialog's steps after the base connect.</summary>
+        MultiSensorVM Open(bool databaseUnit)
+        {
+            var unit = new MultiSensorUnit("HOME", "254", "20", string.Empty, databaseUnit, net, "Office sensor");
+            var controller = new CBusBaseUnitController(ui, unit, net) { DelphiInterface = host };
+            controller.LoadUnit(databaseUnit);
+            Assert.True(unit.LoadSucceeded);
+            var vm = new MultiSensorVM { DelphiHost = host, UnitController = controller, Unit = unit };
+            vm.IsNetworkUnit = !databaseUnit;
+            vm.EnableSaveToNetwork = !databaseUnit;
+            vm.ScenarioVm.Unit = vm.OccupancyDetectionVm.Unit = vm.BankSwitchingVm.Unit = unit;
+            vm.NotReadOnly = true;
+            vm.UnitTypeDelphi = vm.OccupancyDetectionVm.UnitTypeDelphi = "SENPILL";
+            var od = vm.OccupancyDetectionVm;
+            // ODVM.PotFunctionChanged also holds a WPF notice box, so Mono cannot compile it: its mediation
+            // without the box.
+            od.PotA.FunctionChangeDelegate = od.PotB.FunctionChangeDelegate = (newSel, lastSel, element) =>
+            {
+                od.PotA.FunctionChangeNotification(newSel, lastSel, element);
+                od.PotB.FunctionChangeNotification(newSel, lastSel, element);
+            };
+            od.LightLevelTargetVm.Unit = od.PotA.Unit = od.PotB.Unit = unit;
+            od.UnitController = vm.UnitController;
+            vm.ScenarioVm.ReadModel();
+            vm.ScenarioVm.IsNightMove = true;
+            od.ReadModel();
+            vm.BankSwitchingVm.ReadModel();
+            ui.Vm = vm;
+            return vm;
+        }
+
+        static string PP(CBusBaseModel unit, string name)
+        {
+            return unit.PPAttributes.GetSingleStrValue(name);
+        }
+
+        [Fact]
+        public void WizardReadsScenarioAndOccupancyFromTheUnit()
+        {
+            OccupancyDetectionVM od = Open(false).OccupancyDetectionVm;
+            Assert.Equal("SENSOR1", od.ParName);
+            Assert.Equal("SENSOR1", od.TagName);
+            Assert.Equal(56, od.VirtualKeyApp.GetSelected().AddressAsInt);
+            Assert.Equal("Office Occupancy", od.VirtualKeyGroup.GetSelected().TagName);
+            Assert.Equal(60, od.Timer.TotalSeconds);
+            Assert.Equal(500, od.LightLevelTargetVm.TargetLux);
+            Assert.Equal(100, od.LightLevelTargetVm.MarginLux);
+            Assert.Equal(255, od.Override.OverrideGroup.GetSelected().AddressAsInt);
+            Assert.False(od.ScenarioVm.IsLightLevelHarvest);
+        }
+
+        [Fact]
+        public void WizardChangesAreSavedToTheUnit()
+        {
+            MultiSensorVM vm = Open(false);
+            OccupancyDetectionVM od = vm.OccupancyDetectionVm;
+            vm.ScenarioVm.IsLightLevelHarvest = true;
+            od.Timer.SetHMS(300);
+            od.PotA.SelectedFunction = od.PotA.FunctionList.First(f => f.FuncIdx == 3);
+            od.VirtualKeyGroup.Select(3);
+            od.LightLevelTargetVm.TargetLux = 350;
+            od.LightLevelTargetVm.MarginLux = 50;
+            od.LightLevelHarvestVm.EnableGroup.Select(4);
+            od.TagName = "OFFICE";
+            ui.Answer = new SaveUnitPromptResult { Save = true, SaveToDatabase = true, SaveToNetwork = true };
+            Assert.True(vm.UnitController.SaveUnit());
+
+            foreach (bool fromDb in new[] { false, true })
+            {
+                CBusBaseModel unit = Open(fromDb).Unit;
+                Assert.Equal("1", PP(unit, "PECFunctionActive"));
+                Assert.StartsWith("0x1 ", PP(unit, "TimerHighByte"));
+                Assert.StartsWith("0x2c ", PP(unit, "TimerLowByte").ToLower());
+                Assert.Equal("0x3", PP(unit, "PotentiometerAFunction"));
+                Assert.StartsWith("0x3 ", PP(unit, "GroupAddress"));
+                Assert.Equal("0x23", PP(unit, "PECTargetLux"));
+                Assert.Equal("0x5", PP(unit, "PECMarginLux"));
+                Assert.Equal("0x4", PP(unit, "PECEnablerGroup"));
+            }
+            Assert.Equal("OFFICE", Open(true).OccupancyDetectionVm.TagName);
+        }
+
+        [Fact]
+        public void BankSwitchingReadsAndWritesItsEightBanks()
+        {
+            MultiSensorVM vm = Open(false);
+            BankSwitchingVM banks = vm.BankSwitchingVm;
+            Assert.Equal(0, banks.NumberOfBanks);
+            Assert.Equal(20, banks.BankGroups[0].BankGroup.GetSelected().AddressAsInt);
+            Assert.All(banks.BankGroups, b => Assert.True(b.FunctionOn));
+
+            vm.ScenarioVm.IsBankSwitch = true;
+            banks.NumberOfBanks = 3;
+            banks.BankGroups[1].BankGroup.Select(2);
+            banks.BankGroups[2].FunctionOn = false;
+            banks.BankGroups[2].LowLux = 10;
+            banks.BankGroups[2].HighLux = 200;
+            ui.Answer = new SaveUnitPromptResult { Save = true, SaveToDatabase = false, SaveToNetwork = true };
+            Assert.True(vm.UnitController.SaveUnit());
+
+            CBusBaseModel unit = Open(false).Unit;
+            Assert.Equal("0x1 0x1 0x1 0x0 0x0 0x0 0x0 0x0", PP(unit, "BlockBankSwitchActive"));
+            Assert.Equal("0x14 0x2 0xff 0xff 0xff 0xff 0xff 0xff", PP(unit, "GroupAddress").ToLower());
+            Assert.Equal("0x0 0x0 0x1 0x0 0x0 0x0 0x0 0x0", PP(unit, "BlockGroupLogic"));
+            Assert.StartsWith("0xff 0xff 0xc8 ", PP(unit, "LightLevelStore1").ToLower());
+            Assert.StartsWith("0x0 0x0 0xa ", PP(unit, "LightLevelStore2").ToLower());
+            BankSwitchingVM back = ui.Vm.BankSwitchingVm;
+            Assert.Equal(3, back.NumberOfBanks);
+            Assert.False(back.BankGroups[2].FunctionOn);
+            Assert.Equal(200, back.BankGroups[2].HighLux);
+        }
+
+        [Fact]
+        public void ValidationRefusesTheVirtualKeyGroupAsOverrideGroup()
+        {
+            OccupancyDetectionVM od = Open(false).OccupancyDetectionVm;
+            int errId;
+            string msg;
+            Assert.True(od.Validate(out errId, out msg));
+            od.Override.OverrideGroup.Select(20);
+            Assert.False(od.Validate(out errId, out msg));
+            Assert.Equal(20093, errId);
+            od.Override.OverrideGroup.Select(5);
+            Assert.True(od.Validate(out errId, out msg));
+        }
+
+        /// <summary>The host's part: the save prompt's answer, SENVisualPlugin.FlushData, progress work.</summary>
+        class SenUI : IUserInterface
+        {
+            public MultiSensorVM Vm;
+            public ISaveUnitPromptResult Answer = new SaveUnitPromptResult { Save = false };
+            public bool SavingEnabled { get; set; } = true;
+            public ISaveUnitPromptResult SaveUnitPrompt() { return Answer; }
+
+            public void FlushData()
+            {
+                Vm.ResetPPList();
+                Vm.ScenarioVm.WriteModel();
+                if (Vm.ScenarioVm.IsBankSwitch)
+                    Vm.BankSwitchingVm.WriteModel();
+                else
+                    Vm.OccupancyDetectionVm.WriteModel();
+            }
+
+            public bool StartTimeConsumingWork(string caption, Func<bool> task, ref Action<int> progressUpdate)
+            {
+                progressUpdate = p => { };
+                return task();
+            }
+        }
+
+        class SenHost : IHYCrossPlatformHost, ICBusNetworkGlobalDelphiFunctions
+        {
+            public void ShowDelphiHelp(int helpId) { }
+            public void OnCSharpProjectXMLChanged(string projectName) { }
+            public void BarCodeScan(out string serialNumber, out string catalogNumber) { serialNumber = catalogNumber = ""; }
+            public void DelphiShowMessageBox(string message, string caption, int buttons, int icon, IntPtr ownerHwnd) { }
+            public void SetDelphiUseHydraWPFGUIForSENPILL(bool use) { }
+            public bool CheckDelphiUseeHydraWPFGUIForSENPILL() { return true; }
+            public void AddDelphiDBUnit(string project, string network, string unitType, string firmwareVersion, string serialNumber,
+                string catalogNumber, string unitAddress, string tagName, string description) { }
+            public void RefreshUnitsList(string project, string network, string unitAddress, bool isDatabaseUnit, bool savedToDatabase, bool savedToNetwork) { }
+            public bool AddCBusAppNoGUI(string project, string network, string app) { return false; }
+            public bool AddCBusGroupNoGUI(string project, string network, string app, string group) { return false; }
+            public bool AddCBusLevelNoGUI(string project, string network, string app, string group, string level) { return false; }
+            public void AddCBusApplicationWithGUI(int hwnd, string project, string network, out string newApp) { newApp = null; }
+            public void AddCBusGroupWithGUI(int hwnd, string project, string network, string app, out string newGroup) { newGroup = null; }
+            public void AddCBusLeveLWithGUI(int hwnd, string project, string network, string app, string group, out string newLevel) { newLevel = null; }
+            public void EditCBusApplicationWithGUI(int hwnd, string project, string network, string app) { }
+            public void EditCBusGroupWithGUI(int hwnd, string project, string network, string app, string group) { }
+            public void EditCBusLevelWithGUI(int hwnd, string project, string network, string app, string group, string level) { }
+        }
+    }
+
+    /// <summary>
+    /// Mono has no PresentationCore; the view models hold a System.Windows.Visibility (an enum of that assembly).
+    /// Under Mono this supplies that enum alone, so the view models load; no WPF control is made.
+    /// </summary>
+    static class WpfEnumsForMono
+    {
+        static Assembly presentationCore;
+
+        public static void Install()
+        {
+            if (Type.GetType("Mono.Runtime") == null || presentationCore != null)
+                return;
+            var name = new AssemblyName("PresentationCore, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35");
+            AssemblyBuilder ab = AppDomain.CurrentDomain.DefineDynamicAssembly(name, AssemblyBuilderAccess.Run);
+            EnumBuilder visibility = ab.DefineDynamicModule("PresentationCore").DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(byte));
+            visibility.DefineLiteral("Visible", (byte)0);
+            visibility.DefineLiteral("Hidden", (byte)1);
+            visibility.DefineLiteral("Collapsed", (byte)2);
+            visibility.CreateType();
+            presentationCore = ab;
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("PresentationCore,") ? presentationCore : null;
+        }
+    }
+}
