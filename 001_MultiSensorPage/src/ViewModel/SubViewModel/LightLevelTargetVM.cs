@@ -220,6 +220,7 @@ namespace MultiSensorPage.ViewModel.SubViewModel
             set
             {
                 _ShowAmbient = value;
+                OnPropertyChanged(() => ShowAmbient);
             }
         }
 
