@@ -11,10 +11,7 @@ namespace MellaVik.Mapping
     using System.Windows;    
     using MVVMBase.DictionaryViewModel;
     using MellaVik.ViewModel.DMXTab;
-    using MVVMBase.ViewModels;
     using CBusLogicModel.CBusObjects;
-    using CBusLogicModel.Mapping;
-    using MellaVik.ContextModel;
     using CBusLogicModel.Units.ArcDimmer;
 
     /// <summary>Data Mapper for the DMX tab
@@ -56,8 +53,7 @@ namespace MellaVik.Mapping
         /// </summary>
         public override void ToModel()
         {
-            // The exception message names C-Bus Disable, although this loader saves DMX data.
-            if (!Dict.ContainsKey(VMKey)) throw new System.IO.InvalidDataException("Cannot save C-Bus Disable data!!");
+            if (!Dict.ContainsKey(VMKey)) throw new System.IO.InvalidDataException("Cannot save DMX data!!");
 
             // Get desired Model Set we are mapping to
             DMXTabVM dmxTabVM = Dict[VMKey] as DMXTabVM;
