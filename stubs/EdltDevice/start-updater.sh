@@ -5,7 +5,7 @@
 # $EDLT_DEVICE_STATE (default: a fresh one, hardware 3.0, firmware 1.6.0).
 set -e
 cd "$(dirname "$0")/../.."
-dotnet build CBus.slnx -c Release -v q -nologo > /dev/null
+dotnet build CBus.slnx -c Release -v q -nologo
 bin=005_FirmwareUpdater/bin/Release/net48
 mkdir -p $bin/Firmware/eDLTFirmware
 cp stubs/dfuprog/bin/Release/net48/dfuprog.exe $bin/Firmware/eDLTFirmware/
