@@ -65,7 +65,7 @@ namespace Tests
             Application.DoEvents();
         }
 
-        [Fact(Skip = "panel bindings throw under Mono: see report")]
+        [Fact]
         public void OpensListingTheKeyWidgetsAndShowsTheSelectedWidgetsPanel()
         {
             Assert.Equal(5, Grid.Rows.Count);
@@ -80,7 +80,7 @@ namespace Tests
             Assert.Equal("Lighting", Grid.Rows[1].Cells[0].FormattedValue);
         }
 
-        [Fact(Skip = "panel bindings throw under Mono: see report")]
+        [Fact(Skip = "buttons sit on the key tab: PerformClick needs it shown, and with it shown Mono's Binding.PullData throws (CurrencyManager.Current at position -1)")]
         public void MoveDownSwapsTheTwoWidgetsParameters()
         {
             unit.Widgets[5].WidgetType = WidgetTypes.Scene;
@@ -100,7 +100,7 @@ namespace Tests
             Assert.IsType<LightingWidget>(Panel);
         }
 
-        [Fact(Skip = "panel bindings throw under Mono: see report")]
+        [Fact(Skip = "buttons sit on the key tab: PerformClick needs it shown, and with it shown Mono's Binding.PullData throws (CurrencyManager.Current at position -1)")]
         public void CopyPasteCopiesAWidget()
         {
             unit.Widgets[5].WidgetType = WidgetTypes.Timer;
@@ -117,7 +117,7 @@ namespace Tests
             Assert.False(Field<Button>(screen, "btnPaste").Enabled);
         }
 
-        [Fact(Skip = "panel bindings throw under Mono: see report")]
+        [Fact]
         public void ChangingTheTypeGivesTheWidgetThatTypesDefaults()
         {
             Select(2);

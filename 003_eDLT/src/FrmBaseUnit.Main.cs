@@ -198,16 +198,9 @@ namespace eDLT
             if (panel != null)
             {
                 panel.EDLTWidget = widget;
-                try
-                {
-                    panel.SetUpDataSource();
-                    pnlWidget.Controls.Add(panel);
-                }
-                catch (Exception ex)
-                {
-                    // Under Mono some panel bindings throw while binding (e.g. a combo value not in its list).
-                    SharpLogger.Log.LogException(ex);
-                }
+                pnlWidget.Controls.Add(panel);
+                BaseWidget.EnableFormatting(panel);
+                panel.SetUpDataSource();
             }
             pnlWidget.ResumeLayout(true);
             currentWidgetType = widgetType;

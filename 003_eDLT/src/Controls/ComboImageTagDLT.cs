@@ -140,11 +140,11 @@ namespace eDLT.Controls
                 this.DisplayMember = "FormattedDisplay";
                 this.DropDownStyle = ComboBoxStyle.DropDown;
                 this.AutoCompleteSource = AutoCompleteSource.ListItems;
-                DataBindings.Add(new Binding("Text"
+                DataBindings.Add("Text"
                                              , BindingDataSource
                                              , TextMember
                                              , true
-                                             , DataSourceUpdateMode.Never));
+                                             , DataSourceUpdateMode.Never);
 
                 PreviewKeyDown += ComboImageTagDLT_PreviewKeyDown;
                 Leave += ComboBoxStaticText_Leave;
@@ -159,11 +159,11 @@ namespace eDLT.Controls
                 this.ValueMember = "ValueAsInt";
                 this.DisplayMember = "DisplayValuePad3Name";
                 this.DropDownStyle = ComboBoxStyle.DropDownList;
-                DataBindings.Add(new Binding("SelectedValue"
+                DataBindings.Add("SelectedValue"
                 , BindingDataSource
                 , IndexMember
                 , true
-                , DataSourceUpdateMode.Never));
+                , DataSourceUpdateMode.Never);
                 SelectedIndexChanged += ComboImageTagDLT_SelectedIndexChanged;
                 DoubleBuffered = true;
             }

@@ -89,6 +89,12 @@ namespace eDLT.WidgetPanels
             base.SetUpDataSource();
 
             this.multiLevelDataBindingSource.DataSource = this.EDLTWidget.WidgetData;
+            // Mono drops a DataMember given while its parent source is still initializing (.NET keeps it), and
+            // its combo keeps the empty list: both set again (no change on .NET).
+            selectedApplicationGroupsBindingSource.DataMember = "SelectedApplicationGroups";
+            selectableLabelVariantsBindingSource.DataMember = "SelectableLabelVariants";
+            cmbGroup.DataSource = null;
+            cmbGroup.DataSource = selectedApplicationGroupsBindingSource;
 
             var appGroupData = this.EDLTWidget.WidgetData as StatusLabelAppGroupData;
             if (appGroupData != null)
@@ -98,7 +104,7 @@ namespace eDLT.WidgetPanels
                 // This replaces the designer's OnPropertyChanged group binding with an
                 // OnValidation one. Writes now happen when the control validates, or through the
                 // explicit WriteValue calls in the selection handlers.
-                this.cmbGroup.DataBindings.Add(new Binding("SelectedValue", appGroupData, "GroupAddress", true, DataSourceUpdateMode.OnValidation));
+                this.cmbGroup.DataBindings.Add("SelectedValue", appGroupData, "GroupAddress", true, DataSourceUpdateMode.OnValidation);
             }
         }
 
@@ -250,9 +256,13 @@ namespace eDLT.WidgetPanels
         /// </summary>
         private void updateGrpDynamicLabelManager()
         {
-              if (this.InvokeRequired)
+              // A panel without a handle (not shown yet, or disposed) gives InvokeRequired false on the worker
+              // thread too: its controls are not read from there; the pass is skipped.
+              if (this.InvokeRequired || !this.IsHandleCreated)
               {
-                  if (!this.IsDisposed)
+                  if (!this.IsHandleCreated)
+                      keeperThreadRunning = false;
+                  else if (!this.IsDisposed)
                   {
                       try
                       {

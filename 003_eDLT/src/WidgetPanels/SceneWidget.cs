@@ -60,15 +60,15 @@ namespace eDLT.WidgetPanels
             // The SelectedValue binding is added before DataSource is assigned, and the display
             // and value members are set first, so the list items are read as ValueAsInt and
             // FormattedDisplay.
-            cmbGroup.DataBindings.Add(new System.Windows.Forms.Binding("SelectedValue", sceneDataBindingSource, "SceneItem", true,
-                                                                       DataSourceUpdateMode.OnPropertyChanged));
+            cmbGroup.DataBindings.Add("SelectedValue", sceneDataBindingSource, "SceneItem", true,
+                                                                       DataSourceUpdateMode.OnPropertyChanged);
             cmbGroup.ValueMember = "ValueAsInt";
             cmbGroup.DisplayMember = "FormattedDisplay";
             cmbGroup.DataSource = scenesNameValueBindingSource;
-            cmbGroup.DataBindings.Add(new System.Windows.Forms.Binding("Visible", sceneDataBindingSource, "SceneSingleSelectionEditable", true,
-                                                                       DataSourceUpdateMode.Never));
-            cmbGroup.DataBindings.Add(new System.Windows.Forms.Binding("Enabled", sceneDataBindingSource, "ScenesAvailable", true,
-                                                                       DataSourceUpdateMode.Never));
+            cmbGroup.DataBindings.Add("Visible", sceneDataBindingSource, "SceneSingleSelectionEditable", true,
+                                                                       DataSourceUpdateMode.Never);
+            cmbGroup.DataBindings.Add("Enabled", sceneDataBindingSource, "ScenesAvailable", true,
+                                                                       DataSourceUpdateMode.Never);
             // The current variant, status text and index are read before the data source is
             // rebound. Rebinding can push the combo boxes' defaults back into SceneData, and these
             // saved values are reapplied afterwards.

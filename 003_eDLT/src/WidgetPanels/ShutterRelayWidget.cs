@@ -46,7 +46,7 @@ namespace eDLT.WidgetPanels
             }
             // Writes back as soon as the selection changes, using the "ValueAsInt" value of the
             // chosen item.
-            cmbLeftMacroFunction.DataBindings.Add(new Binding("SelectedValue", appGroupButtonFunctionsDataBindingSource, "LeftButtonMacrofunction", true, DataSourceUpdateMode.OnPropertyChanged));
+            cmbLeftMacroFunction.DataBindings.Add("SelectedValue", appGroupButtonFunctionsDataBindingSource, "LeftButtonMacrofunction", true, DataSourceUpdateMode.OnPropertyChanged);
             // Passing false refreshes the values without a schema change, so the level controls
             // and panel visibility read the new widget data.
             shutterRelayDataBindingSource.ResetBindings(false);

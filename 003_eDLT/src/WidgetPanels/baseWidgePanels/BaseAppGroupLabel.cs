@@ -90,6 +90,13 @@ namespace eDLT.WidgetPanels.baseWidgePanels
             base.SetUpDataSource();
 
             statusLabelAppGroupDataBindingSource.DataSource = EDLTWidget.WidgetData;
+            // Mono drops a DataMember given while its parent source is still initializing (.NET keeps it), and
+            // its combo keeps the empty list: both set again (no change on .NET).
+            selectedApplicationGroupsBindingSource.DataMember = "SelectedApplicationGroups";
+            selectableLabelVariantsBindingSource.DataMember = "SelectableLabelVariants";
+            selectableStatusVariantsBindingSource.DataMember = "SelectableStatusVariants";
+            cmbGroup.DataSource = null;
+            cmbGroup.DataSource = selectedApplicationGroupsBindingSource;
 
             StatusLabelAppGroupData temp = EDLTWidget.WidgetData as StatusLabelAppGroupData;
             if (temp != null)
@@ -100,7 +107,7 @@ namespace eDLT.WidgetPanels.baseWidgePanels
                 // This binding is re-added straight onto the data object with OnValidation,
                 // replacing the designer's OnPropertyChanged binding that was cleared above.
                 // Commits are pushed by explicit WriteValue calls in the group handlers.
-                cmbGroup.DataBindings.Add(new Binding("SelectedValue", temp, "GroupAddress", true, DataSourceUpdateMode.OnValidation));
+                cmbGroup.DataBindings.Add("SelectedValue", temp, "GroupAddress", true, DataSourceUpdateMode.OnValidation);
             }
 
             {
@@ -320,9 +327,13 @@ namespace eDLT.WidgetPanels.baseWidgePanels
         /// </summary>
         private void updateGrpDynamicLabelManager()
         {
-            if (InvokeRequired)
+            // A panel without a handle (not shown yet, or disposed) gives InvokeRequired false on the worker
+            // thread too: it must not read its controls from there; the pass is skipped.
+            if (InvokeRequired || !IsHandleCreated)
             {
-                if (!IsDisposed)
+                if (!IsHandleCreated)
+                    keeperThreadRunning = false;
+                else if (!IsDisposed)
                 {
                     try
                     {

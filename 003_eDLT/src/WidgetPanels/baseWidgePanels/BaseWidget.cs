@@ -60,6 +60,30 @@ namespace eDLT.WidgetPanels.baseWidgePanels
                 eDLTUnitBindingSource.DataSource = _unit;
         }
 
+        /// <summary>
+        /// Every binding of this code is made with formattingEnabled true; Mono's Binding constructors drop that
+        /// flag (only FormattingEnabled's setter stores it), so a value a control refuses throws out of the binding
+        /// instead of being reported through BindingComplete as on .NET. Restores the flag on all bindings under
+        /// <paramref name="root"/>; failures are logged.
+        /// </summary>
+        internal static void EnableFormatting(Control root)
+        {
+            foreach (Binding binding in root.DataBindings)
+            {
+                if (!binding.FormattingEnabled)
+                {
+                    binding.FormattingEnabled = true;
+                    binding.BindingComplete += (s, e) =>
+                    {
+                        if (e.Exception != null)
+                            SharpLogger.Log.Error("Binding " + root.Name + "." + e.Binding.PropertyName + " <- " + e.Binding.BindingMemberInfo.BindingMember + ": " + e.Exception);
+                    };
+                }
+            }
+            foreach (Control child in root.Controls)
+                EnableFormatting(child);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)

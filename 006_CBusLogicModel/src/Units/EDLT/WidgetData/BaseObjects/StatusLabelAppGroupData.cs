@@ -349,7 +349,6 @@ namespace CBusLogicModel.Units.EDLT.WidgetData.BaseObjects
             return ParentWidget.Unit.Network.GetApplicationByAddress(ParentWidget.Unit.GetPPAttribute("SecondaryApplication").ValueAsInt, true);
         }
 
-        [Browsable(false)]
         [Category("Application and Group")]
         [DisplayName(@"Group")]
         public BindingList<CBusGroup> SelectedApplicationGroups
@@ -426,7 +425,6 @@ namespace CBusLogicModel.Units.EDLT.WidgetData.BaseObjects
         }
 
         [DisplayName("Select Status Variant")]
-        [Browsable(false)]
         [RefreshProperties(RefreshProperties.Repaint)]
         [Description("Select the status text label variant that displays in the status section. ")]
         public BindingList<DataStore> SelectableStatusVariants
@@ -442,7 +440,6 @@ namespace CBusLogicModel.Units.EDLT.WidgetData.BaseObjects
             }
         }
         [DisplayName("Select Label Variant")]
-        [Browsable(false)]
         [RefreshProperties(RefreshProperties.Repaint)]
         [Description("Select the label text label variant that displays in the label slice. ")]
         public BindingList<DataStore> SelectableLabelVariants
