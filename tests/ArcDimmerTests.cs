@@ -29,19 +29,18 @@ namespace Tests
     /// The arc-dimmer dialog's tabs (004) on the seed project's DIMAR12 unit (HOME/254/12), through the
     /// data mappers over one NotifyingDictionary as ArcDimVisualPlugin joins them, and the save path
     /// CBusBaseUnitController.SaveUnit -> IUserInterface.FlushData -> each mapper's ToModel.
-    /// The channels, DMX, logic, special-scenes and fade-times view models hold WPF types in fields
-    /// (their dialogs, Visibility), and the scenes tab needs the channels tab: Mono cannot load them,
-    /// so those six mappers are left out here (WpfBound).
+    /// Six tabs' view models hold WPF types in fields (their dialogs, Visibility): under Mono the
+    /// test-only WpfEnumsForMono supplies those types so they load.
     /// </summary>
     [Collection("Gateway")]
     public class ArcDimmerTests
     {
         static readonly PelreNexGlobalName Names = PelreNexGlobalName.GetInstance();
         readonly CBusNetwork net;
-        static readonly string[] WpfBound = { Names.ChannelsTab, Names.DMXTab, Names.LogicTab, Names.SpecialScenesTab, Names.CBusFadeTimesTab, Names.ScenesTab };
 
         public ArcDimmerTests()
         {
+            WpfEnumsForMono.Install();
             Gateway.Reload();
             CGateCommunicatorFactory.CloseConnection();
             CBusNetworkGlobalManager.SetCGateConnection("gateway.test", 20023, false);
@@ -85,7 +84,6 @@ namespace Tests
                     new ScenesTabMapperLoader(Names.ScenesTab, conf),
                     new GlobalTabMapperLoader(Names.GlobalTab, conf),
                 };
-                Mappers.RemoveAll(m => WpfBound.Contains(m.VMKey));
                 foreach (DataMapper mapper in Mappers)
                 {
                     mapper.Unit = Unit;
@@ -125,7 +123,7 @@ namespace Tests
         public void TabsLoadFromTheUnitAndWriteBackTheSameValues()
         {
             var dialog = new Dialog(net, false);
-            Assert.Equal(7 + 4, dialog.Dict.Count);
+            Assert.Equal(13 + 4, dialog.Dict.Count);
             Assert.Equal("DIMMER1", dialog.Tab<UnitIdentificationTabVM>(Names.UnitIdentificationTab).PartName);
             Assert.Equal(56, dialog.Tab<UnitIdentificationTabVM>(Names.UnitIdentificationTab).PrimaryAppColl.GetSelected().AddressAsInt);
             Assert.Equal("245 volts", dialog.Tab<DiagnosticTabVM>(Names.DiagnosticTab).L1MaxVoltage);
@@ -137,6 +135,9 @@ namespace Tests
             Assert.Equal(7923, ((IHelpId)dialog.Dict[Names.GlobalTab]).HelpId);
             Dictionary<string, string> before = Values(dialog.Unit);
 
+            // saved, read back by the tabs and saved again: what a reloaded unit shows
+            dialog.FlushData();
+            dialog.Reload();
             dialog.FlushData();
 
             Dictionary<string, string> after = Values(dialog.Unit);

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Reflection.Emit;
 using CBusLogicModel;
 using CBusLogicModel.Interface;
 using CBusLogicModel.Logic;
@@ -208,30 +206,6 @@ namespace Tests
             public void EditCBusApplicationWithGUI(int hwnd, string project, string network, string app) { }
             public void EditCBusGroupWithGUI(int hwnd, string project, string network, string app, string group) { }
             public void EditCBusLevelWithGUI(int hwnd, string project, string network, string app, string group, string level) { }
-        }
-    }
-
-    /// <summary>
-    /// Mono has no PresentationCore; the view models hold a System.Windows.Visibility (an enum of that assembly).
-    /// Under Mono this supplies that enum alone, so the view models load; no WPF control is made.
-    /// </summary>
-    static class WpfEnumsForMono
-    {
-        static Assembly presentationCore;
-
-        public static void Install()
-        {
-            if (Type.GetType("Mono.Runtime") == null || presentationCore != null)
-                return;
-            var name = new AssemblyName("PresentationCore, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35");
-            AssemblyBuilder ab = AppDomain.CurrentDomain.DefineDynamicAssembly(name, AssemblyBuilderAccess.Run);
-            EnumBuilder visibility = ab.DefineDynamicModule("PresentationCore").DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(byte));
-            visibility.DefineLiteral("Visible", (byte)0);
-            visibility.DefineLiteral("Hidden", (byte)1);
-            visibility.DefineLiteral("Collapsed", (byte)2);
-            visibility.CreateType();
-            presentationCore = ab;
-            AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("PresentationCore,") ? presentationCore : null;
         }
     }
 }

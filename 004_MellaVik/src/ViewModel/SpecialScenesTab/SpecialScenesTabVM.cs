@@ -521,9 +521,8 @@ namespace MellaVik.ViewModel.SpecialScenesTab
                     // Unused channel slots are filled with the same "not used" marker that
                     // Model2VM skips on load: 0 for halogen clean, the maximum level otherwise.
                     var defaultValue = (ss == SpecialScene.HalogenClean) ? 0 : PelreNexConst.GetInstance().MaxLevel;
-                    // The halogen clean mask is written in decimal, every other scene mask in
-                    // hexadecimal.
-                    var baseDec = (ss == SpecialScene.HalogenClean) ? 10 : 16;
+                    // Every scene mask is written in hexadecimal, as Model2VM reads it.
+                    var baseDec = 16;
                     makeChannelMask(ss, PPNameMapForSS[ss], defaultValue, baseDec);
                 }
             }
