@@ -131,6 +131,7 @@ namespace Tests
             StatusTabVM status = dialog.Tab<StatusTabVM>(Names.StatusTab);
             Assert.True(status.LineMainsPresent);
             Assert.Equal(12, status.ChannelErrorStates.Count);
+            Assert.Equal("Kitchen", dialog.Tab<ChannelsTabVM>(Names.ChannelsTab).ChannelColl[0].ChannelName);
             // Help reads the selected tab's IHelpId: the 12-channel global tab's topic
             Assert.Equal(7923, ((IHelpId)dialog.Dict[Names.GlobalTab]).HelpId);
             Dictionary<string, string> before = Values(dialog.Unit);
@@ -141,7 +142,53 @@ namespace Tests
             dialog.FlushData();
 
             Dictionary<string, string> after = Values(dialog.Unit);
-            Assert.Empty(before.Where(kv => after[kv.Key] != kv.Value).Select(kv => kv.Key + ": " + kv.Value + " -> " + after[kv.Key]));
+            // empty channel and logic names are given their default names (the group's, or "Channel N")
+            Assert.Empty(before.Where(kv => kv.Value != "" && after[kv.Key] != kv.Value).Select(kv => kv.Key + ": " + kv.Value + " -> " + after[kv.Key]));
+        }
+
+        [Fact]
+        public void ChannelGroupChangeReachesSpecialScenesAndRecovery()
+        {
+            var dialog = new Dialog(net, false);
+            // channel 3 (Lounge) takes part in halogen clean; the user gives it Porch (10)
+            dialog.Tab<ChannelsTabVM>(Names.ChannelsTab).ChannelColl[2].CBusGroupColl.Select(10, false);
+
+            Assert.Equal("Porch", dialog.Tab<SpecialScenesTabVM>(Names.SpecialScenesTab).SSGridVMMap[SpecialScene.HalogenClean].CGTTVRowColl.Single().ChannelGroup);
+            RecoveryTabVM recovery = dialog.Tab<RecoveryTabVM>(Names.RecoveryTab);
+            Assert.Equal("Porch", recovery.Channels[2].GroupName);
+            Assert.Equal(10, recovery.Channels[2].GroupAddrInt);
+            dialog.FlushData();
+            Assert.Equal("0x1 0x2 0xA", string.Join(" ", dialog.Unit.PPAttributes.GetSingleStrValue("ChannelOutputGroups").Split(' ').Take(3)));
+        }
+
+        [Fact]
+        public void ScenesAreAddedAndRemovedWithTheirComponents()
+        {
+            var dialog = new Dialog(net, true);
+            ScenesTabVM scenes = dialog.Tab<ScenesTabVM>(Names.ScenesTab);
+            DimarScene evening = scenes.SceneColl.Single();
+            scenes.AddScene.Execute(null);
+            DimarScene added = scenes.CurrentScene;
+            added.TriggerGroup.Select(1, false);
+            added.ActionSelector.Select(2, false);
+            scenes.AddSceneComponent.Execute(null);
+            scenes.AddSceneComponent.Execute(null);
+            added.SceneCPColl[0].GroupColl.Select(2, false);
+            added.SceneCPColl[0].TargetLevel = 200;
+            added.SceneCPColl[1].IsSelected = true;
+            scenes.RemoveSceneComponent.Execute(null);
+            evening.IsSelected = true;
+            scenes.RemoveScene.Execute(null);
+            Assert.Same(added, scenes.SceneColl.Single());
+
+            Assert.True(dialog.Controller.SaveUnit());
+
+            DimarScene back = new Dialog(net, true).Tab<ScenesTabVM>(Names.ScenesTab).SceneColl.Single();
+            Assert.Equal("New Scene 2", back.SceneName);
+            Assert.Equal(2, back.ActionSelector.GetSelected().AddressAsInt);
+            SceneComponent component = back.SceneCPColl.Single();
+            Assert.Equal(2, component.GroupColl.GetSelected().AddressAsInt);
+            Assert.Equal(200, component.TargetLevel);
         }
 
         [Fact]
