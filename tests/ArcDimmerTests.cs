@@ -29,19 +29,18 @@ namespace Tests
     /// The arc-dimmer dialog's tabs (004) on the seed project's DIMAR12 unit (HOME/254/12), through the
     /// data mappers over one NotifyingDictionary as ArcDimVisualPlugin joins them, and the save path
     /// CBusBaseUnitController.SaveUnit -> IUserInterface.FlushData -> each mapper's ToModel.
-    /// The channels, DMX, logic, special-scenes and fade-times view models hold WPF types in fields
-    /// (their dialogs, Visibility), and the scenes tab needs the channels tab: Mono cannot load them,
-    /// so those six mappers are left out here (WpfBound).
+    /// Six tabs' view models hold WPF types in fields (their dialogs, Visibility): under Mono the
+    /// test-only WpfEnumsForMono supplies those types so they load.
     /// </summary>
     [Collection("Gateway")]
     public class ArcDimmerTests
     {
         static readonly PelreNexGlobalName Names = PelreNexGlobalName.GetInstance();
         readonly CBusNetwork net;
-        static readonly string[] WpfBound = { Names.ChannelsTab, Names.DMXTab, Names.LogicTab, Names.SpecialScenesTab, Names.CBusFadeTimesTab, Names.ScenesTab };
 
         public ArcDimmerTests()
         {
+            WpfEnumsForMono.Install();
             Gateway.Reload();
             CGateCommunicatorFactory.CloseConnection();
             CBusNetworkGlobalManager.SetCGateConnection("gateway.test", 20023, false);
@@ -85,7 +84,6 @@ namespace Tests
                     new ScenesTabMapperLoader(Names.ScenesTab, conf),
                     new GlobalTabMapperLoader(Names.GlobalTab, conf),
                 };
-                Mappers.RemoveAll(m => WpfBound.Contains(m.VMKey));
                 foreach (DataMapper mapper in Mappers)
                 {
                     mapper.Unit = Unit;
@@ -125,7 +123,7 @@ namespace Tests
         public void TabsLoadFromTheUnitAndWriteBackTheSameValues()
         {
             var dialog = new Dialog(net, false);
-            Assert.Equal(7 + 4, dialog.Dict.Count);
+            Assert.Equal(13 + 4, dialog.Dict.Count);
             Assert.Equal("DIMMER1", dialog.Tab<UnitIdentificationTabVM>(Names.UnitIdentificationTab).PartName);
             Assert.Equal(56, dialog.Tab<UnitIdentificationTabVM>(Names.UnitIdentificationTab).PrimaryAppColl.GetSelected().AddressAsInt);
             Assert.Equal("245 volts", dialog.Tab<DiagnosticTabVM>(Names.DiagnosticTab).L1MaxVoltage);
@@ -133,14 +131,64 @@ namespace Tests
             StatusTabVM status = dialog.Tab<StatusTabVM>(Names.StatusTab);
             Assert.True(status.LineMainsPresent);
             Assert.Equal(12, status.ChannelErrorStates.Count);
+            Assert.Equal("Kitchen", dialog.Tab<ChannelsTabVM>(Names.ChannelsTab).ChannelColl[0].ChannelName);
             // Help reads the selected tab's IHelpId: the 12-channel global tab's topic
             Assert.Equal(7923, ((IHelpId)dialog.Dict[Names.GlobalTab]).HelpId);
             Dictionary<string, string> before = Values(dialog.Unit);
 
+            // saved, read back by the tabs and saved again: what a reloaded unit shows
+            dialog.FlushData();
+            dialog.Reload();
             dialog.FlushData();
 
             Dictionary<string, string> after = Values(dialog.Unit);
-            Assert.Empty(before.Where(kv => after[kv.Key] != kv.Value).Select(kv => kv.Key + ": " + kv.Value + " -> " + after[kv.Key]));
+            // empty channel and logic names are given their default names (the group's, or "Channel N")
+            Assert.Empty(before.Where(kv => kv.Value != "" && after[kv.Key] != kv.Value).Select(kv => kv.Key + ": " + kv.Value + " -> " + after[kv.Key]));
+        }
+
+        [Fact]
+        public void ChannelGroupChangeReachesSpecialScenesAndRecovery()
+        {
+            var dialog = new Dialog(net, false);
+            // channel 3 (Lounge) takes part in halogen clean; the user gives it Porch (10)
+            dialog.Tab<ChannelsTabVM>(Names.ChannelsTab).ChannelColl[2].CBusGroupColl.Select(10, false);
+
+            Assert.Equal("Porch", dialog.Tab<SpecialScenesTabVM>(Names.SpecialScenesTab).SSGridVMMap[SpecialScene.HalogenClean].CGTTVRowColl.Single().ChannelGroup);
+            RecoveryTabVM recovery = dialog.Tab<RecoveryTabVM>(Names.RecoveryTab);
+            Assert.Equal("Porch", recovery.Channels[2].GroupName);
+            Assert.Equal(10, recovery.Channels[2].GroupAddrInt);
+            dialog.FlushData();
+            Assert.Equal("0x1 0x2 0xA", string.Join(" ", dialog.Unit.PPAttributes.GetSingleStrValue("ChannelOutputGroups").Split(' ').Take(3)));
+        }
+
+        [Fact]
+        public void ScenesAreAddedAndRemovedWithTheirComponents()
+        {
+            var dialog = new Dialog(net, true);
+            ScenesTabVM scenes = dialog.Tab<ScenesTabVM>(Names.ScenesTab);
+            DimarScene evening = scenes.SceneColl.Single();
+            scenes.AddScene.Execute(null);
+            DimarScene added = scenes.CurrentScene;
+            added.TriggerGroup.Select(1, false);
+            added.ActionSelector.Select(2, false);
+            scenes.AddSceneComponent.Execute(null);
+            scenes.AddSceneComponent.Execute(null);
+            added.SceneCPColl[0].GroupColl.Select(2, false);
+            added.SceneCPColl[0].TargetLevel = 200;
+            added.SceneCPColl[1].IsSelected = true;
+            scenes.RemoveSceneComponent.Execute(null);
+            evening.IsSelected = true;
+            scenes.RemoveScene.Execute(null);
+            Assert.Same(added, scenes.SceneColl.Single());
+
+            Assert.True(dialog.Controller.SaveUnit());
+
+            DimarScene back = new Dialog(net, true).Tab<ScenesTabVM>(Names.ScenesTab).SceneColl.Single();
+            Assert.Equal("New Scene 2", back.SceneName);
+            Assert.Equal(2, back.ActionSelector.GetSelected().AddressAsInt);
+            SceneComponent component = back.SceneCPColl.Single();
+            Assert.Equal(2, component.GroupColl.GetSelected().AddressAsInt);
+            Assert.Equal(200, component.TargetLevel);
         }
 
         [Fact]
