@@ -41,6 +41,14 @@ namespace Tests
         }
 
         [Fact]
+        public void SingleTextValueReplacesTheWholeName()
+        {
+            var pps = Params("Channel3Name", "Living Room");
+            pps.SetSingleStrValue("Channel3Name", "Lounge");
+            Assert.Equal("Lounge", pps.GetSingleStrValue("Channel3Name"));
+        }
+
+        [Fact]
         public void UnitSpecDefaultsBecomeHexTokens()
         {
             Assert.Equal("0xA 0xFF 0x0", PPHelper.FormatValueFromUnitSpec(" $0A $FF $ "));

@@ -84,7 +84,7 @@ namespace CBusLogicModel
                 return;
             }
 
-            ppAttribute.Value = value;
+            ppAttribute.ValueFull = value;
         }
 
         private static bool GetIntValue(IEnumerable<PPAttribute> ppAttributes,
