@@ -243,28 +243,4 @@ namespace Tests
             Assert.True(dialog.Dict.Values.OfType<ViewModelBase>().All(vm => vm.Validate(out id, out text)));
         }
     }
-
-    /// <summary>The host's callbacks as the arc-dimmer tabs and the save path call them.</summary>
-    class TestHost : IHYCrossPlatformHost, ICBusNetworkGlobalDelphiFunctions
-    {
-        public int Help = -1;
-        public void AddDelphiDBUnit(string project, string network, string unitType, string firmwareVersion, string serialNumber,
-            string catalogNumber, string unitAddress, string tagName, string description) { }
-        public void RefreshUnitsList(string project, string network, string unitAddress, bool isDatabaseUnit, bool savedToDatabase, bool savedToNetwork) { }
-        public void ShowDelphiHelp(int helpId) { Help = helpId; }
-        public void OnCSharpProjectXMLChanged(string projectName) { }
-        public void BarCodeScan(out string serialNumber, out string catalogNumber) { serialNumber = catalogNumber = ""; }
-        public void DelphiShowMessageBox(string message, string caption, int buttons, int icon, IntPtr ownerHwnd) { }
-        public void SetDelphiUseHydraWPFGUIForSENPILL(bool use) { }
-        public bool CheckDelphiUseeHydraWPFGUIForSENPILL() { return true; }
-        public bool AddCBusAppNoGUI(string project, string network, string app) { return false; }
-        public bool AddCBusGroupNoGUI(string project, string network, string app, string group) { return false; }
-        public bool AddCBusLevelNoGUI(string project, string network, string app, string group, string level) { return false; }
-        public void AddCBusApplicationWithGUI(int hwnd, string project, string network, out string newApp) { newApp = null; }
-        public void AddCBusGroupWithGUI(int hwnd, string project, string network, string app, out string newGroup) { newGroup = null; }
-        public void AddCBusLeveLWithGUI(int hwnd, string project, string network, string app, string group, out string newLevel) { newLevel = null; }
-        public void EditCBusApplicationWithGUI(int hwnd, string project, string network, string app) { }
-        public void EditCBusGroupWithGUI(int hwnd, string project, string network, string app, string group) { }
-        public void EditCBusLevelWithGUI(int hwnd, string project, string network, string app, string group, string level) { }
-    }
 }

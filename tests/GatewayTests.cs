@@ -203,52 +203,5 @@ namespace Tests
             Assert.True(Dimmer(false, out controller).LoadSucceeded);
             AssertReleased();
         }
-
-        class TestUI : IUserInterface
-        {
-            public ISaveUnitPromptResult Answer = new SaveUnitPromptResult { Save = false };
-            public int Flushed;
-            public bool SavingEnabled { get; set; } = true;
-            public ISaveUnitPromptResult SaveUnitPrompt() { return Answer; }
-            public void FlushData() { Flushed++; }
-
-            public bool StartTimeConsumingWork(string caption, Func<bool> task, ref Action<int> progressUpdate)
-            {
-                progressUpdate = p => { };
-                return task();
-            }
-        }
-
-        class TestHost : IHYCrossPlatformHost, ICBusNetworkGlobalDelphiFunctions
-        {
-            public string AddedUnit, Refreshed;
-
-            public void AddDelphiDBUnit(string project, string network, string unitType, string firmwareVersion, string serialNumber,
-                string catalogNumber, string unitAddress, string tagName, string description)
-            {
-                AddedUnit = project + "/" + network + "/" + unitType + "/" + unitAddress;
-            }
-
-            public void RefreshUnitsList(string project, string network, string unitAddress, bool isDatabaseUnit, bool savedToDatabase, bool savedToNetwork)
-            {
-                Refreshed = $"{project}/{network}/{unitAddress} db={isDatabaseUnit} saved db={savedToDatabase} nw={savedToNetwork}";
-            }
-
-            public void ShowDelphiHelp(int helpId) { }
-            public void OnCSharpProjectXMLChanged(string projectName) { }
-            public void BarCodeScan(out string serialNumber, out string catalogNumber) { serialNumber = catalogNumber = ""; }
-            public void DelphiShowMessageBox(string message, string caption, int buttons, int icon, IntPtr ownerHwnd) { }
-            public void SetDelphiUseHydraWPFGUIForSENPILL(bool use) { }
-            public bool CheckDelphiUseeHydraWPFGUIForSENPILL() { return true; }
-            public bool AddCBusAppNoGUI(string project, string network, string app) { return false; }
-            public bool AddCBusGroupNoGUI(string project, string network, string app, string group) { return false; }
-            public bool AddCBusLevelNoGUI(string project, string network, string app, string group, string level) { return false; }
-            public void AddCBusApplicationWithGUI(int hwnd, string project, string network, out string newApp) { newApp = null; }
-            public void AddCBusGroupWithGUI(int hwnd, string project, string network, string app, out string newGroup) { newGroup = null; }
-            public void AddCBusLeveLWithGUI(int hwnd, string project, string network, string app, string group, out string newLevel) { newLevel = null; }
-            public void EditCBusApplicationWithGUI(int hwnd, string project, string network, string app) { }
-            public void EditCBusGroupWithGUI(int hwnd, string project, string network, string app, string group) { }
-            public void EditCBusLevelWithGUI(int hwnd, string project, string network, string app, string group, string level) { }
-        }
     }
 }

@@ -23,7 +23,7 @@ namespace Tests
     {
         readonly CBusNetwork net;
         readonly SenUI ui = new SenUI();
-        readonly SenHost host = new SenHost();
+        readonly TestHost host = new TestHost();
 
         public MultiSensorTests()
         {
@@ -162,14 +162,11 @@ namespace Tests
         }
 
         /// <summary>The host's part: the save prompt's answer, SENVisualPlugin.FlushData, progress work.</summary>
-        class SenUI : IUserInterface
+        class SenUI : TestUI
         {
             public MultiSensorVM Vm;
-            public ISaveUnitPromptResult Answer = new SaveUnitPromptResult { Save = false };
-            public bool SavingEnabled { get; set; } = true;
-            public ISaveUnitPromptResult SaveUnitPrompt() { return Answer; }
 
-            public void FlushData()
+            public override void FlushData()
             {
                 Vm.ResetPPList();
                 Vm.ScenarioVm.WriteModel();
@@ -178,34 +175,6 @@ namespace Tests
                 else
                     Vm.OccupancyDetectionVm.WriteModel();
             }
-
-            public bool StartTimeConsumingWork(string caption, Func<bool> task, ref Action<int> progressUpdate)
-            {
-                progressUpdate = p => { };
-                return task();
-            }
-        }
-
-        class SenHost : IHYCrossPlatformHost, ICBusNetworkGlobalDelphiFunctions
-        {
-            public void ShowDelphiHelp(int helpId) { }
-            public void OnCSharpProjectXMLChanged(string projectName) { }
-            public void BarCodeScan(out string serialNumber, out string catalogNumber) { serialNumber = catalogNumber = ""; }
-            public void DelphiShowMessageBox(string message, string caption, int buttons, int icon, IntPtr ownerHwnd) { }
-            public void SetDelphiUseHydraWPFGUIForSENPILL(bool use) { }
-            public bool CheckDelphiUseeHydraWPFGUIForSENPILL() { return true; }
-            public void AddDelphiDBUnit(string project, string network, string unitType, string firmwareVersion, string serialNumber,
-                string catalogNumber, string unitAddress, string tagName, string description) { }
-            public void RefreshUnitsList(string project, string network, string unitAddress, bool isDatabaseUnit, bool savedToDatabase, bool savedToNetwork) { }
-            public bool AddCBusAppNoGUI(string project, string network, string app) { return false; }
-            public bool AddCBusGroupNoGUI(string project, string network, string app, string group) { return false; }
-            public bool AddCBusLevelNoGUI(string project, string network, string app, string group, string level) { return false; }
-            public void AddCBusApplicationWithGUI(int hwnd, string project, string network, out string newApp) { newApp = null; }
-            public void AddCBusGroupWithGUI(int hwnd, string project, string network, string app, out string newGroup) { newGroup = null; }
-            public void AddCBusLeveLWithGUI(int hwnd, string project, string network, string app, string group, out string newLevel) { newLevel = null; }
-            public void EditCBusApplicationWithGUI(int hwnd, string project, string network, string app) { }
-            public void EditCBusGroupWithGUI(int hwnd, string project, string network, string app, string group) { }
-            public void EditCBusLevelWithGUI(int hwnd, string project, string network, string app, string group, string level) { }
         }
     }
 }

@@ -69,47 +69,32 @@ namespace Tests
         }
 
         /// <summary>The host's part: creating a group or level in the project adds it to the model.</summary>
-        class Host : ICBusNetworkGlobalDelphiFunctions
+        class Host : TestHost
         {
             readonly CBusNetwork net;
             public readonly List<string> Calls = new List<string>();
             public string GuiResult;
             public Host(CBusNetwork net) { this.net = net; }
 
-            public bool AddCBusGroupNoGUI(string project, string network, string app, string group)
+            public override bool AddCBusGroupNoGUI(string project, string network, string app, string group)
             {
                 Calls.Add($"group {project}/{network}/{app}/{group}");
                 var application = net.GetApplicationByAddress(int.Parse(app), false);
                 application.Groups.Add(new CBusGroup(application, "New " + group, int.Parse(group)));
                 return true;
             }
-            public bool AddCBusLevelNoGUI(string project, string network, string app, string group, string level)
+            public override bool AddCBusLevelNoGUI(string project, string network, string app, string group, string level)
             {
                 Calls.Add($"level {project}/{network}/{app}/{group}/{level}");
                 var g = net.GetApplicationByAddress(int.Parse(app), false).GetGroupByAddress(int.Parse(group), false);
                 g.Levels.Add(new CBusLevel(g, "New " + level, int.Parse(level)));
                 return true;
             }
-            public void AddCBusGroupWithGUI(int hwnd, string project, string network, string app, out string newGroup)
+            public override void AddCBusGroupWithGUI(int hwnd, string project, string network, string app, out string newGroup)
             {
                 Calls.Add($"group gui {app}");
                 newGroup = GuiResult;
             }
-            public bool AddCBusAppNoGUI(string project, string network, string app) { return false; }
-            public void ShowDelphiHelp(int helpId) { }
-            public void OnCSharpProjectXMLChanged(string projectName) { }
-            public void BarCodeScan(out string serialNumber, out string catalogNumber) { serialNumber = catalogNumber = ""; }
-            public void DelphiShowMessageBox(string message, string caption, int buttons, int icon, IntPtr ownerHwnd) { }
-            public void SetDelphiUseHydraWPFGUIForSENPILL(bool use) { }
-            public bool CheckDelphiUseeHydraWPFGUIForSENPILL() { return true; }
-            public void AddDelphiDBUnit(string project, string network, string unitType, string firmwareVersion, string serialNumber,
-                string catalogNumber, string unitAddress, string tagName, string description) { }
-            public void RefreshUnitsList(string project, string network, string unitAddress, bool isDatabaseUnit, bool savedToDatabase, bool savedToNetwork) { }
-            public void AddCBusApplicationWithGUI(int hwnd, string project, string network, out string newApp) { newApp = null; }
-            public void AddCBusLeveLWithGUI(int hwnd, string project, string network, string app, string group, out string newLevel) { newLevel = null; }
-            public void EditCBusApplicationWithGUI(int hwnd, string project, string network, string app) { }
-            public void EditCBusGroupWithGUI(int hwnd, string project, string network, string app, string group) { }
-            public void EditCBusLevelWithGUI(int hwnd, string project, string network, string app, string group, string level) { }
         }
 
         static CBusNetwork SeedNetwork()
