@@ -41,11 +41,7 @@ namespace Tests
         public ArcDimmerTests()
         {
             WpfEnumsForMono.Install();
-            Gateway.Reload();
-            CGateCommunicatorFactory.CloseConnection();
-            CBusNetworkGlobalManager.SetCGateConnection("gateway.test", 20023, false);
-            net = (CBusNetwork)CBusNetworkGlobalManager.GetNetwork("HOME", "254");
-            CBusNetworkGlobalManager.OnProjectXMLChanged("HOME");
+            net = Seed.Network();
         }
 
         /// <summary>Plays ArcDimVisualPlugin's part: controller, dictionary entries, the mappers in its order.</summary>

@@ -21,11 +21,7 @@ namespace Tests
 
         public EdltUnitTests()
         {
-            Gateway.Reload();
-            CGateCommunicatorFactory.CloseConnection();
-            CBusNetworkGlobalManager.SetCGateConnection("gateway.test", 20023, false);
-            net = (CBusNetwork)CBusNetworkGlobalManager.GetNetwork("HOME", "254");
-            CBusNetworkGlobalManager.OnProjectXMLChanged("HOME");
+            net = Seed.Network();
         }
 
         EDLTUnit Load(bool fromDb)

@@ -27,11 +27,7 @@ namespace Tests
 
         public GatewayTests()
         {
-            Gateway.Reload();
-            CGateCommunicatorFactory.CloseConnection();
-            CBusNetworkGlobalManager.SetCGateConnection("gateway.test", 20023, false);
-            net = (CBusNetwork)CBusNetworkGlobalManager.GetNetwork("HOME", "254");
-            CBusNetworkGlobalManager.OnProjectXMLChanged("HOME");
+            net = Seed.Network();
         }
 
         T Load<T>(T unit, bool fromDb, out CBusBaseUnitController controller) where T : CBusBaseGOC2

@@ -28,11 +28,7 @@ namespace Tests
         public MultiSensorTests()
         {
             WpfEnumsForMono.Install();
-            Gateway.Reload();
-            CGateCommunicatorFactory.CloseConnection();
-            CBusNetworkGlobalManager.SetCGateConnection("gateway.test", 20023, false);
-            net = (CBusNetwork)CBusNetworkGlobalManager.GetNetwork("HOME", "254");
-            CBusNetworkGlobalManager.OnProjectXMLChanged("HOME");
+            net = Seed.Network();
         }
 
         /// <summary>SENVisualPlugin.OnCreateUnitDialog's steps after the base connect.</summary>

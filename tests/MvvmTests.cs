@@ -99,10 +99,7 @@ namespace Tests
 
         static CBusNetwork SeedNetwork()
         {
-            Gateway.Reload();
-            CGateCommunicatorFactory.CloseConnection();
-            CBusNetworkGlobalManager.SetCGateConnection("gateway.test", 20023, false);
-            return (CBusNetwork)CBusNetworkGlobalManager.GetNetwork("HOME", "254");
+            return Seed.Network();
         }
 
         [Fact]

@@ -1,5 +1,8 @@
 using System;
+using CBusLogicModel;
 using CBusLogicModel.Interface;
+using CBusLogicModel.Logic;
+using SharpCGateCommunicator;
 using HydraCommon;
 using RemObjects.Hydra.CrossPlatform;
 
@@ -52,6 +55,20 @@ namespace Tests
         {
             progressUpdate = p => { };
             return task();
+        }
+    }
+
+    static class Seed
+    {
+        /// <summary>The seed project afresh in the gateway stand-in, and its network 254 as the program loads it.</summary>
+        public static CBusNetwork Network()
+        {
+            Gateway.Reload();
+            CGateCommunicatorFactory.CloseConnection();
+            CBusNetworkGlobalManager.SetCGateConnection("gateway.test", 20023, false);
+            var net = (CBusNetwork)CBusNetworkGlobalManager.GetNetwork("HOME", "254");
+            CBusNetworkGlobalManager.OnProjectXMLChanged("HOME");
+            return net;
         }
     }
 }
