@@ -60,6 +60,7 @@ namespace Tests
 
         void Select(int row)
         {
+            Field<TabControl>(screen, "tabControl").SelectedIndex = 1;
             Grid.CurrentCell = Grid.Rows[row].Cells[0];
             Grid.Rows[row].Selected = true;
             Application.DoEvents();
@@ -80,7 +81,7 @@ namespace Tests
             Assert.Equal("Lighting", Grid.Rows[1].Cells[0].FormattedValue);
         }
 
-        [Fact(Skip = "buttons sit on the key tab: PerformClick needs it shown, and with it shown Mono's Binding.PullData throws (CurrencyManager.Current at position -1)")]
+        [Fact]
         public void MoveDownSwapsTheTwoWidgetsParameters()
         {
             unit.Widgets[5].WidgetType = WidgetTypes.Scene;
@@ -100,7 +101,7 @@ namespace Tests
             Assert.IsType<LightingWidget>(Panel);
         }
 
-        [Fact(Skip = "buttons sit on the key tab: PerformClick needs it shown, and with it shown Mono's Binding.PullData throws (CurrencyManager.Current at position -1)")]
+        [Fact]
         public void CopyPasteCopiesAWidget()
         {
             unit.Widgets[5].WidgetType = WidgetTypes.Timer;

@@ -200,7 +200,7 @@ namespace eDLT
                 panel.EDLTWidget = widget;
                 pnlWidget.Controls.Add(panel);
                 BaseWidget.EnableFormatting(panel);
-                panel.SetUpDataSource();
+                BaseWidget.BindQuietly(panel, panel.SetUpDataSource);
             }
             pnlWidget.ResumeLayout(true);
             currentWidgetType = widgetType;

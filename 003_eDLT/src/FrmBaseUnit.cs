@@ -300,7 +300,8 @@ namespace eDLT
                 FilterWidgets();
 
                 dataGridView1.Rows[index].Cells[0].Selected = true;
-                dataGridView1.Rows[index - 1].Cells[0].Selected = true;
+                // The row itself is selected: Mono selects only the cell of a full-row grid (.NET selects its row).
+                dataGridView1.Rows[index - 1].Selected = true;
 
                 ShowWidget(_unit.Widgets[iLhsIndex].WidgetType);
                 // Called directly so the move buttons are re-enabled for the widget's new row. The
@@ -347,7 +348,8 @@ namespace eDLT
                 FilterWidgets();
 
                 dataGridView1.Rows[index].Cells[0].Selected = true;
-                dataGridView1.Rows[index + 1].Cells[0].Selected = true;
+                // The row itself is selected: Mono selects only the cell of a full-row grid (.NET selects its row).
+                dataGridView1.Rows[index + 1].Selected = true;
 
                 ShowWidget(_unit.Widgets[iRhsIndex].WidgetType);
                 dataGridView1_CurrentCellChanged(dataGridView1, null);

@@ -173,12 +173,6 @@ namespace eDLT.Controls
         #region Support Functions
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
-            // With more than four items this override draws nothing and does not call the base.
-            if (Items.Count > 4)
-            {
-                return;
-            }
-
             e.DrawBackground();
             e.DrawFocusRectangle();
             // Index -1 is the edit area with nothing selected, so the current Text is drawn.
@@ -216,7 +210,6 @@ namespace eDLT.Controls
             }
 
             base.OnDrawItem(e);
-            e.Graphics.Dispose();
         }
 
         /// <summary>

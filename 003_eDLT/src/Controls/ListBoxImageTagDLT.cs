@@ -96,8 +96,8 @@ namespace eDLT.Controls
 
     protected override void OnDrawItem(DrawItemEventArgs e)
     {
-      // Nothing is drawn for out-of-range indexes, or when the list holds five or more items.
-      if ((e.Index > (this.Items.Count - 1)) || this.Items.Count > 4 || e.Index < 0)
+      // Nothing is drawn for out-of-range indexes.
+      if ((e.Index > (this.Items.Count - 1)) || e.Index < 0)
       {
         return;
       }
@@ -135,7 +135,6 @@ namespace eDLT.Controls
       }
 
       base.OnDrawItem(e);
-      e.Graphics.Dispose();
     }
 
     private void ComboBoxStaticText_Leave(object sender, EventArgs e)

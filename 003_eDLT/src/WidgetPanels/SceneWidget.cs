@@ -78,6 +78,10 @@ namespace eDLT.WidgetPanels
             statusValueIndex = (EDLTWidget.WidgetData as SceneData).StatusValueIndex;
 
             sceneDataBindingSource.DataSource = EDLTWidget.WidgetData;
+            // Mono drops a DataMember given while its parent source is still initializing (.NET keeps it): set again.
+            sceneCycleBindingSource.DataMember = "SceneCycle";
+            labelVariantsBindingSource.DataMember = "LabelVariants";
+            statusVariantsBindingSource.DataMember = "StatusVariants";
             cmbVariants.SelectedValue = selectedLabelVar;
             cmbStatusVariants.SelectedValue = selectedStatusVar;
             scenesNameValueBindingSource.DataSource = _edltWidget.Unit.ScenesNameValue;

@@ -84,6 +84,41 @@ namespace eDLT.WidgetPanels.baseWidgePanels
                 EnableFormatting(child);
         }
 
+        /// <summary>
+        /// Runs <paramref name="bind"/> with the OnPropertyChanged bindings under <paramref name="root"/> held back. When a
+        /// binding source takes a new DataSource, Mono resets the lists that hang off it while its own position is still -1;
+        /// a combo whose selection moves then pulls its value through that position and throws (.NET skips a binding whose
+        /// source has no current item).
+        /// </summary>
+        internal static void BindQuietly(Control root, System.Action bind)
+        {
+            var held = new System.Collections.Generic.List<Binding>();
+            Hold(root, held);
+            try
+            {
+                bind();
+            }
+            finally
+            {
+                foreach (Binding binding in held)
+                    binding.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
+            }
+        }
+
+        private static void Hold(Control root, System.Collections.Generic.List<Binding> held)
+        {
+            foreach (Binding binding in root.DataBindings)
+            {
+                if (binding.DataSourceUpdateMode == DataSourceUpdateMode.OnPropertyChanged)
+                {
+                    binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                    held.Add(binding);
+                }
+            }
+            foreach (Control child in root.Controls)
+                Hold(child, held);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
