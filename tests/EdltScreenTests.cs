@@ -9,6 +9,7 @@ using CBusLogicModel.Logic;
 using CBusLogicModel.Units.EDLT;
 using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Units.EDLT.WidgetData;
+using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
 using eDLT;
 using eDLT.Controls;
 using eDLT.Controls.SceneManagerControls;
@@ -168,6 +169,103 @@ namespace Tests
             Assert.True(reloaded.LoadUnit());
             Assert.IsType<TimerData>(reloaded.Widgets[5].WidgetData);
             Assert.Contains("saved to the database", hostOut.ToString());
+        }
+
+        /// <summary>
+        /// Each panel on the shown key tab: the widget of row 0 switched to the panel's type, one bound control shows
+        /// its widget's value and a change to it reaches the widget data (combos move to their next entry).
+        /// </summary>
+        [Theory]
+        [InlineData(WidgetTypes.Lighting, typeof(LightingWidget), "levelControl2", "TargetLevel1", 150)]
+        [InlineData(WidgetTypes.Shutter, typeof(ShutterRelayWidget), "levelControl1", "TargetLevel1", 90)]
+        [InlineData(WidgetTypes.FanController, typeof(FanControlWidget), "levelControl2", "MedHighThreshold", 200)]
+        [InlineData(WidgetTypes.Timer, typeof(TimerWidget), "timerSelector1", "TimerValue", 120)]
+        [InlineData(WidgetTypes.Scene, typeof(SceneWidget), "comboBox1", "RampRate", null)]
+        [InlineData(WidgetTypes.MRAZoneControl, typeof(MRAZoneWidget), "cmbRampRate", "RampRate", null)]
+        [InlineData(WidgetTypes.MRASourceSelect, typeof(MRASourceSelectWidget), "cbSource1", "AbsoluteSource1", null)]
+        [InlineData(WidgetTypes.MRASourceControl, typeof(MRASourceControlWidget), "cmbKeyFunction", "FunctionVariant", null)]
+        [InlineData(WidgetTypes.TimeDate, typeof(TimeDateWidget2), "cmbFunctionStatusType", "DisplayType", null)]
+        [InlineData(WidgetTypes.TimeDate2Slice, typeof(TimeDate2Slice), "cmbFunctionStatusType", "DisplayType", null)]
+        [InlineData(WidgetTypes.HVACTempDisplay, typeof(HVACTempWidget), "nudDecimalPlaces", "Precision", 2)]
+        [InlineData(WidgetTypes.RoomCourtesy, typeof(RCAWidget), "cmbQSColour2", "OnColour", null)]
+        [InlineData(WidgetTypes.MultiLevel, typeof(MultiLevelWidget2), "rb3Speed", "IsThreeSpeed", true)]
+        public void PanelShowsItsWidgetsDataAndWritesAnEditBack(int type, Type panelType, string control, string member, object value)
+        {
+            Select(0);
+            unit.Widgets[5].WidgetType = type;
+            Application.DoEvents();
+            Assert.IsType(panelType, Panel);
+            var panel = (Control)Panel;
+            var data = unit.Widgets[5].WidgetData;
+            PropertyInfo prop = data.GetType().GetProperty(member);
+            Control c = panel.Controls.Find(control, true).Single();
+            Binding binding = c.DataBindings.Cast<Binding>().Single(b => b.BindingMemberInfo.BindingField == member);
+            PropertyInfo shown = c.GetType().GetProperty(binding.PropertyName);
+            Assert.Equal(Convert.ToInt32(prop.GetValue(data)), Convert.ToInt32(shown.GetValue(c)));
+
+            if (c is ComboBox combo)
+            {
+                combo.SelectedIndex = (combo.SelectedIndex + 1) % combo.Items.Count;
+                value = combo.SelectedValue;
+            }
+            else if (c is DateTimePicker picker)
+                picker.Value = picker.Value.Date.AddSeconds((int)value); // the user's edit of the picker
+            else
+                shown.SetValue(c, Convert.ChangeType(value, shown.PropertyType));
+            if (binding.DataSourceUpdateMode == DataSourceUpdateMode.OnValidation)
+                binding.WriteValue(); // what leaving the control does
+            Assert.Equal(Convert.ToInt32(value), Convert.ToInt32(prop.GetValue(unit.Widgets[5].WidgetData)));
+        }
+
+        [Fact]
+        public void AddGroupGoesToTheHostAndSelectsTheNewGroup()
+        {
+            Select(0);
+            unit.Widgets[5].WidgetType = WidgetTypes.Lighting;
+            host.In = new StringReader("30 Sconce\n");
+            Click("btnAddGroup");
+
+            Assert.Contains("New group of //HOME/254/56", hostOut.ToString());
+            Assert.NotNull(unit.Network.GetApplicationByAddress(56).GetGroupByAddress(30));
+            var data = (StatusLabelAppGroupData)unit.Widgets[5].WidgetData;
+            Assert.Equal(30, data.GroupAddress);
+
+            host.In = new StringReader("Wall Light\n");
+            Click("btnEditGroup");
+            Assert.Contains("New tag name of //HOME/254/56/30", hostOut.ToString());
+        }
+
+        [Fact]
+        public void EditDynamicLabelOpensTheLabelEditor()
+        {
+            Select(0);
+            unit.Widgets[5].WidgetType = WidgetTypes.Lighting;
+            var data = (StatusLabelAppGroupData)unit.Widgets[5].WidgetData;
+            data.GroupAddress = 1;
+            data.LabelDisplayType = 10;
+            Application.DoEvents();
+            Form editor = null;
+            CloseNextDialog(f => { editor = f; f.Controls.Find("tbLabel", true)[0].Text = "Cooking"; ((Button)f.AcceptButton).PerformClick(); });
+            Click("btnEditDynamicLabel");
+
+            Assert.IsType<LabelEditor.LabelsMain>(editor);
+            Assert.Contains(unit.Network.GetApplicationByAddress(56).GetGroupByAddress(1).TagsDLT, t => t.TagValue == "Cooking");
+        }
+
+        void Click(string name) => ((Button)((Control)Panel).Controls.Find(name, true).Single()).PerformClick();
+
+        /// <summary>Acts on the next modal dialog that opens (from a timer, as the dialog blocks the caller).</summary>
+        static void CloseNextDialog(Action<Form> act)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (dialog == null) return;
+                timer.Dispose();
+                act(dialog);
+            };
+            timer.Start();
         }
     }
 }

@@ -98,6 +98,10 @@ namespace eDLT.Controls
             if (lower != null && lower.Value >= newValue) lower.Value = newValue - 1;
             ValueChanged?.Invoke(this, new ValueChangedEventArgs(newValue));
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Value"));
+            // Mono's Binding hooks only an EventHandler "ValueChanged": OnPropertyChanged bindings are written here.
+            foreach (Binding binding in DataBindings)
+                if (binding.PropertyName == "Value" && binding.DataSourceUpdateMode == DataSourceUpdateMode.OnPropertyChanged)
+                    binding.WriteValue();
         }
     }
 }

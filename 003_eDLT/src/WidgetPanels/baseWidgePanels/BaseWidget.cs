@@ -101,7 +101,11 @@ namespace eDLT.WidgetPanels.baseWidgePanels
             finally
             {
                 foreach (Binding binding in held)
+                {
                     binding.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
+                    if (binding.IsBinding)
+                        binding.ReadValue(); // a list replaced while held leaves its control on the first entry
+                }
             }
         }
 
