@@ -220,16 +220,21 @@ namespace Tests
         [Fact]
         public void AddGroupGoesToTheHostAndSelectsTheNewGroup()
         {
+            // As the host does: the module's project-XML plug-in reloads the network after the host adds the group.
+            Host.ModuleHost.Load(Path.Combine(Path.GetDirectoryName(typeof(Host.HostObject).Assembly.Location), "HydraWPFPlugins.dll"), host);
             Select(0);
             unit.Widgets[5].WidgetType = WidgetTypes.Lighting;
             host.In = new StringReader("30 Sconce\n");
             Click("btnAddGroup");
 
             Assert.Contains("New group of //HOME/254/56", hostOut.ToString());
-            Assert.NotNull(unit.Network.GetApplicationByAddress(56).GetGroupByAddress(30));
+            Assert.NotNull(unit.Network.GetApplicationByAddress(56).GetGroupByAddress(30, false, false));
             var data = (StatusLabelAppGroupData)unit.Widgets[5].WidgetData;
             Assert.Equal(30, data.GroupAddress);
 
+            // Mono leaves the button's Enabled binding stale until the panel is bound again (left in the report).
+            Select(1);
+            Select(0);
             host.In = new StringReader("Wall Light\n");
             Click("btnEditGroup");
             Assert.Contains("New tag name of //HOME/254/56/30", hostOut.ToString());
@@ -243,7 +248,8 @@ namespace Tests
             var data = (StatusLabelAppGroupData)unit.Widgets[5].WidgetData;
             data.GroupAddress = 1;
             data.LabelDisplayType = 10;
-            Application.DoEvents();
+            Select(1);
+            Select(0);
             Form editor = null;
             CloseNextDialog(f => { editor = f; f.Controls.Find("tbLabel", true)[0].Text = "Cooking"; ((Button)f.AcceptButton).PerformClick(); });
             Click("btnEditDynamicLabel");
