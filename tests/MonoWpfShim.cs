@@ -6,8 +6,9 @@ namespace Tests
 {
     /// <summary>
     /// Mono has no PresentationCore or PresentationFramework; view models hold a System.Windows.Visibility and
-    /// fields of their own dialog windows. Under Mono this supplies those types alone (the enums, and an empty
-    /// Window class chain), so the view models load; no WPF control is made. No effect outside Mono.
+    /// fields of their own dialog windows; the plug-ins derive from WPF controls. Under Mono this supplies those types
+    /// alone (the enums, and empty Window and control classes), so the view models and the plug-ins' own checks
+    /// load; no WPF control is made. No effect outside Mono.
     /// </summary>
     static class WpfEnumsForMono
     {
@@ -22,9 +23,13 @@ namespace Tests
             presentationFramework = Define("PresentationFramework", m =>
             {
                 Enum(m, "System.Windows.MessageBoxResult", typeof(int), "None", 0, "OK", 1, "Cancel", 2, "Yes", 6, "No", 7);
-                TypeBuilder t = m.DefineType("System.Windows.Window", TypeAttributes.Public);
-                t.DefineDefaultConstructor(MethodAttributes.Public);
-                t.CreateType();
+                foreach (string name in new[] { "System.Windows.Window", "System.Windows.Controls.UserControl",
+                    "System.Windows.Controls.ContentControl", "System.Windows.Controls.ItemsControl" })
+                {
+                    TypeBuilder t = m.DefineType(name, TypeAttributes.Public);
+                    t.DefineDefaultConstructor(MethodAttributes.Public);
+                    t.CreateType();
+                }
                 TypeBuilder i = m.DefineType("System.Windows.Markup.IStyleConnector", TypeAttributes.Public | TypeAttributes.Interface | TypeAttributes.Abstract);
                 i.DefineMethod("Connect", MethodAttributes.Public | MethodAttributes.Abstract | MethodAttributes.Virtual | MethodAttributes.HideBySig | MethodAttributes.NewSlot,
                     typeof(void), new[] { typeof(int), typeof(object) });

@@ -157,6 +157,21 @@ namespace Tests
             Assert.True(od.Validate(out errId, out msg));
         }
 
+        [Fact]
+        public void WizardOpensOnlyUnitsWithinItsSupportedParameters()
+        {
+            var unit = new MultiSensorUnit("HOME", "254", "20", string.Empty, false, net, "Office sensor");
+            var controller = new CBusBaseUnitController(ui, unit, net) { DelphiInterface = host };
+            controller.LoadUnit(false);
+            // the plug-in's own check; its WPF parts are not made under Mono
+            var plugin = (HydraWPFPlugins.SENVisualPlugin)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(HydraWPFPlugins.SENVisualPlugin));
+            typeof(HydraWPFPlugins.HydraWPFVisualPluginBase).GetField("_unitController", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(plugin, controller);
+            Assert.True(plugin.AbleOpenInCSharpWizard(false));
+
+            unit.PPAttributes.SetSingleHexValue("DebounceTime", 0x20);
+            Assert.False(plugin.AbleOpenInCSharpWizard(false));
+        }
+
         /// <summary>The host's part: the save prompt's answer, SENVisualPlugin.FlushData, progress work.</summary>
         class SenUI : TestUI
         {
