@@ -258,6 +258,47 @@ namespace Tests
             Assert.Contains(unit.Network.GetApplicationByAddress(56).GetGroupByAddress(1).TagsDLT, t => t.TagValue == "Cooking");
         }
 
+        /// <summary>
+        /// Opens the scene manager as the scene widget does (FrmBaseUnit.EditScenes, modal), runs <paramref name="act"/> on it
+        /// from a timer, then closes it; EditScenes then saves the scenes.
+        /// </summary>
+        void WithSceneManager(Action<SceneManager> act)
+        {
+            Exception failure = null;
+            bool ran = false;
+            CloseNextDialog(f =>
+            {
+                ran = true;
+                try { act(f.Controls.OfType<SceneManager>().Single()); }
+                catch (Exception e) { failure = e; }
+                f.Close();
+            });
+            screen.EditScenes();
+            if (failure != null) throw new Exception("in the scene manager", failure);
+            Assert.True(ran, "the scene manager closed before it was used");
+        }
+
+        [Fact]
+        public void SceneManagerOpens()
+        {
+            {
+                var f = new Form();
+                var m = new SceneManager { Dock = DockStyle.Fill, FormBaseUnit = screen };
+                m.cBusEDLTUnitBindingSource.DataSource = unit;
+                f.Controls.Add(m);
+                Console.WriteLine("scenes " + unit.Scenes.Count);
+                foreach (var n in new[]{"scenesBindingSource","availableGroupsBindingSource","itemsBindingSource","levelsBindingSource","triggerGroupsBindingSource","staticTextSuggestBindingSource","primSecApplicationBindingSource","dynamicLabelActSlctBindingDataSource","rampRatesBindingSource"})
+                { var b = Field<BindingSource>(m, n); Console.WriteLine("DM " + n + "=" + b.DataMember + " count " + b.Count + " pos " + b.Position); }
+                System.Threading.ThreadExceptionEventHandler hd = (o, e) => Console.WriteLine("TE " + e.Exception.Message);
+                Application.ThreadException += hd;
+                f.Show(); Application.DoEvents();
+                Application.ThreadException -= hd;
+                void Walk(Control c) { foreach (Control k in c.Controls) { foreach (Binding b in k.DataBindings) { var bm = b.BindingManagerBase; Console.WriteLine("B " + k.Name + "." + b.PropertyName + " <- " + b.BindingMemberInfo.BindingMember + " pos " + bm?.Position + " count " + bm?.Count + " " + bm?.GetType().Name); } Walk(k); } }
+                Walk(m);
+            }
+            WithSceneManager(m => Assert.True(Field<DataGridView>(m, "ScenesDataGrid").Rows.Count > 0));
+        }
+
         void Click(string name) => ((Button)((Control)Panel).Controls.Find(name, true).Single()).PerformClick();
 
         /// <summary>Acts on the next modal dialog that opens (from a timer, as the dialog blocks the caller).</summary>

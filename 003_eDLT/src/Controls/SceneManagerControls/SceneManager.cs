@@ -19,6 +19,7 @@ using CBusLogicModel.Units.EDLT;
 using CBusLogicModel.Utilities;
 using LabelEditor;
 using CustomControls;
+using eDLT.WidgetPanels.baseWidgePanels;
 using SharpLogger;
 
 #endregion
@@ -51,6 +52,11 @@ namespace eDLT.Controls.SceneManagerControls
       InitializeComponent();
       // Supplies the ramp-rate list used by the ramp-rate column.
       commonConstantsBindingSource.DataSource = new CommonConstants();
+      // Mono drops a DataMember set while its parent source is still initialising (the designer's
+      // BeginInit/EndInit); they are set again once the parents are bound, as .NET keeps them.
+      rampRatesBindingSource.DataMember = "RampRates";
+      cBusEDLTUnitBindingSource.DataSourceChanged += (s, e) => SetDataMembers();
+      BaseWidget.EnableFormatting(this);
       CandidateGroupsDataGrid.ClearSelection();
       SceneItemsDataGrid.ClearSelection();
 
@@ -58,6 +64,18 @@ namespace eDLT.Controls.SceneManagerControls
     }
 
     public FrmBaseUnit FormBaseUnit { get; set; }
+
+    private void SetDataMembers()
+    {
+      scenesBindingSource.DataMember = "Scenes";
+      availableGroupsBindingSource.DataMember = "AvailableGroups";
+      itemsBindingSource.DataMember = "Items";
+      triggerGroupsBindingSource.DataMember = "TriggerGroups";
+      levelsBindingSource.DataMember = "Levels";
+      dynamicLabelActSlctBindingDataSource.DataMember = "DynamicAll";
+      staticTextSuggestBindingSource.DataMember = "StaticTextSuggest";
+      primSecApplicationBindingSource.DataMember = "PrimSecApplication";
+    }
 
     /// <summary>
     /// The designer sets the DataSource to the EDLTUnit type itself, so this returns null until an
