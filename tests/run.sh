@@ -6,8 +6,9 @@ dotnet build CBus.slnx -c Release -v q -nologo || exit 1
 runner=$(ls ${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 out=$(mktemp)
 export MONO_IOMAP=all
+# one collection at a time: WinForms under Mono is not safe with two UI threads at once
 # into a file, not a pipe: a helper process a crashed run leaves behind cannot hold the output open
-xvfb-run -a mono "$runner" tests/bin/Release/net48/Tests.dll -noappdomain "$@" > "$out" 2>&1
+xvfb-run -a mono "$runner" tests/bin/Release/net48/Tests.dll -noappdomain -parallel none "$@" > "$out" 2>&1
 rc=$?
 cat "$out"
 total=$(grep -aoP 'Total: \K[0-9]+' "$out" | tail -1); failed=$(grep -aoP 'Failed: \K[0-9]+' "$out" | tail -1)
