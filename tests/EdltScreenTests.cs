@@ -287,21 +287,27 @@ namespace Tests
             Application.DoEvents();
         }
 
+        /// <summary>Clicks as the mouse does: the scene manager's buttons are not selectable, so PerformClick does nothing.</summary>
         static void Press(SceneManager m, string button)
         {
-            Field<Button>(m, button).PerformClick();
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<Button>(m, button), new object[] { EventArgs.Empty });
             Application.DoEvents();
         }
 
-        [Fact(Skip = "passes alone; the tests after it in the class then fail on opening the screen (list position); unresolved")]
+        [Fact]
         public void SceneManagerOpensListingTheUnitsScenes()
         {
-            WithSceneManager(m => Assert.Equal(unit.Scenes.Count, Field<DataGridView>(m, "ScenesDataGrid").Rows.Count));
+            WithSceneManager(m =>
+            {
+                var scenes = Field<DataGridView>(m, "ScenesDataGrid");
+                Assert.Equal(unit.Scenes.Count, scenes.Rows.Count);
+                Assert.Equal("(P) Lighting", scenes.Rows[0].Cells["applicationNameDataGridViewTextBoxColumn"].Value);
+            });
         }
 
         int EmptyScene => unit.Scenes.IndexOf(unit.Scenes.First(s => s.Items.Count == 0));
 
-        [Fact(Skip = "hangs under Mono once a grid row is selected in the open dialog; unresolved")]
+        [Fact]
         public void SceneManagerAddsTheSelectedGroupAndTheSceneIsSaved()
         {
             int scene = EmptyScene;
@@ -317,12 +323,13 @@ namespace Tests
             });
 
             Assert.Same(added, unit.Scenes[scene].Items.Single().Group);
+            ((Button)form.Controls.Find("btnOk", true).Single()).PerformClick();
             var reloaded = new EDLTUnit("HOME", "254", "30", string.Empty, true, unit.Network);
             Assert.True(reloaded.LoadUnit());
             Assert.Equal(added.AddressAsInt, reloaded.Scenes[scene].Items.Single().Group.AddressAsInt);
         }
 
-        [Fact(Skip = "hangs under Mono once a grid row is selected in the open dialog; unresolved")]
+        [Fact]
         public void SceneManagerRemovesTheSelectedItem()
         {
             var scene = unit.Scenes.First(s => s.Items.Count > 1);
@@ -336,7 +343,7 @@ namespace Tests
             Assert.Equal(new[] { kept }, scene.Items);
         }
 
-        [Fact(Skip = "hangs under Mono once a grid row is selected in the open dialog; unresolved")]
+        [Fact]
         public void SceneManagerClearsTheScenesItems()
         {
             var scene = unit.Scenes.First(s => s.Items.Count > 0);
@@ -348,7 +355,7 @@ namespace Tests
             Assert.Empty(scene.Items);
         }
 
-        [Fact(Skip = "hangs under Mono once a grid row is selected in the open dialog; unresolved")]
+        [Fact]
         public void SceneManagerCopiesAScenesItemsIntoAnother()
         {
             var source = unit.Scenes.First(s => s.Items.Count > 0);
@@ -364,7 +371,7 @@ namespace Tests
             Assert.Equal(source.Items.Select(i => i.Group.AddressAsInt), unit.Scenes[target].Items.Select(i => i.Group.AddressAsInt));
         }
 
-        [Fact(Skip = "hangs under Mono once a grid row is selected in the open dialog; unresolved")]
+        [Fact]
         public void SceneManagerRefusesAnItemWhenStorageIsFull()
         {
             int scene = EmptyScene;
@@ -386,7 +393,7 @@ namespace Tests
 
         static string LevelPath(CBusGroup g) => "//HOME/254/" + g.Application.AddressAsInt + "/" + g.AddressAsInt;
 
-        [Fact(Skip = "hangs under Mono once a grid row is selected in the open dialog; unresolved")]
+        [Fact]
         public void SceneManagerCapturesTheLiveLevels()
         {
             var scene = unit.Scenes.First(s => s.Items.Count > 0);
@@ -400,7 +407,7 @@ namespace Tests
             Assert.Equal(123, item.Level);
         }
 
-        [Fact(Skip = "hangs under Mono once a grid row is selected in the open dialog; unresolved")]
+        [Fact]
         public void SceneManagerBroadcastsTheCurrentItemsLevel()
         {
             var scene = unit.Scenes.First(s => s.Items.Count > 0);

@@ -174,11 +174,11 @@ namespace eDLT
             this.pnlWidget.AutoScroll = true;
             this.pnlWidget.Location = new System.Drawing.Point(192, 32);
             this.pnlWidget.Name = "pnlWidget";
-            this.pnlWidget.Size = new System.Drawing.Size(500, 560);
+            this.pnlWidget.Size = new System.Drawing.Size(520, 560);
             // 
             // eDLTScreenGraphicsPanel1
             // 
-            this.eDLTScreenGraphicsPanel1.Location = new System.Drawing.Point(700, 6);
+            this.eDLTScreenGraphicsPanel1.Location = new System.Drawing.Point(716, 6);
             this.eDLTScreenGraphicsPanel1.Name = "eDLTScreenGraphicsPanel1";
             // 
             // tpStandby

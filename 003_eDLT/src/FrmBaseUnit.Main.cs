@@ -73,12 +73,15 @@ namespace eDLT
         /// <summary>Opens the scene manager for the unit's scenes, then stores the scenes in the unit.</summary>
         public void EditScenes()
         {
-            using (var form = new Form { Text = "Scene Manager", Width = 1000, Height = 700, StartPosition = FormStartPosition.CenterParent })
+            var manager = new SceneManager { FormBaseUnit = this };
+            using (var form = new Form { Text = "Scene Manager", ClientSize = manager.Size, StartPosition = FormStartPosition.CenterParent })
             {
-                var manager = new SceneManager { Dock = DockStyle.Fill, FormBaseUnit = this };
+                manager.Dock = DockStyle.Fill;
                 manager.cBusEDLTUnitBindingSource.DataSource = _unit;
                 form.Controls.Add(manager);
                 form.ShowDialog(FindForm());
+                // Mono's BindingSource keeps its list handlers when disposed; binding the type, as the designer does, lets go of the network's lists.
+                manager.cBusEDLTUnitBindingSource.DataSource = typeof(EDLTUnit);
             }
             _unit.SaveScenes();
         }

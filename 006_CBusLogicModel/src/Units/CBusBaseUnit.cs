@@ -367,6 +367,7 @@ namespace CBusLogicModel.Units
 
             SecondaryApplication = new PPAttributeDataSourceLogic(Network, GetPPAttribute("SecondaryApplication"), GetPPAttribute("SecondaryApplication"), false, -1, new BindingListCBusObject<DataStore>(Network, "Applications", "<Unused>", new List<PPAttribute>() { GetPPAttribute("PrimaryApplication") }, 48, 127, new List<int>() { 136 }));
             SecondaryApplication.PropertyChanged += PrimaryApplication_PropertyChanged;
+            PopulatePrimarySecondaryApplication();
         }
 
         void PrimaryApplication_PropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -55,7 +55,7 @@ namespace eDLT.Controls.SceneManagerControls
       // Mono drops a DataMember set while its parent source is still initialising (the designer's
       // BeginInit/EndInit); they are set again once the parents are bound, as .NET keeps them.
       rampRatesBindingSource.DataMember = "RampRates";
-      cBusEDLTUnitBindingSource.DataSourceChanged += (s, e) => SetDataMembers();
+      cBusEDLTUnitBindingSource.DataSourceChanged += (s, e) => { if (Unit != null) SetDataMembers(); };
       BaseWidget.EnableFormatting(this);
       CandidateGroupsDataGrid.ClearSelection();
       SceneItemsDataGrid.ClearSelection();
@@ -72,7 +72,7 @@ namespace eDLT.Controls.SceneManagerControls
       itemsBindingSource.DataMember = "Items";
       triggerGroupsBindingSource.DataMember = "TriggerGroups";
       levelsBindingSource.DataMember = "Levels";
-      dynamicLabelActSlctBindingDataSource.DataMember = "DynamicAll";
+      // DynamicAll stays unbound: nothing shows it, and Mono resets a third nested source from its parent's stale position.
       staticTextSuggestBindingSource.DataMember = "StaticTextSuggest";
       primSecApplicationBindingSource.DataMember = "PrimSecApplication";
     }
@@ -548,7 +548,8 @@ namespace eDLT.Controls.SceneManagerControls
 
     private void button4_Click(object sender, EventArgs eventArgs)
     {
-      SceneItemsDataGrid.Rows.Clear();
+      // The grid is bound, so the scene's own items are cleared, not the grid's rows.
+      (scenesBindingSource.Current as EDLTScene)?.Items.Clear();
       scenesBindingSource.ResetBindings(false);
       itemsBindingSource.EndEdit();
       cBusEDLTUnitBindingSource.ResetBindings(false);

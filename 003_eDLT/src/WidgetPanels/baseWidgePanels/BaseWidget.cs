@@ -161,7 +161,7 @@ namespace eDLT.WidgetPanels.baseWidgePanels
             Controls.Add(lblDisplaySettings);
             Controls.Add(lblFunctionalitySettings);
             Name = "BaseWidget";
-            Size = new System.Drawing.Size(480, 420);
+            Size = new System.Drawing.Size(520, 420);
             ((ISupportInitialize)RedrawTimer).EndInit();
             ((ISupportInitialize)commonConstantsBindingSource).EndInit();
             ((ISupportInitialize)eDLTUnitBindingSource).EndInit();
