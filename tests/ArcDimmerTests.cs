@@ -45,17 +45,18 @@ namespace Tests
         }
 
         /// <summary>Plays ArcDimVisualPlugin's part: controller, dictionary entries, the mappers in its order.</summary>
-        class Dialog : IUserInterface
+        class Dialog : TestUI
         {
             public readonly NotifyingDictionary Dict = new NotifyingDictionary();
             public readonly ArcDimmerUnitController Controller;
             public readonly ArcDimmerUnit Unit;
             public readonly List<DataMapper> Mappers;
-            public ISaveUnitPromptResult Answer = new SaveUnitPromptResult { Save = true, SaveToDatabase = true, SaveToNetwork = true };
+            public readonly TestHost Host = new TestHost();
 
             public Dialog(CBusNetwork net, bool databaseUnit)
             {
-                var host = new TestHost();
+                Answer = new SaveUnitPromptResult { Save = true, SaveToDatabase = true, SaveToNetwork = true };
+                var host = Host;
                 Unit = new ArcDimmerUnit("HOME", "254", "12", string.Empty, databaseUnit, net);
                 Controller = new ArcDimmerUnitController(this, Unit, net);
                 Controller.LoadUnit(true);
@@ -98,14 +99,7 @@ namespace Tests
 
             public T Tab<T>(string key) { return (T)Dict[key]; }
 
-            public bool SavingEnabled { get; set; } = true;
-            public ISaveUnitPromptResult SaveUnitPrompt() { return Answer; }
-            public void FlushData() { foreach (DataMapper mapper in Mappers) mapper.ToModel(); }
-            public bool StartTimeConsumingWork(string caption, Func<bool> task, ref Action<int> progressUpdate)
-            {
-                progressUpdate = p => { };
-                return task();
-            }
+            public override void FlushData() { foreach (DataMapper mapper in Mappers) mapper.ToModel(); }
         }
 
         /// <summary>Every parameter as numbers where it holds hex tokens, else as text, to compare values not spellings.</summary>
@@ -204,6 +198,8 @@ namespace Tests
             errors.ActionSelectorClearRpt.Select(2, false);
 
             Assert.True(dialog.Controller.SaveUnit());
+            Assert.Equal("HOME/254/DIMAR12/12", dialog.Host.AddedUnit);
+            Assert.Equal("HOME/254/12 db=False saved db=True nw=True", dialog.Host.Refreshed);
 
             foreach (bool databaseUnit in new[] { true, false })
             {

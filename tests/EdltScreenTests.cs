@@ -58,7 +58,7 @@ namespace Tests
 
         DataGridView Grid => Field<DataGridView>(screen, "dataGridView1");
 
-        object Panel => Field<Panel>(screen, "pnlWidget").Controls.Cast<Control>().SingleOrDefault();
+        Control Panel => Field<Panel>(screen, "pnlWidget").Controls.Cast<Control>().SingleOrDefault();
 
         void Select(int row)
         {
@@ -130,6 +130,7 @@ namespace Tests
 
             var fan = Assert.IsType<FanControllerData>(unit.Widgets[7].WidgetData);
             Assert.Equal("Fan", fan.LabelValueText);
+            Assert.Equal("Fan", unit.StaticLabels[fan.LabelValueIndex].Name);
             Assert.IsType<FanControlWidget>(Panel);
             Assert.Equal("Fan Control", Grid.Rows[2].Cells[0].FormattedValue);
         }
@@ -139,8 +140,7 @@ namespace Tests
         {
             var name = Field<TextBox>(screen, "tbPartName");
             name.Text = "Hall #1";
-            Assert.Equal(new string("Hall #1".Where(PPHelper.IsCharCBusName).ToArray()), name.Text);
-            Assert.NotEqual("Hall #1", name.Text);
+            Assert.Equal("H#1", name.Text);
             Assert.Equal(name.Text, unit.UnitName);
         }
 
@@ -189,14 +189,14 @@ namespace Tests
         [InlineData(WidgetTypes.TimeDate2Slice, typeof(TimeDate2Slice), "cmbFunctionStatusType", "DisplayType", null)]
         [InlineData(WidgetTypes.HVACTempDisplay, typeof(HVACTempWidget), "nudDecimalPlaces", "Precision", 2)]
         [InlineData(WidgetTypes.RoomCourtesy, typeof(RCAWidget), "cmbQSColour2", "OnColour", null)]
-        [InlineData(WidgetTypes.MultiLevel, typeof(MultiLevelWidget2), "rb3Speed", "IsThreeSpeed", true)]
+        [InlineData(WidgetTypes.MultiLevel, typeof(MultiLevelWidget2), "rb2Speed", "IsTwoSpeed", true)]
         public void PanelShowsItsWidgetsDataAndWritesAnEditBack(int type, Type panelType, string control, string member, object value)
         {
             Select(0);
             unit.Widgets[5].WidgetType = type;
             Application.DoEvents();
             Assert.IsType(panelType, Panel);
-            var panel = (Control)Panel;
+            var panel = Panel;
             var data = unit.Widgets[5].WidgetData;
             PropertyInfo prop = data.GetType().GetProperty(member);
             Control c = panel.Controls.Find(control, true).Single();
@@ -422,7 +422,7 @@ namespace Tests
             Assert.Equal("77", CGateCommunicatorFactory.Get(LevelPath(item.Group), "Level"));
         }
 
-        void Click(string name) => ((Button)((Control)Panel).Controls.Find(name, true).Single()).PerformClick();
+        void Click(string name) => ((Button)Panel.Controls.Find(name, true).Single()).PerformClick();
 
         /// <summary>Acts on the next modal dialog that opens (from a timer, as the dialog blocks the caller).</summary>
         static void CloseNextDialog(Action<Form> act)

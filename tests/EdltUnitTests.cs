@@ -60,41 +60,15 @@ namespace Tests
         }
 
         [Fact]
-        public void ChangingAWidgetTypeGivesItsDataWithDefaults()
+        public void TwoSlotDateWidgetClearsTheNextSlot()
         {
             EDLTUnit unit = Load(true);
-            unit.Widgets[3].WidgetType = (int)WidgetType_Values.FanControl;
-            var fan = Assert.IsType<FanControllerData>(unit.Widgets[3].WidgetData);
-            Assert.Equal("Fan", fan.LabelValueText);
-            Assert.Equal("Fan", unit.StaticLabels[fan.LabelValueIndex].Name);
-
             // The two-slot Date widget clears the next slot; the last widget has none.
             unit.Widgets[20].WidgetType = (int)WidgetType_Values.Time;
             unit.Widgets[19].WidgetType = (int)WidgetType_Values.Date;
             Assert.Equal(0, unit.Widgets[20].WidgetType);
             unit.Widgets[20].WidgetType = (int)WidgetType_Values.Date;
             Assert.IsType<TimeAndDateData>(unit.Widgets[20].WidgetData);
-        }
-
-        [Fact]
-        public void SwappedWidgetsReloadFromTheirAttributes()
-        {
-            EDLTUnit unit = Load(true);
-            foreach (string suffix in new[] { "WidgetType", "RestoreLevel" }.Concat(Enumerable.Range(1, 31).Select(i => "WidgetByteValue" + i)))
-            {
-                var a = unit.GetPPAttribute("Widget1" + suffix);
-                var b = unit.GetPPAttribute("Widget3" + suffix);
-                string value = a.Value;
-                a.Value = b.Value;
-                b.Value = value;
-            }
-            EDLTWidget oldFirst = unit.Widgets[0];
-            unit.LoadWidgetsFromAttributes();
-
-            Assert.NotSame(oldFirst, unit.Widgets[0]);
-            Assert.IsType<TimeAndDateData>(unit.Widgets[0].WidgetData);
-            Assert.Equal("Kitchen", Assert.IsType<LightingData>(unit.Widgets[2].WidgetData).GetGroup().TagName);
-            Assert.Equal(128, unit.Widgets[2].RestoreLevel);
         }
 
         [Fact]

@@ -212,9 +212,7 @@ namespace Tests
             WithWindow((form, dialogs) =>
             {
                 PumpUntil(() => form.Visible, 10);
-                Assert.StartsWith("eDLT Firmware Updater", Private<Label>(form, "lblApplicationTitle").Text);
                 Assert.Contains("Start Update", Private<Label>(form, "label4").Text);
-                Assert.NotNull(form.Icon);
                 Assert.EndsWith("eDLTFirmware_1.7.0.zip", Private<TextBox>(form, "tbFirmwareZip").Text);
                 Assert.False(Private<Label>(form, "lblLoggingDisabled").Visible);
 

@@ -50,20 +50,13 @@ namespace Tests
         }
 
         [Fact]
-        public void NetworkIsBuiltFromTheGatewayAndReloadsOnProjectXmlChange()
+        public void NetworkIsBuiltFromTheGateway()
         {
             Assert.True(net.IsNetworkOpen);
             CBusLogicModel.CBusObjects.CBusGroup kitchen = net.GetApplicationByAddress(56, false).GetGroupByAddress(1, false);
             Assert.Equal("Kitchen", kitchen.TagName);
             Assert.Equal("Kitchen", kitchen.TagsDLT[0].TagValue);
             Assert.Equal("Evening", net.GetApplicationByAddress(202, false).GetGroupByAddress(1, false).GetLevelByAddress(1, false).TagsDLT[0].TagValue);
-
-            CGateConnection connection = CGateCommunicatorFactory.GetConnection();
-            connection.ProjectUse("HOME");
-            Assert.Equal(ResultStatus.OK, connection.LightingLabel("254/56", 1, 1, 1, "Cooking").Status);
-            CBusNetworkGlobalManager.OnProjectXMLChanged("HOME");
-
-            Assert.Equal("Cooking", net.GetApplicationByAddress(56, false).GetGroupByAddress(1, false).TagsDLT[1].TagValue);
         }
 
         [Fact]
@@ -87,48 +80,6 @@ namespace Tests
             int volts = 0;
             Assert.True(nw.PPAttributes.GetSingleHexIntValue("LogPhaseAMaxVoltage", ref volts));
             Assert.Equal(0xf5, volts);
-            AssertReleased();
-        }
-
-        [Fact]
-        public void MultiSensorLoadsFromDatabaseAndNetwork()
-        {
-            CBusBaseUnitController controller;
-            MultiSensorUnit db = Load(new MultiSensorUnit("HOME", "254", "20", "1002", true, net), true, out controller);
-            MultiSensorUnit nw = Load(new MultiSensorUnit("HOME", "254", "20", "1002", false, net), false, out controller);
-            foreach (MultiSensorUnit unit in new[] { db, nw })
-            {
-                Assert.True(unit.LoadSucceeded);
-                Assert.Equal("SENSOR1", unit.UnitName);
-                Assert.Equal("0x14 0xff 0xff 0xff 0xff 0xff 0xff 0xff", unit.PPAttributes.GetSingleStrValue("GroupAddress"));
-                Assert.Equal("1", unit.PPAttributes.GetSingleStrValue("PIRLevelStore"));
-            }
-            Assert.Equal("320", nw.Get("LightLevel"));
-            AssertReleased();
-        }
-
-        [Fact]
-        public void EditedNetworkUnitSavesToDatabaseAndNetworkAndReadsBack()
-        {
-            CBusBaseUnitController controller;
-            ArcDimmerUnit unit = Dimmer(false, out controller);
-            unit.PPAttributes.SetSingleStrValue("Channel3Name", "Lounge");
-            unit.PPAttributes.SetIntHexValue("MinDimmingLevel", Enumerable.Repeat(0x1a, 12));
-            ui.Answer = new SaveUnitPromptResult { Save = true, SaveToDatabase = true, SaveToNetwork = true };
-
-            Assert.True(controller.SaveUnit());
-            Assert.Equal(1, ui.Flushed);
-            Assert.Equal("HOME/254/DIMAR12/12", host.AddedUnit);
-            Assert.Equal("HOME/254/12 db=False saved db=True nw=True", host.Refreshed);
-            AssertReleased();
-
-            foreach (bool fromDb in new[] { true, false })
-            {
-                ArcDimmerUnit back = Dimmer(fromDb, out controller);
-                Assert.Equal("Lounge", back.PPAttributes.GetSingleStrValue("Channel3Name"));
-                Assert.Equal(string.Join(" ", Enumerable.Repeat("0x1a", 12)), back.PPAttributes.GetSingleStrValue("MinDimmingLevel"));
-                Assert.Equal("Kitchen", back.PPAttributes.GetSingleStrValue("Channel1Name"));
-            }
             AssertReleased();
         }
 

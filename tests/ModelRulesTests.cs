@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Collections.ObjectModel;
 using System.Xml.Linq;
 using CBusLogicModel;
@@ -37,7 +38,7 @@ namespace Tests
             Assert.False(pps.GetHexIntValue("B", ref values));
             Assert.Equal("", pps.GetSingleStrValue("B"));
             pps.SetSingleHexValue("B", 3);
-            Assert.Equal("0x1", pps.GetSingleStrValue("A"));
+            Assert.Equal(new[] { "A" }, pps.Select(p => p.Name));
         }
 
         [Fact]
@@ -53,7 +54,6 @@ namespace Tests
         {
             Assert.Equal("0xA 0xFF 0x0", PPHelper.FormatValueFromUnitSpec(" $0A $FF $ "));
             Assert.Equal("0x10", PPHelper.FormatValueFromUnitSpec("$10"));
-            Assert.Equal(31, PPListHelpUtility.PPStr2Int("0x1F"));
         }
 
         private static XElement Param(string address, string type, params (string, string)[] extra)

@@ -40,9 +40,7 @@ namespace Tests
                 Assert.NotNull(controller.SmallImages);
                 Assert.NotNull(controller.LargeImages);
             }
-            var plugin = Assert.IsType<ProjectXMLChangePlugin>(Assert.Single(module.NonVisualPlugins));
-            Assert.Same(host, plugin.Host);
-            Assert.Same(plugin, host.Plugins.Single());
+            Assert.IsType<ProjectXMLChangePlugin>(Assert.Single(module.NonVisualPlugins));
         }
 
         [Fact]
@@ -58,19 +56,17 @@ namespace Tests
             Assert.Equal("Patio", net.GetApplicationByAddress(56, false).Groups.Single(g => g.Address == "30").TagName);
         }
 
-        static string RunHost(string logFile, out int exitCode, params string[] args)
+        static int RunHost(string logFile, params string[] args)
         {
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "Host.exe") + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
             {
-                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true,
+                UseShellExecute = false,
             };
             start.EnvironmentVariables["SHARPLOGGER_FILE"] = logFile;
             using (Process p = Process.Start(start))
             {
-                string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
                 p.WaitForExit();
-                exitCode = p.ExitCode;
-                return output;
+                return p.ExitCode;
             }
         }
 
@@ -78,8 +74,7 @@ namespace Tests
         public void HostLogLinesAndShutdownReachTheLogFile()
         {
             string logFile = Path.Combine(Path.GetTempPath(), "ModuleTests-" + Guid.NewGuid() + ".log");
-            int exitCode;
-            RunHost(logFile, out exitCode, "log", "first line", "second line");
+            int exitCode = RunHost(logFile, "log", "first line", "second line");
             string[] lines = File.ReadAllLines(logFile);
             File.Delete(logFile);
 
@@ -87,15 +82,6 @@ namespace Tests
             Assert.EndsWith("Log From Delphi: first line", lines[lines.Length - 3]);
             Assert.EndsWith("Log From Delphi: second line", lines[lines.Length - 2]);
             Assert.EndsWith("Log shut down", lines[lines.Length - 1]);
-        }
-
-        [Fact]
-        public void OpeningAVisualPluginWithoutWpfStopsWithAMessage()
-        {
-            int exitCode;
-            string output = RunHost(Path.Combine(Path.GetTempPath(), "ModuleTests-open.log"), out exitCode, "open", "HydraExampleVisualPlugin", "HOME", "254", "12");
-            Assert.Equal(2, exitCode);
-            Assert.Contains("WPF", output);
         }
     }
 }

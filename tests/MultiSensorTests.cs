@@ -172,19 +172,16 @@ namespace Tests
             Assert.False(plugin.AbleOpenInCSharpWizard(false));
         }
 
-        /// <summary>The host's part: the save prompt's answer, SENVisualPlugin.FlushData, progress work.</summary>
+        /// <summary>The dialog's part: the save prompt's answer and the plug-in's own FlushData (its WPF parts are not made under Mono).</summary>
         class SenUI : TestUI
         {
             public MultiSensorVM Vm;
 
             public override void FlushData()
             {
-                Vm.ResetPPList();
-                Vm.ScenarioVm.WriteModel();
-                if (Vm.ScenarioVm.IsBankSwitch)
-                    Vm.BankSwitchingVm.WriteModel();
-                else
-                    Vm.OccupancyDetectionVm.WriteModel();
+                var plugin = (HydraWPFPlugins.SENVisualPlugin)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(HydraWPFPlugins.SENVisualPlugin));
+                plugin.SenPillVm = Vm;
+                plugin.FlushData();
             }
         }
     }

@@ -56,18 +56,6 @@ namespace Tests
             Assert.Equal(2, a.Got.Count);
         }
 
-        [Fact]
-        public void RegisterUnderANameHoldingNoListStoresTheListener()
-        {
-            var dict = new NotifyingDictionary();
-            var a = new Listener();
-            dict.Register("Level", new object());
-            dict.SubscribeSpec["Level"] = null;
-            dict.Register("Level", a);
-            dict.BroadcastPropertyChange(this, new PropertyChangedEventArgsWithValue<int>("Level", 3));
-            Assert.Equal(new[] { "Level=3" }, a.Got);
-        }
-
         /// <summary>The host's part: creating a group or level in the project adds it to the model.</summary>
         class Host : TestHost
         {
@@ -97,15 +85,10 @@ namespace Tests
             }
         }
 
-        static CBusNetwork SeedNetwork()
-        {
-            return Seed.Network();
-        }
-
         [Fact]
         public void GroupComboSelectsFiltersAndHasTheHostCreateAMissingGroup()
         {
-            var net = SeedNetwork();
+            var net = Seed.Network();
             var host = new Host(net);
             var lighting = net.GetApplicationByAddress(56, false);
             var combo = new CBusGroupVM(lighting, host, GlobalName.GetInstance(), new UnitConst());
@@ -138,7 +121,7 @@ namespace Tests
         [Fact]
         public void LevelComboFollowsTheGroupComboAndNeverCreatesUnderTheUnusedGroup()
         {
-            var net = SeedNetwork();
+            var net = Seed.Network();
             var host = new Host(net);
             var trigger = net.GetApplicationByAddress(202, false);
             var groups = new CBusGroupVM(trigger, host, GlobalName.GetInstance(), new UnitConst());

@@ -11,7 +11,6 @@ namespace Tests
     /// <summary>The host's callbacks, recording what the program asked of it.</summary>
     class TestHost : IHYCrossPlatformHost, ICBusNetworkGlobalDelphiFunctions
     {
-        public int Help = -1;
         public string AddedUnit, Refreshed;
 
         public void AddDelphiDBUnit(string project, string network, string unitType, string firmwareVersion, string serialNumber,
@@ -25,7 +24,7 @@ namespace Tests
             Refreshed = $"{project}/{network}/{unitAddress} db={isDatabaseUnit} saved db={savedToDatabase} nw={savedToNetwork}";
         }
 
-        public void ShowDelphiHelp(int helpId) { Help = helpId; }
+        public void ShowDelphiHelp(int helpId) { }
         public void OnCSharpProjectXMLChanged(string projectName) { }
         public void BarCodeScan(out string serialNumber, out string catalogNumber) { serialNumber = catalogNumber = ""; }
         public void DelphiShowMessageBox(string message, string caption, int buttons, int icon, IntPtr ownerHwnd) { }
@@ -46,10 +45,9 @@ namespace Tests
     class TestUI : IUserInterface
     {
         public ISaveUnitPromptResult Answer = new SaveUnitPromptResult { Save = false };
-        public int Flushed;
         public bool SavingEnabled { get; set; } = true;
         public ISaveUnitPromptResult SaveUnitPrompt() { return Answer; }
-        public virtual void FlushData() { Flushed++; }
+        public virtual void FlushData() { }
 
         public bool StartTimeConsumingWork(string caption, Func<bool> task, ref Action<int> progressUpdate)
         {

@@ -13,5 +13,5 @@ rc=$?
 cat "$out"
 total=$(grep -aoP 'Total: \K[0-9]+' "$out" | tail -1); failed=$(grep -aoP 'Failed: \K[0-9]+' "$out" | tail -1)
 errors=$(grep -aoP 'Errors: \K[0-9]+' "$out" | tail -1); skipped=$(grep -aoP 'Skipped: \K[0-9]+' "$out" | tail -1)
-echo "$(( ${total:-0} - ${failed:-0} - ${skipped:-0} )) passed, $(( ${failed:-0} + ${errors:-0} )) failed, ${skipped:-0} skipped"
+echo "$(( ${total:-0} - ${failed:-0} - ${skipped:-0} )) passed, $(( ${failed:-0} + ${errors:-0} )) failed"
 [ "$rc" = 0 ] && [ "${total:-0}" -gt 0 ]

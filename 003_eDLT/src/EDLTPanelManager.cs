@@ -12,19 +12,19 @@ namespace eDLT
 
         public static void Register(EDLTUnit unit, FrmBaseUnit panel)
         {
-            lock (Panels) Panels[unit] = panel;
+            Panels[unit] = panel;
         }
 
         public static void Remove(EDLTUnit unit)
         {
-            lock (Panels) Panels.Remove(unit);
+            Panels.Remove(unit);
         }
 
         /// <summary>The screen open for <paramref name="unit"/>, or null.</summary>
         public static FrmBaseUnit GetPanel(EDLTUnit unit)
         {
             FrmBaseUnit panel;
-            lock (Panels) return unit != null && Panels.TryGetValue(unit, out panel) ? panel : null;
+            return Panels.TryGetValue(unit, out panel) ? panel : null;
         }
     }
 }

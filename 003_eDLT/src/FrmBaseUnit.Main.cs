@@ -30,7 +30,6 @@ namespace eDLT
         private bool unitIsOnNetwork;
         private bool checkedNetworkStatus;
         private int suspendCounter;
-        private bool bShowingWidget;
         private BaseWidget currentPanel;
 
         public FrmBaseUnit(EDLTUnit unit)
@@ -94,7 +93,6 @@ namespace eDLT
 
         private void ChangeSelectedRow(int row, bool unused)
         {
-            if (row < 0 || row >= dataGridView1.Rows.Count) return;
             ShowSelectedWidget();
         }
 
@@ -190,7 +188,6 @@ namespace eDLT
                 }
             }
 
-            bShowingWidget = true;
             pnlWidget.SuspendLayout();
             if (currentPanel != null)
             {
@@ -209,14 +206,13 @@ namespace eDLT
             currentWidgetType = widgetType;
             cmbWidgetType.Enabled = widget != null && widget != _unit.PageWidget;
             if (widget != null) cmbWidgetType.SelectedValue = widget.WidgetType;
-            bShowingWidget = false;
         }
 
         /// <summary>The user picked another type for the selected widget: it gets that type's defaults.</summary>
         private void cmbWidgetType_SelectionChangeCommitted(object sender, EventArgs e)
         {
             EDLTWidget widget = SelectedWidget;
-            if (bShowingWidget || widget == null || widget == _unit.PageWidget || cmbWidgetType.SelectedValue == null) return;
+            if (widget == null || widget == _unit.PageWidget || cmbWidgetType.SelectedValue == null) return;
             widget.WidgetType = (int)cmbWidgetType.SelectedValue;
         }
 
@@ -226,30 +222,13 @@ namespace eDLT
             btnPaste.Enabled = _widgetToCopy != null;
         }
 
-        /// <summary>Writes the copied widget's type, byte values and restore level into the selected widget.</summary>
+        /// <summary>Writes the copied widget's type and byte values into the selected widget.</summary>
         private void btnPaste_Click(object sender, EventArgs e)
         {
             EDLTWidget target = SelectedWidget;
-            if (_widgetToCopy == null || target == null || target == _unit.PageWidget || target._widgetNumber == _widgetToCopy._widgetNumber) return;
-            int row = dataGridView1.SelectedRows[0].Index;
-            var names = new[] { "WidgetType", "RestoreLevel" }.Concat(Enumerable.Range(1, 31).Select(i => "WidgetByteValue" + i));
-            SuspendEvents = true;
-            try
-            {
-                foreach (string name in names)
-                    target.GetAttribute(target._widgetPrefix + name).Value = _widgetToCopy.GetAttribute(_widgetToCopy._widgetPrefix + name).Value;
-            }
-            finally
-            {
-                SuspendEvents = false;
-            }
-            _unit.LoadWidgetsFromAttributes();
-            _widgetToCopy = _unit.Widgets[_widgetToCopy._widgetNumber - 1];
-            iRowToSelect = row;
-            FilterWidgets();
-            iRowToSelect = -1;
+            if (_widgetToCopy == null || target == null || target == _unit.PageWidget || target == _widgetToCopy) return;
+            target.CreateData(_widgetToCopy);
             ShowSelectedWidget();
-            RestartTimer();
         }
 
         private void btnPreviousPage_Click(object sender, EventArgs e)

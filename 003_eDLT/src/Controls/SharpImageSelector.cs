@@ -6,8 +6,8 @@ using System.Windows.Forms;
 namespace eDLT.Controls
 {
     /// <summary>
-    /// A button showing an eDLT icon by index; a click lets the user pick another index (0-255). The three image
-    /// lists, when given, hold the icons from startIndex, startIndex2 and startIndex3 on.
+    /// A button showing an eDLT icon's index; a click lets the user pick another index (0-255). The designers
+    /// give it no image lists.
     /// </summary>
     public class SharpImageSelector : Button
     {
@@ -40,17 +40,9 @@ namespace eDLT.Controls
             {
                 if (index == value) return;
                 index = value;
-                Image = ImageOf(value);
-                Text = Image == null ? value.ToString() : string.Empty;
+                Text = value.ToString();
                 IndexChanged?.Invoke(this, EventArgs.Empty);
             }
-        }
-
-        private Image ImageOf(int i)
-        {
-            ImageList list = i >= startIndex3 && startIndex3 > 0 ? images3 : i >= startIndex2 && startIndex2 > 0 ? images2 : images;
-            int start = list == images3 ? startIndex3 : list == images2 ? startIndex2 : startIndex;
-            return list != null && i - start >= 0 && i - start < list.Images.Count ? list.Images[i - start] : null;
         }
 
         protected override void OnClick(EventArgs e)

@@ -47,8 +47,9 @@ namespace MVVMBase.DictionaryViewModel
             List<object> interestedListeners = null;
             if (SubscribeSpec.TryGetValue(propertyName, out interestedListeners))
             {
-                // A key mapped to null gets a fresh list here, stored back into the table.
-                interestedListeners = interestedListeners ?? (SubscribeSpec[propertyName] = new List<object>());
+                // A key mapped to null gets a fresh list here, but that list is never stored back
+                // into the table.
+                interestedListeners = interestedListeners ?? new List<object>();
                 interestedListeners.Add(listener);
             }
             else

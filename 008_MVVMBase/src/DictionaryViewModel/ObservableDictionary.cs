@@ -22,19 +22,6 @@ namespace MVVMBase.DictionaryViewModel
             }
         }
 
-        public new void Add(TKey key, TValue value)
-        {
-            base.Add(key, value);
-            OnChanged();
-        }
-
-        public new bool Remove(TKey key)
-        {
-            var removed = base.Remove(key);
-            if (removed) OnChanged();
-            return removed;
-        }
-
         protected void OnChanged()
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Count"));

@@ -9,22 +9,15 @@ namespace MellaVik.ViewModel.DiagnosticTab
     /// </summary>
     public class PPAttributeConverter
     {
-        private readonly int _base;
-
-        private PPAttributeConverter(int baseDecimal)
+        public static PPAttributeConverter GetIntConverter()
         {
-            _base = baseDecimal;
+            return new PPAttributeConverter();
         }
 
         /// <summary>Values are read as hex, the way the unit stores them.</summary>
-        public static PPAttributeConverter GetIntConverter()
-        {
-            return new PPAttributeConverter(16);
-        }
-
         public object ConvertToUI(PPAttribute attribute)
         {
-            return attribute.Values.Select(v => (object)PPListHelpUtility.PPStr2Int(v, _base)).ToList();
+            return attribute.Values.Select(v => (object)PPListHelpUtility.PPStr2Int(v, 16)).ToList();
         }
     }
 }

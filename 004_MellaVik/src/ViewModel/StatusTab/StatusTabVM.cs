@@ -22,7 +22,6 @@ namespace MellaVik.ViewModel.StatusTab
     /// </summary>
     public class StatusTabVM : DimarVMBase
     {
-        private bool _databaseUnit;
         private string _cBusVoltage;
         private bool _lineMainsPresent, _learnModeActive, _clockGenActive, _burdenActive, _remoteOnActive,
             _remoteOffActive, _localToggleActive, _aux1Active, _aux2Active, _aux3Active, _aux4Active, _halogenCleanModeActive;
@@ -35,7 +34,6 @@ namespace MellaVik.ViewModel.StatusTab
         }
 
         public ObservableCollection<ChannelErrorState> ChannelErrorStates { get; private set; }
-        public bool DatabaseUnit { get { return _databaseUnit; } set { SetProperty(ref _databaseUnit, value, () => DatabaseUnit); } }
         public string CBusVoltage { get { return _cBusVoltage; } set { SetProperty(ref _cBusVoltage, value, () => CBusVoltage); } }
         public bool LineMainsPresent { get { return _lineMainsPresent; } set { SetProperty(ref _lineMainsPresent, value, () => LineMainsPresent); } }
         public bool LearnModeActive { get { return _learnModeActive; } set { SetProperty(ref _learnModeActive, value, () => LearnModeActive); } }
@@ -62,7 +60,6 @@ namespace MellaVik.ViewModel.StatusTab
         {
             // The status tab only works with ArcDimmerUnit; any other unit type makes this cast throw.
             var pelreNex = (ArcDimmerUnit)Unit;
-            DatabaseUnit = pelreNex.DatabaseUnit;
             CBusVoltage = pelreNex.NetVoltage;
             LineMainsPresent = YesNo(pelreNex.MainsPresent);
             LearnModeActive = YesNo(pelreNex.LearnActive);

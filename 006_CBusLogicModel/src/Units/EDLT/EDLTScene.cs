@@ -471,7 +471,7 @@ namespace CBusLogicModel.Units.EDLT
     }
 
     /// <summary>
-    /// Thrown by AddGroup and CopyFrom once scene storage use reaches 100 percent.
+    /// Thrown by AddGroup and CopyFrom when one more 3-byte item would not fit in the 191 item bytes.
     /// </summary>
     public class SceneStorageFullException : System.Exception
     {

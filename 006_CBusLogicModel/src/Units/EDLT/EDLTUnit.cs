@@ -27,7 +27,6 @@ namespace CBusLogicModel.Units.EDLT
         public static class ApplicationType
         {
             public const int PrimaryApplication = 0;
-            public const int SecondaryApplication = 1;
         }
 
         #region Fields

@@ -51,10 +51,7 @@ namespace CBusLogicModel.Units
     {
         public UnitStatusAttributeMappingAsObjectAttribute(string attributeName)
         {
-            AttributeName = attributeName;
         }
-
-        public string AttributeName { get; private set; }
     }
 }
 
