@@ -1,5 +1,5 @@
 // Stand-in for the maker's WinForms controls (CustomControls): a message box with a title, a heading,
-// a text, an icon and the usual buttons, shown modally over its owner.
+// a text, an icon and OK or Yes/No buttons, shown modally over its owner.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -18,21 +18,8 @@ namespace CustomControls
             var textLabel = new Label { Text = text, Left = 56, Top = 40, Width = 380, Height = 110 };
             var panel = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
             Controls.AddRange(new Control[] { picture, headingLabel, textLabel, panel });
-            foreach (DialogResult result in ButtonsOf(buttons))
+            foreach (DialogResult result in buttons == MessageBoxButtons.YesNo ? new[] { DialogResult.No, DialogResult.Yes } : new[] { DialogResult.OK })
                 panel.Controls.Add(new Button { Text = result.ToString(), DialogResult = result, Name = result.ToString() });
-        }
-
-        private static DialogResult[] ButtonsOf(MessageBoxButtons buttons)
-        {
-            switch (buttons)
-            {
-                case MessageBoxButtons.OKCancel: return new[] { DialogResult.Cancel, DialogResult.OK };
-                case MessageBoxButtons.YesNo: return new[] { DialogResult.No, DialogResult.Yes };
-                case MessageBoxButtons.YesNoCancel: return new[] { DialogResult.Cancel, DialogResult.No, DialogResult.Yes };
-                case MessageBoxButtons.RetryCancel: return new[] { DialogResult.Cancel, DialogResult.Retry };
-                case MessageBoxButtons.AbortRetryIgnore: return new[] { DialogResult.Ignore, DialogResult.Retry, DialogResult.Abort };
-                default: return new[] { DialogResult.OK };
-            }
         }
 
         /// <summary>Shows the box modally; the last argument is accepted for the callers' form and not used.</summary>

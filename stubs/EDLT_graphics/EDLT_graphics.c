@@ -1,4 +1,4 @@
-/* Stand-in for the native eDLT screen renderer (EDLT_graphics.dll): keeps the eDLT configuration memory, page
+/* Stand-in for the native eDLT screen renderer (EDLT_graphics.dll): takes the eDLT configuration memory, page
  * and colours it is given, and draws a blank 240 x 400 screen in the background colour; icons are blank 30 x 30
  * squares in the foreground colour. The decorated C++ entry-point names are mapped onto these by eDLT.dll.config. */
 #include <string.h>
@@ -6,12 +6,9 @@
 #define SCREEN_W 240
 #define SCREEN_H 400
 #define ICON_W 30
-#define MEMORY_SIZE 9216
 
-static unsigned char memory[MEMORY_SIZE];
 static unsigned char screen24[SCREEN_W * SCREEN_H * 3];
-static unsigned char screen1[SCREEN_W * SCREEN_H / 8];
-static unsigned char page, background, foreground = 1;
+static unsigned char background, foreground = 1;
 
 /* Colour index to a grey level, stored B, G, R as the 24 bpp bitmap wants: 0 black, 1 white, others index * 16. */
 static void rgb_of(unsigned char colour, unsigned char *rgb)
@@ -20,18 +17,15 @@ static void rgb_of(unsigned char colour, unsigned char *rgb)
     rgb[0] = rgb[1] = rgb[2] = grey;
 }
 
-void fninit(void) { page = 0; }
+void fninit(void) { }
 
-void fnset_page(unsigned char p) { page = p; }
+void fnset_page(unsigned char p) { (void)p; }
 
 void fnset_colours(unsigned char bg, unsigned char fg) { background = bg; foreground = fg; }
 
-void fnset_level(unsigned char application, unsigned char group, unsigned char level) { (void)application; (void)group; (void)level; }
-
 int fnset_eeprom_config(unsigned int address, unsigned int size, unsigned char *data)
 {
-    if (address > MEMORY_SIZE || size > MEMORY_SIZE - address) return 0;
-    memcpy(memory + address, data, size);
+    (void)address; (void)size; (void)data;
     return 1;
 }
 
@@ -41,14 +35,9 @@ void fndraw_screen(void)
     int i;
     rgb_of(background, rgb);
     for (i = 0; i < SCREEN_W * SCREEN_H; i++) memcpy(screen24 + 3 * i, rgb, 3);
-    memset(screen1, background ? 0xFF : 0, sizeof screen1);
 }
 
 unsigned char *fnget_screen_24bpp(void) { return screen24; }
-
-unsigned char *fnget_screen_1bpp(void) { return screen1; }
-
-void fnget_print_map(void) { }
 
 void fnget_icon_24bpp(unsigned char *buffer, unsigned char index)
 {
@@ -57,10 +46,4 @@ void fnget_icon_24bpp(unsigned char *buffer, unsigned char index)
     (void)index;
     rgb_of(foreground, rgb);
     for (i = 0; i < ICON_W * ICON_W; i++) memcpy(buffer + 3 * i, rgb, 3);
-}
-
-void fnget_icon_1bpp(unsigned char *buffer, unsigned char index)
-{
-    (void)index;
-    memset(buffer, 0xFF, ICON_W * ICON_W / 8 + 1);
 }

@@ -39,21 +39,14 @@ namespace Host
                 .Where(m => m.GetCustomAttribute<CommandAttribute>() != null)
                 .ToDictionary(m => m.GetCustomAttribute<CommandAttribute>().Name, StringComparer.OrdinalIgnoreCase);
 
-            // Settings: Host.exe.config (GatewayAddress, GatewayPort, ModulePath), or --gateway ADDRESS:PORT first.
+            // Settings: Host.exe.config (GatewayAddress, GatewayPort, ModulePath).
             string gateway = ConfigurationManager.AppSettings["GatewayAddress"] ?? "localhost";
             string port = ConfigurationManager.AppSettings["GatewayPort"] ?? "20123";
-            if (args.Length >= 2 && args[0] == "--gateway")
-            {
-                string[] parts = args[1].Split(':');
-                gateway = parts[0];
-                port = parts.Length > 1 ? parts[1] : port;
-                args = args.Skip(2).ToArray();
-            }
 
             MethodInfo command;
             if (args.Length == 0 || !commands.TryGetValue(args[0], out command))
             {
-                Console.WriteLine("Usage: Host [--gateway ADDRESS:PORT] COMMAND ARGS");
+                Console.WriteLine("Usage: Host COMMAND ARGS");
                 foreach (var c in commands.Values.Select(m => m.GetCustomAttribute<CommandAttribute>()).OrderBy(c => c.Name))
                     Console.WriteLine("  " + c.Name + " " + c.Usage);
                 return 1;

@@ -27,11 +27,6 @@ namespace HydraCommon
         void EditCBusLevelWithGUI(int hwnd, string project, string network, string app, string group, string level);
     }
 
-    /// <summary>The older name of the host contract.</summary>
-    public interface ICBusNetworkGlobalDelphiPopUps : ICBusNetworkGlobalDelphiFunctions
-    {
-    }
-
     public interface IHelpId
     {
         int HelpId { get; }

@@ -1,7 +1,7 @@
 // Stand-in for the gateway server behind the SharpCGateCommunicator client library: an in-process
 // gateway holding a small project database in memory, shared by every CGateConnection of the process.
 // It is loaded from a seed project file read at run time (Seed/HOME.xml beside this assembly, or the file named
-// by the environment variable SHARPCGATE_SEED or Gateway.SeedFile): projects, networks, applications, groups,
+// by the environment variable SHARPCGATE_SEED): projects, networks, applications, groups,
 // levels, labels, units (database fields, live values, channels, programmable parameters), unit specs.
 // Programming locks and sessions live here too. What is set is what is read back; nothing dials out.
 using System;
@@ -17,8 +17,6 @@ namespace SharpCGateCommunicator
     /// <summary>The process-wide gateway state; every member is used under <see cref="Sync"/>.</summary>
     public static class Gateway
     {
-        /// <summary>Seed project file; null: $SHARPCGATE_SEED, else Seed/HOME.xml beside this assembly.</summary>
-        public static string SeedFile;
         internal static readonly object Sync = new object();
         internal static List<Project> Projects;
         internal static Dictionary<string, string> SpecFiles;                      // unit type -> spec file
@@ -32,7 +30,7 @@ namespace SharpCGateCommunicator
         {
             lock (Sync)
             {
-                string file = SeedFile ?? Environment.GetEnvironmentVariable("SHARPCGATE_SEED");
+                string file = Environment.GetEnvironmentVariable("SHARPCGATE_SEED");
                 if (string.IsNullOrEmpty(file))
                     file = Path.Combine(Path.GetDirectoryName(typeof(Gateway).Assembly.Location), "Seed", "HOME.xml");
                 seedDir = Path.GetDirectoryName(Path.GetFullPath(file));

@@ -5,12 +5,11 @@ using System.Collections.Generic;
 
 namespace SharpCGateCommunicator
 {
-    /// <summary>Outcome of one gateway command. OK, Ok and Success are one value under the names callers use.</summary>
+    /// <summary>Outcome of one gateway command. OK and Ok are one value under the names callers use.</summary>
     public enum ResultStatus
     {
         OK = 0,
         Ok = OK,
-        Success = OK,
         NOT_FOUND,
         ERROR,
     }

@@ -1,5 +1,5 @@
 // Stand-in for Xceed.Wpf.Toolkit.IntegerUpDown (the WPF toolkit's integer spin box): only the
-// members the arc-dimmer views use. A text box edits Value, kept within Minimum..Maximum.
+// members the arc-dimmer views use. A text box edits Value, kept at least Minimum.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -11,7 +11,6 @@ namespace Xceed.Wpf.Toolkit
         public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(int?), typeof(IntegerUpDown),
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnValueChanged, CoerceValue));
         public static readonly DependencyProperty MinimumProperty = DependencyProperty.Register("Minimum", typeof(int), typeof(IntegerUpDown), new PropertyMetadata(int.MinValue));
-        public static readonly DependencyProperty MaximumProperty = DependencyProperty.Register("Maximum", typeof(int), typeof(IntegerUpDown), new PropertyMetadata(int.MaxValue));
         public static readonly RoutedEvent ValueChangedEvent = EventManager.RegisterRoutedEvent("ValueChanged", RoutingStrategy.Bubble,
             typeof(RoutedPropertyChangedEventHandler<object>), typeof(IntegerUpDown));
 
@@ -24,7 +23,6 @@ namespace Xceed.Wpf.Toolkit
 
         public int? Value { get { return (int?)GetValue(ValueProperty); } set { SetValue(ValueProperty, value); } }
         public int Minimum { get { return (int)GetValue(MinimumProperty); } set { SetValue(MinimumProperty, value); } }
-        public int Maximum { get { return (int)GetValue(MaximumProperty); } set { SetValue(MaximumProperty, value); } }
 
         public event RoutedPropertyChangedEventHandler<object> ValueChanged
         {
@@ -38,7 +36,6 @@ namespace Xceed.Wpf.Toolkit
             var v = (int?)value;
             if (v == null) return null;
             if (v < spin.Minimum) return spin.Minimum;
-            if (v > spin.Maximum) return spin.Maximum;
             return v;
         }
 
