@@ -132,6 +132,8 @@ namespace Tests
             Assert.True(vm.UnitController.SaveUnit());
 
             CBusBaseModel unit = Open(false).Unit;
+            Assert.Equal("SENSOR1", PP(unit, "UnitName"));
+            Assert.Equal(56, ui.Vm.OccupancyDetectionVm.VirtualKeyApp.GetSelected().AddressAsInt);
             Assert.Equal("0x1 0x1 0x1 0x0 0x0 0x0 0x0 0x0", PP(unit, "BlockBankSwitchActive"));
             Assert.Equal("0x14 0x2 0xff 0xff 0xff 0xff 0xff 0xff", PP(unit, "GroupAddress").ToLower());
             Assert.Equal("0x0 0x0 0x1 0x0 0x0 0x0 0x0 0x0", PP(unit, "BlockGroupLogic"));

@@ -84,11 +84,14 @@ namespace MultiSensorPage.ViewModel
         /// <summary>
         /// Puts every programmable parameter back to its default before the wizard writes its own
         /// settings, so parameters the wizard does not show are left at defaults (what
-        /// AbleOpenInCSharpWizard asks for).
+        /// AbleOpenInCSharpWizard asks for). The unit's common settings (name, application,
+        /// potentiometers, light level, enable groups) are written back at once, so both page-2
+        /// choices keep them.
         /// </summary>
         public void ResetPPList()
         {
             UnitController.ResetUnit();
+            OccupancyDetectionVm.WriteCommonConfig(UnitController.Unit.PPAttributes);
         }
     }
 }

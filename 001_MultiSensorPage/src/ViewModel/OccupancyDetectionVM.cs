@@ -729,7 +729,7 @@ namespace MultiSensorPage.ViewModel
             }
         }
 
-	    private void WriteCommonConfig(List<PPAttribute> PPList)
+	    internal void WriteCommonConfig(List<PPAttribute> PPList)
 	    {
 
             //Application                4 byte
