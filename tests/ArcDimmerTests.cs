@@ -10,8 +10,10 @@ using HydraCommon;
 using MellaVik.Mapping;
 using MellaVik.ViewModel.ChannelsTab;
 using MellaVik.ViewModel.DiagnosticTab;
+using MellaVik.ViewModel.DMXTab;
 using MellaVik.ViewModel.ErrorReportingTab;
 using MellaVik.ViewModel.GlobalTab;
+using MellaVik.ViewModel.LogicTab;
 using MellaVik.ViewModel.RecoveryTab;
 using MellaVik.ViewModel.ScenesTab;
 using MellaVik.ViewModel.SpecialScenesTab;
@@ -179,6 +181,45 @@ namespace Tests
             SceneComponent component = back.SceneCPColl.Single();
             Assert.Equal(2, component.GroupColl.GetSelected().AddressAsInt);
             Assert.Equal(200, component.TargetLevel);
+        }
+
+        [Fact]
+        public void ASceneThatUsesEveryGroupAllowsNoMoreGroup()
+        {
+            ScenesTabVM scenes = new Dialog(net, false).Tab<ScenesTabVM>(Names.ScenesTab);
+            scenes.AddScene.Execute(null);
+            DimarScene scene = scenes.CurrentScene;
+            for (int i = 0; i < scenes.AvailableGroups.Count; i++)
+            {
+                Assert.True(scene.CanAddMoreGroup);
+                scenes.AddSceneComponent.Execute(null);
+            }
+            Assert.False(scene.CanAddMoreGroup);
+        }
+
+        [Fact]
+        public void DmxSetsAndLogicChannelsEditedByIndexAreSavedAndShowAfterReload()
+        {
+            var dialog = new Dialog(net, false);
+            DMXTabVM dmx = dialog.Tab<DMXTabVM>(Names.DMXTab);
+            Assert.False(dmx.DMXSetColl[5].Sets[2]);
+            dmx.DMXSetColl[5].Sets[2] = true;
+            LogicTabVM logic = dialog.Tab<LogicTabVM>(Names.LogicTab);
+            Assert.False(logic.MinMaxEnabled[4]);
+            logic.GroupRow[1].ChannelsEnabled[4] = true;
+            // the channel's min/max choice is offered once a logic group uses it
+            Assert.True(logic.MinMaxEnabled[4]);
+            logic.ChannelMins[4] = false;
+            logic.ChannelMaxs[4] = true;
+            Assert.True(dialog.Controller.SaveUnit());
+
+            var back = new Dialog(net, false);
+            Assert.Equal(new[] { false, false, true, false }, back.Tab<DMXTabVM>(Names.DMXTab).DMXSetColl[5].Sets);
+            LogicTabVM logic2 = back.Tab<LogicTabVM>(Names.LogicTab);
+            Assert.True(logic2.GroupRow[1].ChannelsEnabled[4]);
+            Assert.False(logic2.GroupRow[0].ChannelsEnabled[4]);
+            Assert.True(logic2.ChannelMaxs[4]);
+            Assert.False(logic2.ChannelMins[4]);
         }
 
         [Fact]

@@ -30,7 +30,17 @@ namespace MellaVik.ViewModel.DMXTab
             { 
                 _isDmxOnDisable = value;
                 OnPropertyChanged<bool>(() => IsDMXOnDisable);
+                OnPropertyChanged<bool>(() => IsChannelOnDMXDisable);
             }
+        }
+
+        /// <summary>
+        /// The other radio button: apply the C-Bus level to the channel on DMX disable.
+        /// </summary>
+        public bool IsChannelOnDMXDisable
+        {
+            get { return !IsDMXOnDisable; }
+            set { IsDMXOnDisable = !value; }
         }
 
         private int _dmxFadeTime;

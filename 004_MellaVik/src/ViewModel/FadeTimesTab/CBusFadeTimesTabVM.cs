@@ -102,10 +102,10 @@ namespace MellaVik.ViewModel.FadeTimesTab
 
             fadeTimesTabRecoveryDialog = new FadeTimesTabRecoveryDialog();
             var wndInteropHelper = new WindowInteropHelper(fadeTimesTabRecoveryDialog) { Owner = DelphiWndHandler };
-            _recoveryDlgVms[type].AttachToDialog(fadeTimesTabRecoveryDialog);
             // Channel 1 stands for the whole column, because the dialog writes one value to every
-            // channel.
+            // channel. Value raises no change, so it is set before the dialog binds to it.
             _recoveryDlgVms[type].Value = ChannelFadeTimesColl[0].FadeTime[RecoveryTabDataGridColumnsName[type]];
+            _recoveryDlgVms[type].AttachToDialog(fadeTimesTabRecoveryDialog);
             return true;
         }
 

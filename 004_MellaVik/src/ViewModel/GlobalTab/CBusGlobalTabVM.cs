@@ -101,11 +101,12 @@ namespace MellaVik.ViewModel.GlobalTab
             set
             {
                 SetProperty(ref learnAnyApplication, value, () => LearnAnyApplication);
+                OnPropertyChanged(() => LearnCurApplication);
             }
         }
         /// <summary>
         /// Mirror of LearnAnyApplication for a second radio button; the setter writes the field
-        /// directly and raises no change notification for either property.
+        /// directly, and LearnAnyApplication's setter notifies both.
         /// </summary>
         public bool LearnCurApplication
         {
