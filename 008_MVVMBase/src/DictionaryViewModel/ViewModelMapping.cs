@@ -48,7 +48,7 @@ namespace MVVMBase.DictionaryViewModel
             _fromModelMapper(dictionary, unit, VMKey);
             // Caches whatever the entry holds; a value that is not a ViewModelBase leaves VM null
             // rather than throwing.
-            VM = (dictionary[VMKey] as NotifyingObject)?.Value as ViewModelBase;            
+            VM = (dictionary[VMKey] as NotifyingObject).Value as ViewModelBase;            
         }
 
         /// <summary>
