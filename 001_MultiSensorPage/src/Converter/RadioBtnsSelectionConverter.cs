@@ -20,7 +20,7 @@ namespace MultiSensorPage.Converter
         {
             // An unresolved binding arrives as UnsetValue, and the casts below would throw on it,
             // so it shows as unchecked.
-            if ("{DependencyProperty.UnsetValue}".Equals(values[0].ToString()))
+            if ("{DependencyProperty.UnsetValue}".Equals(values[0].ToString()) || values[1] == DependencyProperty.UnsetValue || values[2] == DependencyProperty.UnsetValue)
             {
                 return false;
             }
