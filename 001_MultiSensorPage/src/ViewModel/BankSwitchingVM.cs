@@ -140,8 +140,8 @@ namespace MultiSensorPage.ViewModel
             Override.OverrideGroup.CurrentCBusApplication = appOfUnit;
             LightLevelHarvest.EnableGroup.CurrentCBusApplication = appOfUnit;
 
-            // attrValue is reused here; if the attribute is missing it keeps the application
-            // address read above.
+            // attrValue is reused here; it is cleared first so a missing attribute reads as inactive.
+            attrValue = 0;
             PPListHelpUtility.GetSingleHexIntValue(ppas, "PECFunctionActive", ref attrValue);
             if (attrValue > 0)
             {
