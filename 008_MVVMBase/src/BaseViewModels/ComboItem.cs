@@ -13,7 +13,7 @@ public class ComboItem<T,V> : IEquatable<T>, IEquatable<ComboItem<T,V>>
     public T Item { get; set; }
     public V Name { get; set; }
     public bool Equals(T other) { return Item.Equals(other); }
-    public bool Equals(ComboItem<T, V> other) { return (Item.Equals(other.Item) && Name.Equals(other.Name)); }
+    public bool Equals(ComboItem<T, V> other) { return (other != null && Item.Equals(other.Item) && Name.Equals(other.Name)); }
     #endregion
 }
 
