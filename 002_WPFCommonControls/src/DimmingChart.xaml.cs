@@ -222,9 +222,9 @@ namespace WPFCommonControls
         /// <param name="Y"></param>
         public void SetPointSelected(int X, int Y)
         {
-            // Highlights the first data point whose Y equals the given Y, or whose X equals X when
-            // Y is -1, then opens the popup there. Earlier highlights are not cleared. With no
-            // match the popup shows 0:0.
+            // Highlights the first data point whose Y equals the given Y and whose X equals X unless X
+            // is -1, or whose X equals X when Y is -1, then opens the popup there. Earlier highlights
+            // are not cleared. With no match the popup shows 0:0.
             var tmpDataPoints = ThisSeries.DataPoints;
             var currentX = 0;
             var currentY = 0;
@@ -238,7 +238,7 @@ namespace WPFCommonControls
                     currentX = X;
                     break;
                 }
-                if ((int) dp.DependentValue != Y) continue;
+                if ((int) dp.DependentValue != Y || (X != -1 && (int) dp.IndependentValue != X)) continue;
                 dp.IsSelected = true;
                 currentX = (int) dp.IndependentValue;
                 currentY = Y;
