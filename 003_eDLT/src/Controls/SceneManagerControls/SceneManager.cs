@@ -42,8 +42,8 @@ namespace eDLT.Controls.SceneManagerControls
     protected EDLTUnit _unit;
     /// <summary>
     /// Debounce timer for broadcasting levels. It is restarted on every edit and stops itself when
-    /// it fires, so one broadcast follows each pause in editing. No SynchronizingObject is set, so
-    /// Elapsed is raised on a thread-pool thread.
+    /// it fires, so one broadcast follows each pause in editing. The control is set as the
+    /// SynchronizingObject, so Elapsed is raised on the UI thread.
     /// </summary>
     readonly System.Timers.Timer redrawTimer = new System.Timers.Timer(25);
 
@@ -60,6 +60,7 @@ namespace eDLT.Controls.SceneManagerControls
       CandidateGroupsDataGrid.ClearSelection();
       SceneItemsDataGrid.ClearSelection();
 
+      redrawTimer.SynchronizingObject = this;
       redrawTimer.Elapsed += redrawTimer_Elapsed;
     }
 
@@ -428,10 +429,11 @@ namespace eDLT.Controls.SceneManagerControls
           if (!ReferenceEquals(null, selectedGroup))
           {
             var selectedLevel = cmbActionSelector.SelectedItem as CBusLevel;
-            frmBaseUnit._unit.Network.EditLevelRequest(
-                selectedGroup.Application.Address,
-                selectedGroup.Address,
-                selectedLevel.Address);
+            if (selectedLevel != null)
+              frmBaseUnit._unit.Network.EditLevelRequest(
+                  selectedGroup.Application.Address,
+                  selectedGroup.Address,
+                  selectedLevel.Address);
           }
         }
       }
