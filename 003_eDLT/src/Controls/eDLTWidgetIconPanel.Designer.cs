@@ -149,7 +149,7 @@ namespace eDLT.Controls
             this.iconSelectionPanel2.Image2Index = 0;
             this.iconSelectionPanel2.Image2Text = "Right";
             this.iconSelectionPanel2.ImageList1 = this.ilSmallIcons;
-            this.iconSelectionPanel2.ImageList2 = this.lBigIcons2;
+            this.iconSelectionPanel2.ImageList2 = this.lSmallIcons2;
             this.iconSelectionPanel2.ImageList3 = this.lSmallIcons3;
             this.iconSelectionPanel2.Location = new System.Drawing.Point(0, 59);
             this.iconSelectionPanel2.Margin = new System.Windows.Forms.Padding(0);
