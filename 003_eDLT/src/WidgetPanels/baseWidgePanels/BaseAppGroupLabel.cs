@@ -435,10 +435,17 @@ namespace eDLT.WidgetPanels.baseWidgePanels
                 progressThread = new Thread(new ThreadStart(() => progressThreadMain(parentLocation, parentSize)));
                 progressThread.Start();
 
-                doTrickThreadMain(wnd,
-                                  gp,
-                                  dataSource,
-                                  unit);
+                try
+                {
+                    doTrickThreadMain(wnd,
+                                      gp,
+                                      dataSource,
+                                      unit);
+                }
+                catch (System.Exception ex)
+                {
+                    Log.LogException(ex);
+                }
 
                 // Waits until the progress thread has started before asking the dialog to close.
                 // After CloseForm, Join returns once ShowDialog has come back.
