@@ -315,6 +315,11 @@ namespace MellaVik.Mapping
                 tabVM = new LogicTabVM(4, 12);
 
                 dictionary.Add(vmkey, new NotifyingObject(tabVM));
+
+                // Attached once, when the view model is created: group selection changes in logic
+                // rows are forwarded to the other tabs through the dictionary.
+                foreach (var item in tabVM.GroupRow)
+                    item.ChannelGroupSelectionChangedHandler += (sender, arg) => dictionary.BroadcastPropertyChange(sender, arg, true);
             }
 
 
@@ -326,11 +331,6 @@ namespace MellaVik.Mapping
                 item.LogicGroup.CurrentCBusApplication = ((UnitIdentificationTabVM)dictionary["UnitIdentificationTab"].Value).PrimaryAppColl.GetSelected();
 
                 item.LogicGroup.DelphiInterface = dictionary["DelphiHost"].Value as HydraCommon.ICBusNetworkGlobalDelphiPopUps;
-
-                // This lambda is attached on every load, the same way as the other subscriptions.
-                // It forwards group selection changes in logic rows to the other tabs through the
-                // dictionary.
-                item.ChannelGroupSelectionChangedHandler += (sender, arg) => dictionary.BroadcastPropertyChange(sender, arg, true);
             }
 
 
@@ -357,14 +357,14 @@ namespace MellaVik.Mapping
 
 
 
-            // "ChannelOutputGroups" is read again on every pass, but only its first 4 values are
-            // used, one as the group for each logic row.
+            // "GroupAddress" is read again on every pass, but only its values at indices 12 to 15,
+            // after the 12 channel groups, are used, one as the group for each logic row.
             for (int i = 0; i < 4; i++)
             {
                 int channelGroup;
                 var channelsGroup = new List<int>();
-                PPListHelpUtility.GetHexIntValue(unit.PPAttributes, "ChannelOutputGroups", ref channelsGroup);
-                channelGroup = channelsGroup[i];
+                PPListHelpUtility.GetHexIntValue(unit.PPAttributes, "GroupAddress", ref channelsGroup);
+                channelGroup = channelsGroup[i + 12];
 
                 tabVM.GroupRow[i].LogicGroup.Select(channelGroup, true);
             }
@@ -601,8 +601,9 @@ namespace MellaVik.Mapping
 
             foreach (var channelViewModel in channelTabVM.ChannelColl)
             {
-                // This subscribes on every load. A channel row reused from an existing view model
-                // collects duplicate subscriptions, so the handler runs once for each load.
+                // Any earlier subscription is removed first, so a channel row reused from an
+                // existing view model keeps a single subscription.
+                channelViewModel.ChannelGroupSelectionChangedHandler -= OnChannelGroupSelectionChanged;
                 channelViewModel.ChannelGroupSelectionChangedHandler += OnChannelGroupSelectionChanged;
             }
 
@@ -1011,9 +1012,9 @@ namespace MellaVik.Mapping
             if (!dictionary.ContainsKey(vmKey))
                 dictionary[vmKey] = new NotifyingObject(unitIDVM);
 
-            // The handler is added on every load. When the view model is reused from the
-            // dictionary, it gains one more subscription each time, and PrimAppChangeHandler then
-            // runs once per subscription.
+            // Any earlier subscription is removed first, so a view model reused from the
+            // dictionary keeps a single subscription.
+            unitIDVM.PrimAppChangeHandler -= PrimAppChangeHandler;
             unitIDVM.PrimAppChangeHandler += PrimAppChangeHandler;
 
         }
