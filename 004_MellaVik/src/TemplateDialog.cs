@@ -7,6 +7,7 @@ using CBusLogicModel;
 using CBusLogicModel.Units;
 using SharpLogger;
 using System.Xml;
+using System.Security;
 
 
 namespace MellaVik
@@ -57,7 +58,7 @@ namespace MellaVik
                 var valuesList = new List<string>();
                 lineList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 lineList.Add("<UnitTemplate>");
-                lineList.Add(string.Format("<Description>{0}</Description>", _unit.Description));
+                lineList.Add(string.Format("<Description>{0}</Description>", SecurityElement.Escape(_unit.Description)));
                 lineList.Add(string.Format("<UnitType>{0}</UnitType>", _unit.UnitType));
                 lineList.Add(string.Format("<FirmwareVersion>{0}</FirmwareVersion>", _unit.FirmwareVersion));
                 // Placeholder replaced once the CRC over all following values is known.
@@ -72,7 +73,7 @@ namespace MellaVik
                 // the checksummed values.
                 lineList.Add(string.Format("<FirmwareVersion>{0}</FirmwareVersion>", _unit.FirmwareVersion));
                 valuesList.Add(_unit.FirmwareVersion);
-                lineList.Add(string.Format("<UnitName>{0}</UnitName>", _unit.UnitName));
+                lineList.Add(string.Format("<UnitName>{0}</UnitName>", SecurityElement.Escape(_unit.UnitName)));
                 valuesList.Add(_unit.UnitName);
                 lineList.Add(string.Format("<UnitType>{0}</UnitType>", _unit.UnitType));
                 valuesList.Add(_unit.UnitType);
@@ -91,7 +92,7 @@ namespace MellaVik
                     {
                         tempVale = changeHexValueToDecimal(tempVale);
                     }
-                    lineList.Add(string.Format("<{0}>{1}</{0}>", attribute.Name, tempVale));
+                    lineList.Add(string.Format("<{0}>{1}</{0}>", attribute.Name, SecurityElement.Escape(tempVale)));
                     valuesList.Add(tempVale);
                 }
                 lineList.Add("</UnitTemplate>");
@@ -222,7 +223,7 @@ namespace MellaVik
                 {
                     if (getCrc)
                     {
-                        valuesList.Add(node.InnerXml);
+                        valuesList.Add(node.InnerText);
                     }
                     else if (node.Name.Equals("CRC"))
                     {
@@ -287,7 +288,7 @@ namespace MellaVik
                     var attr = _unit.GetPPAttribute(node.Name);
                     if (attr != null)
                     {
-                        string value = node.InnerXml;
+                        string value = node.InnerText;
                         if (Array.IndexOf(_knownStringPp, node.Name) < 0) // Change decimal value to hex value
                         {
                             // Decimal text from the file goes back to the unit's hex form; names,
