@@ -169,9 +169,13 @@ namespace MellaVik.ViewModel.ChannelsTab
             {
                 // The selected address is saved before the application changes, then chosen again
                 // in the new application, which may create the group when AutoCreate is set.
-                var idbackup = row.CBusGroupColl.GetSelected().AddressAsInt;
+                CBusGroup selected = row.CBusGroupColl.GetSelected();
+                int? idbackup = selected == null ? (int?)null : selected.AddressAsInt;
                 row.CBusGroupColl.CurrentCBusApplication = primAppInfo.App;
-                row.CBusGroupColl.Select(idbackup, primAppInfo.AutoCreate);
+                if (idbackup.HasValue)
+                {
+                    row.CBusGroupColl.Select(idbackup.Value, primAppInfo.AutoCreate);
+                }
             }
         }
 
