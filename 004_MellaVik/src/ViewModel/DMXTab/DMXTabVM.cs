@@ -299,7 +299,7 @@ namespace MellaVik.ViewModel.DMXTab
             ppList.SetSingleHexValue("DMXEnableGroup", NetworkVarVM.GetSelected().AddressAsInt);
             Action<string, int> setEnableValue = (s, i) =>
             {
-                var val = SetEnableValueVM.CBusLevelVMList[i].GetSelected();
+                var val = SetEnableValueVM == null ? null : SetEnableValueVM.CBusLevelVMList[i].GetSelected();
                 ppList.SetSingleHexValue(s, val==null?PelreNexConst.GetInstance().UnusedAddrInt:val.AddressAsInt);
             };
             // The level values are written only while sets are in use; otherwise the stored values
@@ -345,11 +345,12 @@ namespace MellaVik.ViewModel.DMXTab
             var chnlArray = new List<int>(chnlNum);
             var rampArray = new List<int>(chnlNum);
             // Both arrays are first filled with their stored values so channels using the other
-            // mode keep their saved value; each must hold at least chnlNum entries for the loop
-            // below.
+            // mode keep their saved value; channels with no stored value get the default.
             ppList.GetHexIntValue("DMXDisableRampRate", ref rampArray);
+            while (rampArray.Count < chnlNum) rampArray.Add(Conf.DefaultDMXDisableRampRate());
             var offFadeArray = new List<int>(chnlNum);
             ppList.GetHexIntValue("DMXOffFadeTime", ref offFadeArray);
+            while (offFadeArray.Count < chnlNum) offFadeArray.Add(Conf.DefaultDMXOffFadeTime());
             for (int i = 0; i < chnlNum; i++)
             {
                 if (DMXDisableOptColl[i].IsDmxOnDMXDisable)
