@@ -61,9 +61,7 @@ namespace MellaVik.ViewModel.LogicTabNew
             get
             {
                 var trueCount = ChannelsEnabled.Where((b)=>b).Count();
-                // Counts against a fixed 12, so with any other channel count the result is true
-                // only when exactly 12 are set.
-                if (trueCount == 12)
+                if (trueCount == ChannelsEnabled.Count)
                     return true;
                 else if (trueCount == 0)
                     return false;
@@ -71,9 +69,9 @@ namespace MellaVik.ViewModel.LogicTabNew
             }
             set
             {
-                // Assumes at least 12 channels: fewer throws out of range and more leaves the rest
-                // untouched. A null value throws, so the tri-state check box must not send null.
-                for (var i = 0; i < 12; i++)
+                // Sets every channel in the list.
+                // A null value throws, so the tri-state check box must not send null.
+                for (var i = 0; i < ChannelsEnabled.Count; i++)
                 {
                     ChannelsEnabled[i] = value.Value;
                 }
