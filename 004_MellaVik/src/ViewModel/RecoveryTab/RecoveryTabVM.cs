@@ -126,7 +126,7 @@ namespace MellaVik.ViewModel.RecoveryTab
 
             // Delay is matched by group name rather than by address. Skipping channels that
             // already hold the value cuts down the re-entrant events.
-            foreach (RecoveryChannel p in from p in Channels where p != sender where p.GroupName == ((RecoveryChannel)sender).GroupName where p.Delay != val select p)
+            foreach (RecoveryChannel p in from p in Channels where p != sender where p.GroupAddrInt != PelreNexConst.GetInstance().UnusedAddrInt where p.GroupName == ((RecoveryChannel)sender).GroupName where p.Delay != val select p)
                 p.Delay = val;
 
             // sync slider when user is not dragging to adjust 
