@@ -272,7 +272,7 @@ namespace MellaVik.ViewModel.ScenesTab
             {
                 // This sets one selector's bit in its group's shared filter: false marks it taken,
                 // true frees it. Other scenes on the same trigger group then rebuild their lists.
-                // It reads each scene's ItemSelected.Item without a null check.
+                // Scenes with no trigger group selected are skipped.
                 Action<CBusLevel, bool> maskASFilter = (level, mask) =>
                                                            {
                                                                var gp = level.Group;
@@ -281,7 +281,7 @@ namespace MellaVik.ViewModel.ScenesTab
                                                                if (!ParentVM.TriggerASFilter.ContainsKey(gp))
                                                                    ParentVM.TriggerASFilter[gp] = new BitArray(PelreNexConst.GetInstance().UnusedAddrInt + 1, true);
                                                                ParentVM.TriggerASFilter[gp][level.AddressAsInt] = mask;
-                                                               foreach (var scene in ParentVM.SceneColl.Where(p => p != this && p.TriggerGroup != null && p.TriggerGroup.ItemSelected.Item == gp))
+                                                               foreach (var scene in ParentVM.SceneColl.Where(p => p != this && p.TriggerGroup != null && p.TriggerGroup.ItemSelected != null && p.TriggerGroup.ItemSelected.Item == gp))
                                                                {
                                                                    scene.ActionSelector.RefreshDataList(false);
                                                                }
