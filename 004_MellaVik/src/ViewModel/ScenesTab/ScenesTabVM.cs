@@ -623,10 +623,13 @@ namespace MellaVik.ViewModel.ScenesTab
                         var curScene = SceneColl[j];
 
                         // Looks up the channels mapped to the component's group. One group can
-                        // cover several channels, and each gets the same fade time and level. This
-                        // throws if the group is missing from AvailableGroups, which has to be
-                        // current at this point.
-                        var gpAddr = AvailableGroups[curScene.SceneCPColl[i].GroupColl.GetSelected()];
+                        // cover several channels, and each gets the same fade time and level. A
+                        // component with no group, or a group missing from AvailableGroups, maps
+                        // to no channels.
+                        var selectedGroup = curScene.SceneCPColl[i].GroupColl.GetSelected();
+                        List<int> gpAddr;
+                        if (selectedGroup == null || !AvailableGroups.TryGetValue(selectedGroup, out gpAddr) || gpAddr == null)
+                            gpAddr = new List<int>();
                         foreach (var channel in gpAddr)
                         {
                             //  Set the FadeTime
