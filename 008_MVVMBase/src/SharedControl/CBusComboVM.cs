@@ -313,7 +313,7 @@ namespace MVVMBase.SharedControl
 
         void OnEditRequest()
         {
-            if (DelphiInterface == null ) return;
+            if (DelphiInterface == null || ItemSelected == null) return;
             DelphiInterface.EditCBusGroupWithGUI(MainWinHnd.ToInt32(), CurrentCBusApplication.Network.ProjectName,
                 CurrentCBusApplication.Network.Address
                 , CurrentCBusApplication.Address, ItemSelected.Item.Address);
@@ -402,7 +402,7 @@ namespace MVVMBase.SharedControl
 
         void OnEditRequest()
         {
-            if (DelphiInterface == null) return;
+            if (DelphiInterface == null || ItemSelected == null) return;
             DelphiInterface.EditCBusApplicationWithGUI(MainWinHnd.ToInt32(), CurrentCBusNetwork.ProjectName,
                 CurrentCBusNetwork.Address
                 , ItemSelected.Item.Address);
