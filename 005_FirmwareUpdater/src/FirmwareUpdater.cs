@@ -286,6 +286,7 @@ namespace FirmwareUpdater
 			// OutputDataReceived.
 			p.BeginOutputReadLine();
 			p.WaitForExit();
+			p.CancelOutputRead();
 
 			// Only positive exit codes are treated as failure.
 			if (p.ExitCode > 0)
@@ -321,7 +322,9 @@ namespace FirmwareUpdater
 				p.StartInfo.Arguments = "-z -c -l " + (((fi.Length / 65537 + 1) * 65536));
 
 				p.Start();
+				p.BeginOutputReadLine();
 				p.WaitForExit();
+				p.CancelOutputRead();
 
 				if (p.ExitCode > 0)
 				{
@@ -337,7 +340,9 @@ namespace FirmwareUpdater
 				p.StartInfo.Arguments = "-z -b " + (firmwareImage.Length > 0 ? "" : "-r") + " -a 0 -f \"" + args.FontData + "\"";
 
 				p.Start();
+				p.BeginOutputReadLine();
 				p.WaitForExit();
+				p.CancelOutputRead();
 
 				if (p.ExitCode > 0)
 				{
@@ -355,7 +360,9 @@ namespace FirmwareUpdater
 				p.StartInfo.Arguments = "-m";
 				
 				p.Start();
+				p.BeginOutputReadLine();
 				p.WaitForExit();
+				p.CancelOutputRead();
 
 				if (p.ExitCode > 0)
 				{
@@ -377,6 +384,7 @@ namespace FirmwareUpdater
 			p.StartInfo.Arguments = String.Format("-b -a {0} -r -f \"{1}\"", firmwareStartAddress, firmwareImage);
 
 			p.Start();
+			p.BeginOutputReadLine();
 			p.WaitForExit();
 
 			if (p.ExitCode > 0)
@@ -446,9 +454,9 @@ namespace FirmwareUpdater
 
 				// determine whether NCC update is required
 				// note: parse version strings to catch potential format issues
-				Version currentNccVersion = new Version(currentVersion);
-				Version embeddedNccVersion = new Version(embeddedVersion);
-				int v = embeddedNccVersion.CompareTo(currentNccVersion);
+				Version currentNccVersion = string.IsNullOrWhiteSpace(currentVersion) ? null : new Version(currentVersion);
+				Version embeddedNccVersion = string.IsNullOrWhiteSpace(embeddedVersion) ? null : new Version(embeddedVersion);
+				int v = (currentNccVersion == null || embeddedNccVersion == null) ? 0 : embeddedNccVersion.CompareTo(currentNccVersion);
 				// Versions compare numerically, not as text. Embedded "1.10.0" against current
 				// "1.9.0" gives v > 0, so an update is needed.
 				bool nccUpdateRequired = string.IsNullOrWhiteSpace(currentVersion) || string.IsNullOrWhiteSpace(embeddedVersion) || v > 0;
