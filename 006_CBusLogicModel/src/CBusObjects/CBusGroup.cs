@@ -335,9 +335,12 @@ namespace CBusLogicModel.CBusObjects
                 }
                 this.TagsDLTAll.Clear();
                 this.TagsDLT.RaiseListChangedEvents = true;
-                // InitialiseGroup also replaces Levels with an empty list, so the later lookup by
-                // address finds no existing levels to reuse.
+                // InitialiseGroup also replaces Levels with an empty list, so the existing list and
+                // its levels are kept aside and restored for the later lookup by address.
+                List<CBusLevel> existingLevels = new List<CBusLevel>(this.Levels);
+                BindingList<CBusLevel> existingLevelsList = this.Levels;
                 InitialiseGroup();
+                this.Levels = existingLevelsList;
                 XmlNodeList xmlNodeListDLT = doc.GetElementsByTagName("TagDLT");
                 TagDLT newTagDLT;
 
@@ -367,7 +370,7 @@ namespace CBusLogicModel.CBusObjects
                 {
                     int address = ReadAddressFromXML(xmlNode.OuterXml);
 
-                    CBusLevel level = GetLevelByAddress(address, false);
+                    CBusLevel level = existingLevels.FirstOrDefault(lvl => lvl.AddressAsInt == address);
                    
                     if (level != null)
                     {
