@@ -211,8 +211,8 @@ namespace CBusLogicModel
         }
 
         /// <summary>
-        /// Every true return has taken one lock use, and every false return after a successful Lock
-        /// has too; callers must always call endPPSession to give it back.
+        /// Every true return has taken one lock use, which callers give back with endPPSession; a
+        /// false return leaves no lock use taken.
         /// </summary>
         private static bool startPPSession(string projectName, string netAddress, string unitAddress, bool isDb)
         {
@@ -229,6 +229,7 @@ namespace CBusLogicModel
                 if (result.Status != ResultStatus.OK)
                 {
                     SharpLogger.Log.Error("Could not PPUnits " + result.GetErrorStr());
+                    releaseLockUse(projectName, netAddress, isDb);
                     return false;
                 }
 
@@ -260,6 +261,7 @@ namespace CBusLogicModel
                     if (item != null)
                     {
                         SharpLogger.Log.Error("Found Session: " + sessionName + " is started by C#. Could not be used before it end.");
+                        releaseLockUse(projectName, netAddress, isDb);
                         return false;
                     }
                     return true;
@@ -278,6 +280,7 @@ namespace CBusLogicModel
                     else
                     {
                         SharpLogger.Log.Error("Start Session: " + sessionName + " failed.");
+                        releaseLockUse(projectName, netAddress, isDb);
                         return false;
                     }
                 }
@@ -327,6 +330,25 @@ namespace CBusLogicModel
                 }
 
                 return result;
+            }
+        }
+
+        private static void releaseLockUse(string projectName, string netAddress, bool isDb)
+        {
+            lock (lockObject)
+            {
+                string lockName = GetLockName(projectName, netAddress, isDb);
+                if (CreatedLocks.ContainsKey(lockName))
+                {
+                    CreatedLocks[lockName]--;
+                    if (CreatedLocks[lockName] == 0)
+                    {
+                        CGateRspResult rsp = GetConnection().PPUnlock(lockName);
+                        if (rsp.Status != ResultStatus.OK)
+                            SharpLogger.Log.Error("Could not PPUnlock " + lockName);
+                        CreatedLocks.Remove(lockName);
+                    }
+                }
             }
         }
 
@@ -826,7 +848,7 @@ namespace CBusLogicModel
                 // is skipped and the full read below runs.
                 if(readyToUseCRCCheck == true && unitSpecFromDB != null && mappingCRCByteToParameterTag != null && ppParasFromDB != null)
                 {
-                    int totalPpBytes = GetTotalBytesOfAllPpParameters(unitSpecToReturn);
+                    int totalPpBytes = GetTotalBytesOfAllPpParameters(unitSpecFromDB);
 
                     List<string> regionTagNames = new List<string>();
                     regionTagNames.Add(directRegionTagname);
@@ -887,7 +909,7 @@ namespace CBusLogicModel
                                         // Recomputed on each pass because ppGetParas grows as tags
                                         // are copied or loaded, so each tag's progress band starts
                                         // where the previous one ended.
-                                        int totalLoadedPpBytes = GetTotalBytesOfLoadedParameters(ppGetParas, unitSpecToReturn);
+                                        int totalLoadedPpBytes = GetTotalBytesOfLoadedParameters(ppGetParas, unitSpecFromDB);
                                         string crcFromUsb = ppGetParas[pair.Key];
                                         string crcFromDb = ppParasFromDB[pair.Key];
 
@@ -905,7 +927,7 @@ namespace CBusLogicModel
                                             //not the same to db value. must load from Usb2
                                             regionTagNames.Clear();
                                             regionTagNames.Add(pair.Value);
-                                            int totalBytesOfCurrentPps = GetTotalBytesOfPpParametersWithTag(unitSpecToReturn, pair.Value);
+                                            int totalBytesOfCurrentPps = GetTotalBytesOfPpParametersWithTag(unitSpecFromDB, pair.Value);
                                             // Progress for this tag's load is placed inside the
                                             // 30..90 band by byte share; e.g. 40 of 200 bytes
                                             // loaded and 20 bytes in this tag gives 30 + 60*40/200
