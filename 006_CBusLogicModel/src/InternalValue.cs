@@ -115,7 +115,7 @@ namespace CBusLogicModel
             get
             {
                 string retStr = "";
-                if ((Values != null) && (Values[0] != null) && (Values[0].Length >= 1) && (Values[0].Equals("0x0") == false))
+                if ((Values != null) && (Values.Count > 0) && (Values[0] != null) && (Values[0].Length >= 1) && (Values[0].Equals("0x0") == false))
                 {
                     try
                     {
@@ -605,8 +605,8 @@ namespace CBusLogicModel
         /// <summary>
         /// ToByteArray gives the least significant byte first. With bigEndian true that order is
         /// kept; otherwise the bytes are reversed. For 0x1234 and byteCount 2, true gives 34 12 and
-        /// false gives 12 34. Padding always goes after the copied bytes, and bytes beyond
-        /// byteCount are dropped.
+        /// false gives 12 34. With bigEndian true padding goes after the copied bytes, otherwise
+        /// before them, and bytes beyond byteCount are dropped.
         /// </summary>
         private static byte[] BigIntToByteArray(BigInteger bigInt, int byteCount, bool bigEndian)
         {
@@ -636,9 +636,9 @@ namespace CBusLogicModel
             {
                 for (int i = 0; i < byteArray.Length; i++)
                 {
-                    if (i < bigIntByteArray.Length)
+                    if (((byteArray.Length - i) - 1) < bigIntByteArray.Length)
                     {
-                        byteArray[i] = bigIntByteArray[(bigIntByteArray.Length - i) - 1];
+                        byteArray[i] = bigIntByteArray[(byteArray.Length - i) - 1];
                     }
                     else if (isNegative) // Pad with -1 for 2's compliment negative numbers
                     {
@@ -691,7 +691,7 @@ namespace CBusLogicModel
             {
                 if (ret.Length > 6)
                 {
-                    fixedUp[i] = ret[i + 1];
+                    fixedUp[i] = ret[i];
                 }
                 else
                 {
