@@ -26,6 +26,8 @@ namespace CBusLogicModel.Logic
 
         public static ICBusNetwork GetNetwork(string strProject, string strNetworkAddress, bool bIncludeImages = true)
         { 
+            lock ( threadLock )
+            {
             foreach (CBusNetwork net in loadedCBusNetworks)
             {
                 // Matching compares the exact strings, so "1" and "01" would make two separate
@@ -49,6 +51,7 @@ namespace CBusLogicModel.Logic
             }
             loadedCBusNetworks.Add(n);
             return n;
+            }
         }
 
 
