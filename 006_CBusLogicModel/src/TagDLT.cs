@@ -21,9 +21,9 @@ namespace CBusLogicModel
         #region Disposal
         public override void Dispose()
         {
-            // The image is disposed here, so a tag that got its image from a shared list disposes
-            // that shared bitmap too.
-            if (Image != null) { Image.Dispose(); }
+            // The image comes from a shared list or collection that owns it, so only the reference
+            // is released here.
+            if (Image != null) { Image = null; }
 
             base.Dispose();
         }
