@@ -775,8 +775,8 @@ namespace CBusLogicModel.Units
 				}
 			
 			}
-			// Initialise mode is left on when this method returns.
-			PPAttribute.bInitialiseMode = true;
+			// Initialise mode is turned off again before this method returns.
+			PPAttribute.bInitialiseMode = false;
 			return (true);
 		}
 
