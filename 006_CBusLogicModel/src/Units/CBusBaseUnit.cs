@@ -1019,7 +1019,10 @@ namespace CBusLogicModel.Units
                     if (!savingPpList.ContainsKey(ppName))
                     {
                         PPAttribute ppa = GetPPAttribute(ppName);
-                        savingPpList.Add(ppa.Name, ppa.Value);
+                        if (ppa != null)
+                        {
+                            savingPpList.Add(ppa.Name, ppa.Value);
+                        }
                     }
                 }
             }
@@ -1116,6 +1119,11 @@ namespace CBusLogicModel.Units
                         {
                             oneCrc.Value = newValue;
                             oneCrc.HasBeenChanged = true;
+                            var crcPara = UnitSpec.Descendants("Param").FirstOrDefault(e1 => (string)e1.Element("Name") == oneCrcByteName);
+                            if (crcPara != null)
+                            {
+                                PPHelper.SetMemoryFromParamStringValue(ref bytes, crcPara, oneCrc.Values, oneCrc.Value);
+                            }
                         }
                     }
                     else
