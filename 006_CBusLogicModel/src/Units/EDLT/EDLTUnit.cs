@@ -181,7 +181,7 @@ namespace CBusLogicModel.Units.EDLT
                     ? string.Format("{0}.{1}", configMajorAttribute.ValueAsInt, configMinorAttribute.ValueAsInt)
                     : "";
 
-                if (!DatabaseUnit && !FirmwareVersionUnit.StartsWith(configVersion))
+                if (!DatabaseUnit && FirmwareVersionUnit.Length >= 3 && !FirmwareVersionUnit.StartsWith(configVersion))
                 {
                     ConfigVersion = FirmwareVersionUnit.Substring(0, 3);
                 }
@@ -2342,7 +2342,10 @@ namespace CBusLogicModel.Units.EDLT
                         }
                         configVersion = configVersion.Remove(configVersion.Length - 1);
                     }
-                    ConfigVersion = configVersion.Substring(0, 3);
+                    if (configVersion.Length >= 3)
+                    {
+                        ConfigVersion = configVersion.Substring(0, 3);
+                    }
                 }
             }
 
