@@ -500,7 +500,7 @@ namespace CBusLogicModel.Units.EDLT.WidgetData.BaseObjects
                     LabelValueIndex = 0;
                 }
 
-                if (DynamicLabels[LabelValueIndex].Image != null)
+                if (DynamicLabels.Count > LabelValueIndex && DynamicLabels[LabelValueIndex].Image != null)
                 {
                     return 2;
                 }
@@ -519,7 +519,7 @@ namespace CBusLogicModel.Units.EDLT.WidgetData.BaseObjects
                 }
 
 
-                if (DynamicLabels[StatusValueIndex].Image != null)
+                if (DynamicLabels.Count > StatusValueIndex && DynamicLabels[StatusValueIndex].Image != null)
                 {
                     return 7;
                 }
@@ -537,7 +537,7 @@ namespace CBusLogicModel.Units.EDLT.WidgetData.BaseObjects
 
             if (DynamicLabelSelected)
             {
-                if (SelectedGroup.TagsDLTAll != null)
+                if (SelectedGroup != null && SelectedGroup.TagsDLTAll != null)
                 {
                     foreach (var tagDLT in SelectedGroup.TagsDLTAll)
                     {
@@ -549,7 +549,7 @@ namespace CBusLogicModel.Units.EDLT.WidgetData.BaseObjects
 
             if (DynamicFunctionSelected)
             {
-                if (SelectedGroup.TagsDLTAll != null)
+                if (SelectedGroup != null && SelectedGroup.TagsDLTAll != null)
                 {
                     foreach (var tagDLT in SelectedGroup.TagsDLTAll)
                     {
