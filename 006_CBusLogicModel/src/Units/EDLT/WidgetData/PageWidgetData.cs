@@ -139,11 +139,17 @@ namespace CBusLogicModel.Units.EDLT.WidgetData
                 }
 
                 // Uses the first DLT tag of the selected group in the unit's primary application.
-                // The application, the group and at least one tag must exist.
-                TagDLT tagDLT =
+                // No label is drawn when the application, the group or a tag is missing.
+                CBusApplication application =
                     ParentWidget.Unit.Network.GetApplicationByAddress(
-                        ParentWidget.Unit.PrimaryApplication.PPAttributeValue, true).GetGroupByAddress(
-                            PageDynamicGroup, true, false).TagsDLT[0];
+                        ParentWidget.Unit.PrimaryApplication.PPAttributeValue, true);
+                CBusGroup group = application == null ? null : application.GetGroupByAddress(PageDynamicGroup, true, false);
+                if (group == null || group.TagsDLT.Count == 0)
+                {
+                    return null;
+                }
+
+                TagDLT tagDLT = group.TagsDLT[0];
 
                 // Get fast cut out
                 if (tagDLT.TagType == null || tagDLT.TagType == "TEXT")
