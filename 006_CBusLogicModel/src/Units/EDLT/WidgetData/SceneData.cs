@@ -673,12 +673,16 @@ namespace CBusLogicModel.Units.EDLT.WidgetData
                     }
                 }
             }
-            // This pass uses the list last built by SceneCycle, so it only holds scenes if that
-            // property has been read before.
+            // This pass reads the scene bytes directly and stops at the first byte outside 0 to 8,
+            // matching the list that SceneCycle builds.
             if (DynamicFunctionSelected)
             {
-                foreach (var pickedScene in sceneCycle)
+                foreach (var pickedScene in _sceneCycleFull)
                 {
+                    if (pickedScene.ValueAsInt < 0 || pickedScene.ValueAsInt > 8)
+                    {
+                        break;
+                    }
                     var sceneSelected = ParentWidget.Unit.Scenes.FirstOrDefault(x => x.SceneIndex == pickedScene.ValueAsInt + 1);
                     if (sceneSelected != null)
                     {
