@@ -27,6 +27,10 @@ namespace HydraWPFPlugins {
         
         private global::System.IntPtr _parentHwnd;
         
+        private global::CBusLogicModel.CBusNetwork _subscribedNetwork;
+        
+        private global::System.ComponentModel.PropertyChangedEventHandler _networkPropertyChangedHandler;
+        
         public ArcDim12VisualPlugin() {
             this.InitializeComponent();
         }
@@ -72,7 +76,7 @@ namespace HydraWPFPlugins {
             if ((networkTest != null)) {
                 // A change to "Applications" is rebroadcast to every view model. The network may
                 // raise it off the UI thread, so it is marshalled through the Dispatcher.
-                networkTest.PropertyChanged += ((sender, args) =>
+                this._networkPropertyChangedHandler = ((sender, args) =>
                     {
                         if (args.PropertyName.Equals("Applications"))
                         {
@@ -86,6 +90,8 @@ namespace HydraWPFPlugins {
                             this.Dispatcher.Invoke(action);
                         }
                     });
+                networkTest.PropertyChanged += this._networkPropertyChangedHandler;
+                this._subscribedNetwork = networkTest;
             }
             // Any exception from the first mapping is swallowed, so the dialog still opens,
             // possibly with some fields unmapped.
@@ -102,6 +108,10 @@ namespace HydraWPFPlugins {
         }
         
         public bool OnCloseUnitDialog() {
+            if ((this._subscribedNetwork != null)) {
+                this._subscribedNetwork.PropertyChanged -= this._networkPropertyChangedHandler;
+                this._subscribedNetwork = null;
+            }
             return true;
         }
         
