@@ -34,6 +34,7 @@ namespace HydraWPFPlugins
         /// </summary>
         private NotifyingDictionary _dictVM = null;
         private IEnumerable<DataMapper> _mappers = null;
+        private System.ComponentModel.PropertyChangedEventHandler _networkChanged = null;
         #endregion  
         #region Methods  
         public ArcDimVisualPlugin()
@@ -95,7 +96,7 @@ namespace HydraWPFPlugins
                 // Only changes to the Applications property are forwarded, to every tab that
                 // listens for applications. Dispatcher.Invoke runs the broadcast on the dialog's
                 // thread and blocks the raising thread until it finishes. The value passed is null.
-                cbus.PropertyChanged += (sender, args) =>
+                _networkChanged = (sender, args) =>
                 {
 
                     if (!args.PropertyName.Equals(PelreNexGlobalName.GetInstance().Applications))
@@ -108,6 +109,7 @@ namespace HydraWPFPlugins
                     };
                     Dispatcher.Invoke(doit);
                 };
+                cbus.PropertyChanged += _networkChanged;
             }
             // ?? keeps an existing mapper list, but Unit, Conf and Dict are reassigned below on
             // every call.
@@ -200,6 +202,14 @@ namespace HydraWPFPlugins
 
             UnitIdentificationTab.Focus();
             return true;
+        }
+
+        public override bool OnCloseUnitDialog()
+        {
+            // The network is shared and outlives the dialog, so the dialog's handler is removed.
+            if (_unitController != null)
+                _unitController.Network.PropertyChanged -= _networkChanged;
+            return base.OnCloseUnitDialog();
         }
 
         public override void SetOkBtnEnable(bool enable)

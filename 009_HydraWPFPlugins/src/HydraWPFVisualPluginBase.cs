@@ -75,7 +75,7 @@ namespace HydraWPFPlugins
         }
 
         #region Method Stubs  
-        public bool OnCloseUnitDialog()
+        public virtual bool OnCloseUnitDialog()
         {
             return true;
         }

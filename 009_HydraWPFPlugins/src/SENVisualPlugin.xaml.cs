@@ -166,6 +166,14 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 		return true;
 	}
 
+	public override bool OnCloseUnitDialog()
+	{
+		// The network is shared and outlives the dialog, so the dialog's handler is removed.
+		if (_unitController != null)
+			_unitController.Network.PropertyChanged -= NetworkOnPropertyChanged;
+		return base.OnCloseUnitDialog();
+	}
+
 	/// <summary>
 	/// Every listed attribute must equal its accepted text exactly, and the match is case- and
 	/// format-sensitive, so "0x00" does not match "0x0". After the first mismatch the remaining
