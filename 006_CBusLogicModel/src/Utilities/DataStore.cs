@@ -13,6 +13,7 @@ namespace CBusLogicModel.Utilities
     {
         private string _formattedDisplay;
         private string _name;
+        private bool _sharedImage;
 
         #region Constructors
 
@@ -24,7 +25,7 @@ namespace CBusLogicModel.Utilities
 
         public virtual void Dispose()
         {
-            if (Image != null)
+            if (Image != null && !_sharedImage)
             {
                 Image.Dispose();
             }
@@ -53,9 +54,10 @@ namespace CBusLogicModel.Utilities
 
             if (tempTag.Image != null)
             {
-                // This keeps the tag's image reference, not a copy, so Dispose on this object
-                // disposes that same image.
+                // This keeps the tag's image reference, not a copy; the shared list that owns the
+                // image disposes it, so Dispose on this object leaves it.
                 Image = tempTag.Image;
+                _sharedImage = true;
             }
         }
 
