@@ -223,6 +223,48 @@ namespace Tests
         }
 
         [Fact]
+        public void ChannelsAndScenesWithNoGroupSelectedAreSkipped()
+        {
+            var dialog = new Dialog(net, false);
+            ChannelsTabVM channels = dialog.Tab<ChannelsTabVM>(Names.ChannelsTab);
+            channels.ChannelColl[0].CBusGroupColl.Select(77, true);     // the host does not create it: no group
+            Assert.Null(channels.ChannelColl[0].CBusGroupColl.GetSelected());
+            // the primary application's change as the unit identification tab's loader hands it on
+            channels.AcceptPropertyChange(null, new PropertyChangedEventArgsWithValue<PrimAppInfo>(Names.CBusPrimaryApplication,
+                null, new PrimAppInfo { App = net.GetApplicationByAddress(202, false) }));
+            Assert.Equal(202, channels.ChannelColl[1].CBusGroupColl.CurrentCBusApplication.AddressAsInt);
+
+            ScenesTabVM scenes = new Dialog(net, false).Tab<ScenesTabVM>(Names.ScenesTab);
+            scenes.AddScene.Execute(null);
+            scenes.CurrentScene.TriggerGroup.Select(77, true);
+            Assert.Null(scenes.CurrentScene.TriggerGroup.ItemSelected);
+            scenes.AddScene.Execute(null);
+            DimarScene other = scenes.CurrentScene;
+            other.TriggerGroup.Select(1, false);
+            other.ActionSelector.Select(2, false);
+            Assert.Equal(2, other.ActionSelector.GetSelected().AddressAsInt);
+        }
+
+        [Fact]
+        public void DmxSetsWithNoSetGroupAndUnassignedRecoveryDelaysAreSaved()
+        {
+            var dialog = new Dialog(net, false);
+            dialog.Tab<DMXTabVM>(Names.DMXTab).IsDMXSetAlloc = true;    // no set group picked
+            Assert.True(dialog.Controller.SaveUnit());
+            var channels = dialog.Tab<ChannelsTabVM>(Names.ChannelsTab).ChannelColl;
+            channels[10].CBusGroupColl.Select(255, false);
+            channels[11].CBusGroupColl.Select(255, false);
+            RecoveryTabVM recovery = dialog.Tab<RecoveryTabVM>(Names.RecoveryTab);
+            recovery.Channels[10].Delay = 40;
+            Assert.Equal(0, recovery.Channels[11].Delay);
+            Assert.True(dialog.Controller.SaveUnit());
+
+            var back = new Dialog(net, false);
+            Assert.Equal(40, back.Tab<RecoveryTabVM>(Names.RecoveryTab).Channels[10].Delay);
+            Assert.Equal(0, back.Tab<RecoveryTabVM>(Names.RecoveryTab).Channels[11].Delay);
+        }
+
+        [Fact]
         public void EditsSavedThroughTheControllerShowAgainAfterReload()
         {
             var dialog = new Dialog(net, false);

@@ -111,6 +111,17 @@ namespace Tests
         }
 
         [Fact]
+        public void ASceneWidgetsDynamicStatusIconsAreFoundBeforeItsSceneCycleIsRead()
+        {
+            EDLTUnit unit = Load(true);
+            unit.Widgets[5].WidgetType = (int)WidgetType_Values.Scene;
+            var scene = (SceneData)unit.Widgets[5].WidgetData;
+            scene.Scene0 = 0;
+            scene.StatusDisplayType = 6;
+            Assert.Contains(scene.GetDynamicIcons(), tag => tag.TagValue == "Evening");
+        }
+
+        [Fact]
         public void IsValidReportsABrokenConfiguration()
         {
             EDLTUnit unit = Load(true);

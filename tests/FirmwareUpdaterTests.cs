@@ -275,6 +275,17 @@ namespace Tests
         }
 
         [Fact]
+        public void UnitReportingNoCurrentNccVersionGetsTheNccUpdate()
+        {
+            StartDevice("3.0");
+            File.WriteAllText(state, File.ReadAllText(state).Replace("NCC current version: 1.0.0", "NCC current version: "));
+            string archive = Archive("eDLTFirmware_1.7.0.zip", "edlt_main_hwv3.bin", "edlt_font.bin");
+            WithWindow((form, dialogs) =>
+                Assert.Equal("Firmware Update: Firmware update successful.", Update(form, dialogs, archive, 120)));
+            Assert.Contains("NCC current version: 1.1.0", File.ReadAllText(state));
+        }
+
+        [Fact]
         public void ArchiveWithoutTheUnitsImageIsRefused()
         {
             StartDevice("3.0");

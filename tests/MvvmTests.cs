@@ -96,6 +96,8 @@ namespace Tests
             combo.SelectItemHandler += (s, e) => { Assert.Same(combo, s); changes.Add((e.OldValue?.Name ?? "-") + ">" + e.NewValue?.Name); };
 
             var names = new List<string>();
+            combo.EditDataCmd.Execute(null);                            // nothing selected yet: nothing to edit
+            new CBusApplicationVM(net, host).EditDataCmd.Execute(null);
             combo.PropertyChanged += (s, e) => names.Add(e.PropertyName);
             Assert.True(combo.Select(3));
             Assert.Equal(new[] { "ItemSelected" }, names);
