@@ -6,7 +6,7 @@
 set -e
 cd "$(dirname "$0")/../.."
 dotnet build CBus.slnx -c Release -v q -nologo
-bin=005_FirmwareUpdater/bin/Release/net48
+bin=FirmwareUpdater/bin/Release/net48
 mkdir -p $bin/Firmware/eDLTFirmware
 cp stubs/dfuprog/bin/Release/net48/dfuprog.exe $bin/Firmware/eDLTFirmware/
 work=$(mktemp -d)
