@@ -28,7 +28,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The arc-dimmer dialog's tabs (004) on the seed project's DIMAR12 unit (HOME/254/12), through the
+    /// The arc-dimmer dialog's tabs (MellaVik) on the seed project's DIMAR12 unit (HOME/254/12), through the
     /// data mappers over one NotifyingDictionary as ArcDimVisualPlugin joins them, and the save path
     /// CBusBaseUnitController.SaveUnit -> IUserInterface.FlushData -> each mapper's ToModel.
     /// Six tabs' view models hold WPF types in fields (their dialogs, Visibility): under Mono the

@@ -21,7 +21,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The eDLT unit screen (003 FrmBaseUnit) as the host opens it (Host edlt) for the seed project's eDLT unit 30,
+    /// The eDLT unit screen (eDLT FrmBaseUnit) as the host opens it (Host edlt) for the seed project's eDLT unit 30,
     /// driven in-process under Mono and Xvfb.
     /// </summary>
     [Collection("Gateway")]

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The eDLT unit model (006 EDLT) through CBusBaseUnit.LoadUnit/SaveUnit and the in-process gateway, on the seed
+    /// The eDLT unit model (CBusLogicModel EDLT) through CBusBaseUnit.LoadUnit/SaveUnit and the in-process gateway, on the seed
     /// project's eDLT unit 30 (stubs/SharpCGateCommunicator/Seed/HOME.xml, spec keygl5.xml).
     /// </summary>
     [Collection("Gateway")]

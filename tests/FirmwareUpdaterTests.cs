@@ -18,7 +18,7 @@ using Updater = FirmwareUpdater.FirmwareUpdater;
 namespace Tests
 {
     /// <summary>
-    /// The eDLT firmware updater (005 with 007) as a window under Mono and Xvfb, driven through its own buttons,
+    /// The eDLT firmware updater (FirmwareUpdater with EDLTCommon) as a window under Mono and Xvfb, driven through its own buttons,
     /// against the device stand-in (stubs/EdltDevice, a serial device on a pseudo-terminal) and the dfuprog
     /// stand-in (stubs/dfuprog). Message boxes and the file dialog are answered by a timer on the window's thread.
     /// </summary>

@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The network and unit jobs of 006 run through the real model and factory against the in-process gateway
+    /// The network and unit jobs of CBusLogicModel run through the real model and factory against the in-process gateway
     /// stand-in, seeded from stubs/SharpCGateCommunicator/Seed/HOME.xml (reloaded before each test).
     /// </summary>
     [Collection("Gateway")]

@@ -18,7 +18,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 008's MVVM base and 002's dimming points, run through the real code (no WPF type is touched): the tab
+    /// The MVVM base (MVVMBase) and WPFCommonControls's dimming points, run through the real code (no WPF type is touched): the tab
     /// broadcast of the arc-dimmer dialog, the group/level combos over the seed project with a host double, and
     /// the dimming-curve point rules.
     /// </summary>

@@ -6,7 +6,7 @@ using System.Windows.Interop;
 namespace WPFCommonControls
 {
     /// <summary>
-    /// OK/Cancel question owned by the caller's window (the shape of 001's SenpillDialog).
+    /// OK/Cancel question owned by the caller's window (the shape of MultiSensorPage's SenpillDialog).
     /// </summary>
     public partial class MessageBox : Window
     {

@@ -1,6 +1,6 @@
 namespace eDLT
 {
-    /// <summary>Label display types (006 CommonConstants lLabelTypes); Dynamic is "Dynamic Label/Icon".</summary>
+    /// <summary>Label display types (CBusLogicModel CommonConstants lLabelTypes); Dynamic is "Dynamic Label/Icon".</summary>
     public enum ETagType
     {
         Dynamic = 10

@@ -1,5 +1,5 @@
 #!/bin/bash
-# Starts the eDLT firmware updater (005) under Mono and Xvfb with its stand-ins: the eDLT device (EdltDevice: a
+# Starts the eDLT firmware updater (FirmwareUpdater) under Mono and Xvfb with its stand-ins: the eDLT device (EdltDevice: a
 # serial device on a pseudo-terminal, found through the link it makes in $EDLT_SERIAL_BY_ID) and dfuprog, put in
 # the updater's firmware folder, where the updater looks for it. Builds first. The unit's state is the file
 # $EDLT_DEVICE_STATE (default: a fresh one, hardware 3.0, firmware 1.6.0).

@@ -1,5 +1,5 @@
-// Stands in for the maker's common library GlobalCommon: the text logger the firmware updater (005) writes to,
-// its Severity levels and the LogEntryArgs that 007's serial interface raises.
+// Stands in for the maker's common library GlobalCommon: the text logger the firmware updater (FirmwareUpdater) writes to,
+// its Severity levels and the LogEntryArgs that EDLTCommon's serial interface raises.
 using System;
 using System.IO;
 

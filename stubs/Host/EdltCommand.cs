@@ -1,4 +1,4 @@
-// Part of the host stand-in (see Program.cs): opens the eDLT unit screen (003 FrmBaseUnit) for a unit of a project
+// Part of the host stand-in (see Program.cs): opens the eDLT unit screen (eDLT FrmBaseUnit) for a unit of a project
 // in a window, answering the unit network's add/edit/label requests the way the host does; OK saves the unit.
 using System;
 using System.Drawing;

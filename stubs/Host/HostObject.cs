@@ -1,6 +1,6 @@
 // Part of the host stand-in (see Program.cs): the host object a plug-in is given as its Host. It answers
 // the plug-ins' calls back into the host: the HydraCommon functions (project objects are added and edited
-// in the project through the gateway, with the program's own 006 CGateCommunicatorFactory; help, message
+// in the project through the gateway, with the program's own CBusLogicModel CGateCommunicatorFactory; help, message
 // boxes and prompts are plain text on the console) and IVisualCSharpToDelphi (closing the dialog).
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for the gateway client library (SharpCGateCommunicator): its result and error types.
-// Written from the calls in 006 CGateCommunicatorFactory; the gateway itself is in Gateway.cs.
+// Written from the calls in CBusLogicModel CGateCommunicatorFactory; the gateway itself is in Gateway.cs.
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
 // Stand-in for the WPF charting library (Toolkit.WPF.DataVisualization, System.Windows.Controls.DataVisualization
-// of the WPF Toolkit): Chart, LineSeries and DataPoint as 002's DimmingChart uses them. A plain line chart: the
+// of the WPF Toolkit): Chart, LineSeries and DataPoint as WPFCommonControls's DimmingChart uses them. A plain line chart: the
 // series reads X/Y of its items through the value paths and draws them on a 0..255 grid.
 using System;
 using System.Collections;

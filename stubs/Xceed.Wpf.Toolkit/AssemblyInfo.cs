@@ -1,5 +1,5 @@
 // Stand-in for the Xceed WPF toolkit (Xceed.Wpf.Toolkit): the xctk XAML namespace that SENVisualPlugin.xaml
-// (and 004's views) map onto this assembly.
+// (and MellaVik's views) map onto this assembly.
 using System.Windows.Markup;
 
 [assembly: XmlnsDefinition("http://schemas.xceed.com/wpf/xaml/toolkit", "Xceed.Wpf.Toolkit")]

@@ -1,4 +1,4 @@
-// Stand-in for the maker's common library (GlobalCommon): the delegates the multi-sensor wizard (001) uses.
+// Stand-in for the maker's common library (GlobalCommon): the delegates the multi-sensor wizard (MultiSensorPage) uses.
 using System.Windows;
 
 namespace GlobalCommon

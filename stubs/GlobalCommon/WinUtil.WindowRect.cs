@@ -1,4 +1,4 @@
-// Stand-in for the maker's common library (GlobalCommon): WinUtil's window-position helper that 002's
+// Stand-in for the maker's common library (GlobalCommon): WinUtil's window-position helper that WPFCommonControls's
 // ProgressDialog uses to centre itself on the host's main window. Uses the Win32 window list where there is
 // one; where there is none (Mono on Linux) no window is found and the rectangle is all zero.
 using System;
