@@ -32,14 +32,14 @@ namespace MellaVik
 			{
 				return;
 			}
-			int value2 = integerUpDown.Value.Value;
+			int coordinate = integerUpDown.Value.Value;
 			if (integerUpDown.Name.Equals("XIUD"))
 			{
-				this.DChart.SetPointSelected(value2, -1);
+				this.DChart.SetPointSelected(coordinate, -1);
 			}
 			else
 			{
-				this.DChart.SetPointSelected(-1, value2);
+				this.DChart.SetPointSelected(-1, coordinate);
 			}
 		}
 
@@ -59,16 +59,16 @@ namespace MellaVik
 				{
 					continue;
 				}
-				DataGridCellsPresenter visualChild = GetVisualChild<DataGridCellsPresenter>(dataGridRow);
-				if (visualChild == null)
+				DataGridCellsPresenter cellsPresenter = GetVisualChild<DataGridCellsPresenter>(dataGridRow);
+				if (cellsPresenter == null)
 				{
 					this.ListOfPoints.ScrollIntoView(dataGridRow, this.ListOfPoints.Columns[0]);
-					visualChild = GetVisualChild<DataGridCellsPresenter>(dataGridRow);
+					cellsPresenter = GetVisualChild<DataGridCellsPresenter>(dataGridRow);
 				}
-				Xceed.Wpf.Toolkit.IntegerUpDown visualChild2 = GetVisualChild<Xceed.Wpf.Toolkit.IntegerUpDown>((DataGridCell)visualChild.ItemContainerGenerator.ContainerFromIndex(1));
-				if (visualChild2 != null)
+				Xceed.Wpf.Toolkit.IntegerUpDown upDown = GetVisualChild<Xceed.Wpf.Toolkit.IntegerUpDown>((DataGridCell)cellsPresenter.ItemContainerGenerator.ContainerFromIndex(1));
+				if (upDown != null)
 				{
-					visualChild2.Focus();
+					upDown.Focus();
 				}
 			}
 		}
@@ -91,14 +91,14 @@ namespace MellaVik
 
 		private void SelectToHighlight(object sender, RoutedPropertyChangedEventArgs<object> e)
 		{
-			if (!(sender is Xceed.Wpf.Toolkit.IntegerUpDown parent))
+			if (!(sender is Xceed.Wpf.Toolkit.IntegerUpDown upDown))
 			{
 				return;
 			}
-			TextBox visualChild = GetVisualChild<TextBox>(parent);
-			if (visualChild != null)
+			TextBox textBox = GetVisualChild<TextBox>(upDown);
+			if (textBox != null)
 			{
-				visualChild.SelectAll();
+				textBox.SelectAll();
 			}
 		}
 	}

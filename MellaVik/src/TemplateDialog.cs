@@ -46,9 +46,9 @@ namespace MellaVik
             // The default file name starts with the unit type followed by an underscore.
             SaveFileDialog dlg = new SaveFileDialog {Filter = "Template Files (*.xml)|*.xml", FileName = _unit.UnitType + "_"};
 
-            bool? val = dlg.ShowDialog();
+            bool? dialogResult = dlg.ShowDialog();
             // A cancelled or closed dialog returns false or null; nothing is saved.
-            if (val == null || (!val.Value))
+            if (dialogResult == null || (!dialogResult.Value))
             {
                 return;
             }
@@ -64,11 +64,11 @@ namespace MellaVik
                 // Placeholder replaced once the CRC over all following values is known.
                 lineList.Add("<CRC>CRC</CRC>");
                 var atr = _unit.GetPPAttribute("Application");
-                var tempVale = atr.Value;
+                var value = atr.Value;
                 // Application is saved in decimal, like the other numeric parameters.
-                tempVale = changeHexValueToDecimal(tempVale);
-                lineList.Add(string.Format("<Application>{0}</Application>", tempVale));
-                valuesList.Add(tempVale);
+                value = changeHexValueToDecimal(value);
+                lineList.Add(string.Format("<Application>{0}</Application>", value));
+                valuesList.Add(value);
                 // FirmwareVersion and UnitType appear again after the CRC so that they are part of
                 // the checksummed values.
                 lineList.Add(string.Format("<FirmwareVersion>{0}</FirmwareVersion>", _unit.FirmwareVersion));
@@ -78,22 +78,22 @@ namespace MellaVik
                 lineList.Add(string.Format("<UnitType>{0}</UnitType>", _unit.UnitType));
                 valuesList.Add(_unit.UnitType);
                 
-                foreach (string t in _ppNames)
+                foreach (string ppName in _ppNames)
                 {
-                    var attribute = _unit.GetPPAttribute(t);
+                    var attribute = _unit.GetPPAttribute(ppName);
                     if (attribute == null)
                     {
                         // A missing parameter aborts the save before any file is written.
-                        MessageBox.Show("Save Template Failed. Error: Can't find parameter " + t);
+                        MessageBox.Show("Save Template Failed. Error: Can't find parameter " + ppName);
                         return;
                     }
-                    tempVale = attribute.Value;
-                    if (Array.IndexOf(_knownStringPp, t) < 0) // Change hex value to decimal value
+                    value = attribute.Value;
+                    if (Array.IndexOf(_knownStringPp, ppName) < 0) // Change hex value to decimal value
                     {
-                        tempVale = changeHexValueToDecimal(tempVale);
+                        value = changeHexValueToDecimal(value);
                     }
-                    lineList.Add(string.Format("<{0}>{1}</{0}>", attribute.Name, SecurityElement.Escape(tempVale)));
-                    valuesList.Add(tempVale);
+                    lineList.Add(string.Format("<{0}>{1}</{0}>", attribute.Name, SecurityElement.Escape(value)));
+                    valuesList.Add(value);
                 }
                 lineList.Add("</UnitTemplate>");
                 // Covers only values written after the CRC element, in the same order the loader
@@ -131,14 +131,14 @@ namespace MellaVik
                 return hexValue;
             }
             string result = string.Empty;
-            var stringArray = hexValue.Split(Convert.ToChar(" "));
-            foreach (var no in stringArray)
+            var tokens = hexValue.Split(Convert.ToChar(" "));
+            foreach (var token in tokens)
             {
-                if (!string.IsNullOrEmpty(no) && no.IndexOf("0x", StringComparison.Ordinal) == 0)
+                if (!string.IsNullOrEmpty(token) && token.IndexOf("0x", StringComparison.Ordinal) == 0)
                 {
                     // A malformed hex token throws, which the caller's handler reports as a failed
                     // save.
-                    int number = Convert.ToInt32(no, 16);
+                    int number = Convert.ToInt32(token, 16);
                     if (string.IsNullOrEmpty(result))
                     {
                         result = Convert.ToString(number);
@@ -167,12 +167,12 @@ namespace MellaVik
                 return decimalValue;
             }
             string result = string.Empty;
-            var stringArray = decimalValue.Split(Convert.ToChar(" "));
-            foreach (var no in stringArray)
+            var tokens = decimalValue.Split(Convert.ToChar(" "));
+            foreach (var token in tokens)
             {
-                if (!string.IsNullOrEmpty(no) && no.IndexOf("0x", StringComparison.Ordinal) < 0)
+                if (!string.IsNullOrEmpty(token) && token.IndexOf("0x", StringComparison.Ordinal) < 0)
                 {
-                    int number = Convert.ToInt32(no, 10);
+                    int number = Convert.ToInt32(token, 10);
                     if (string.IsNullOrEmpty(result))
                     {
                         result = string.Format("0x{0:x}", number);
@@ -194,8 +194,8 @@ namespace MellaVik
         {
             OpenFileDialog dlg = new OpenFileDialog {Filter = "Template Files (*.xml)|*.xml"};
 
-            bool? val = dlg.ShowDialog();
-            if (val == null || (!val.Value))
+            bool? dialogResult = dlg.ShowDialog();
+            if (dialogResult == null || (!dialogResult.Value))
             {
                 return;
             }

@@ -36,7 +36,7 @@ namespace MellaVik.Mapping
             
             // Application address 203 is looked up with the second argument true, and the result
             // is what the network variable view model works against.
-            cBusDisableTabVM.NetworkVarVM.CurrentCBusApplication = Unit.Network.GetApplicationByAddress(203, true);
+            cBusDisableTabVM.NetworkVarVM.CurrentCBusApplication = Unit.Network.GetApplicationByAddress(PelreNexConst.GetInstance().EnableControlAddrInt, true);
             // Runs after the interface and application are set, since Model2VM may rely on both.
             cBusDisableTabVM.Model2VM();
 

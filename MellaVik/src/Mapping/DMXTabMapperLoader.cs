@@ -37,13 +37,13 @@ namespace MellaVik.Mapping
             IntPtr mainWinHnd = (arcDimmerUnitController==null)?IntPtr.Zero: arcDimmerUnitController.DelphiWindHandler;
 
             // create or get View model
-            DMXTabVM unitIdentificationTabVM = Dict.ContainsKey(VMKey) ? (DMXTabVM)Dict[VMKey]: new DMXTabVM(Conf, this.Unit as ArcDimmerUnit, Dict[PelreNexGlobalName.GetInstance().DelphiHost] as HydraCommon.ICBusNetworkGlobalDelphiFunctions, mainWinHnd);
+            DMXTabVM dmxTabVM = Dict.ContainsKey(VMKey) ? (DMXTabVM)Dict[VMKey]: new DMXTabVM(Conf, this.Unit as ArcDimmerUnit, Dict[PelreNexGlobalName.GetInstance().DelphiHost] as HydraCommon.ICBusNetworkGlobalDelphiFunctions, mainWinHnd);
                         
             // Get data and update model
-            unitIdentificationTabVM.Model2VM();
+            dmxTabVM.Model2VM();
 
             // update dictionary entry if error, replace if we created new 
-            Dict[VMKey] = unitIdentificationTabVM;
+            Dict[VMKey] = dmxTabVM;
 
 
         }

@@ -23,7 +23,7 @@ namespace MellaVik.Mapping
                          : new CBusGlobalTabVM(Conf, Unit);
             // The window handle is refreshed on every load, including reused view models; the
             // controller entry must be an ArcDimmerUnitController or the cast throws.
-            vm.DelphiWndHandler = ((CBusBaseUnitController)(ArcDimmerUnitController)Dict[PelreNexGlobalName.GetInstance().Controller]).DelphiWindHandler;
+            vm.DelphiWndHandler = ((ArcDimmerUnitController)Dict[PelreNexGlobalName.GetInstance().Controller]).DelphiWindHandler;
             vm.Model2VM();
             Dict[VMKey] = vm;
         }

@@ -62,10 +62,10 @@ namespace MellaVik.ViewModel.CBusDisableTab
         /// picker is bound to application 203 on the unit's network.
         /// </summary>
         public CBusDisableTabVM(PelreNexConf conf, ArcDimmerUnit unit, ICBusNetworkGlobalDelphiFunctions delphiInterface)
-            : this(conf, (CBusBaseModel)unit)
+            : this(conf, unit)
         {
             NetworkVarVM.DelphiInterface = delphiInterface;
-            NetworkVarVM.CurrentCBusApplication = ((CBusBaseModel)unit).Network.GetApplicationByAddress(203, true);
+            NetworkVarVM.CurrentCBusApplication = unit.Network.GetApplicationByAddress(PelreNexConst.GetInstance().EnableControlAddrInt, true);
         }
 
         #endregion Contructors

@@ -58,19 +58,19 @@ namespace MellaVik.ViewModel.ChannelsTab
         /// <summary>
         /// Initialize with default values
         /// </summary>
-        /// <param name="i"></param>
+        /// <param name="channelNo"></param>
         /// <param name="dimarConf"></param>
-        public ChannelOutPutRow(int i, PelreNexConf dimarConf, ChannelsTabVM parent)
+        public ChannelOutPutRow(int channelNo, PelreNexConf dimarConf, ChannelsTabVM parent)
             : base()
         {
             DimarConf = dimarConf;
             ParentVM = parent;
 
             
-            ChannelNo = i;
+            ChannelNo = channelNo;
             // ChannelNo must be set before ChannelName, because the setter uses it to build the
             // default name.
-            ChannelName = DimarConf.GetDefaultChannelName(i);
+            ChannelName = DimarConf.GetDefaultChannelName(channelNo);
 
             CBusGroupColl = new CBusGroupVM(PelreNexGlobalName.GetInstance(), PelreNexConst.GetInstance());
 

@@ -386,7 +386,6 @@ namespace MellaVik.ViewModel.ChannelsTab
         public void VM2Model()
         {
             if (Unit == null || Unit.PPAttributes == null) return;
-            var conf = Conf;
 
             List<PPAttribute> PPList = Unit.PPAttributes;
 
@@ -406,13 +405,13 @@ namespace MellaVik.ViewModel.ChannelsTab
             List<int> mapAddresses = new List<int>();
             // Every channel starts as the unused address, so a row with no group still writes a
             // defined value.
-            mapAddresses.SetAll(conf.GetChannleNum(), PelreNexConst.GetInstance().UnusedAddrInt, true);
+            mapAddresses.SetAll(Conf.GetChannleNum(), PelreNexConst.GetInstance().UnusedAddrInt, true);
             for (int i = 0; i < channelList.Count; i++)
             {
-                CBusGroup vobj = channelList[i].CBusGroupColl.GetSelected();
-                if (vobj != null)
+                CBusGroup group = channelList[i].CBusGroupColl.GetSelected();
+                if (group != null)
                 {
-                    mapAddresses[i] = vobj.AddressAsInt;
+                    mapAddresses[i] = group.AddressAsInt;
                 }
             }
 

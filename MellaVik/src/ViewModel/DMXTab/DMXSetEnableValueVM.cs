@@ -77,11 +77,11 @@ namespace MellaVik.ViewModel.DMXTab
         }
         #endregion
         
-        internal void SetCBus(CBusApplication app, CBusGroup gp, ICBusNetworkGlobalDelphiFunctions dl)
+        internal void SetCBus(CBusApplication app, CBusGroup gp, ICBusNetworkGlobalDelphiFunctions delphiInterface)
         {
             foreach (var vm in CBusLevelVMList) //iterate among VMs
             {
-                vm.DelphiInterface = dl;
+                vm.DelphiInterface = delphiInterface;
                 vm.CurrentCBusApplication = app;
                 vm.CurrentCBusGroup = gp;
             }
@@ -97,12 +97,12 @@ namespace MellaVik.ViewModel.DMXTab
         private void ValueSet1OnSelectItemHandler(object sender, PropertyChangedEventArgsWithValue<ComboItem<CBusLevel, string>> e)
         {
             if (e == null) return;
-            var oldChannel = e.OldValue; //retrieve the previous group value
-            var newNChannel = e.NewValue; //retrieve the newly selected group
-            if (oldChannel != null)
-                _levelFilter[oldChannel.Item.AddressAsInt] = true; //force the previous selected group to be true
-            if (newNChannel != null)
-                _levelFilter[newNChannel.Item.AddressAsInt] = false; //force the currently selected group to be false
+            var oldLevel = e.OldValue; //retrieve the previous group value
+            var newLevel = e.NewValue; //retrieve the newly selected group
+            if (oldLevel != null)
+                _levelFilter[oldLevel.Item.AddressAsInt] = true; //force the previous selected group to be true
+            if (newLevel != null)
+                _levelFilter[newLevel.Item.AddressAsInt] = false; //force the currently selected group to be false
             //iterate all the group selection except the one that has raised the select event
             foreach (var cb in CBusLevelVMList.Where(vm => vm != sender))
             {
@@ -182,9 +182,9 @@ namespace MellaVik.ViewModel.DMXTab
             var windowInteropHelper = new WindowInteropHelper(_dialog);
             for (var i = 0; i < CBusLevelVMList.Count; i++)
             {
-                var value = CBusLevelVMList[i];
-                value.MainWinHnd = windowInteropHelper.Handle;
-                var address = value.ItemSelected == null || value.ItemSelected.Item == null ? PelreNexConst.GetInstance().UnusedAddrInt : value.ItemSelected.Item.AddressAsInt;
+                var levelVM = CBusLevelVMList[i];
+                levelVM.MainWinHnd = windowInteropHelper.Handle;
+                var address = levelVM.ItemSelected == null || levelVM.ItemSelected.Item == null ? PelreNexConst.GetInstance().UnusedAddrInt : levelVM.ItemSelected.Item.AddressAsInt;
                 _backupValueSets[i] = address;
             }
             // ShowDialog is modal, so the snapshot above stays valid for the whole edit session.

@@ -99,8 +99,8 @@ namespace MellaVik.ViewModel.DMXTab
             DMXDisableOptColl = DMXDisableOptColl ?? new List<DMXDisableOptRow>();
 
             //create dmx SetRow as many as needed    
-            var num = Conf.GetChannleNum();
-            for (var i = 0; i < num; i++)
+            var channelCount = Conf.GetChannleNum();
+            for (var i = 0; i < channelCount; i++)
             {
                 DMXChannelColl.Add(new DMXChannelSetupRow { ChannelNo = i + 1 });
                 DMXSetColl.Add(new DMXSetRow());
@@ -109,7 +109,7 @@ namespace MellaVik.ViewModel.DMXTab
             NetworkVarVM = new CBusGroupVM(PelreNexGlobalName.GetInstance(), PelreNexConst.GetInstance());
             //  set control rules for the network variable
             if (Unit != null && Unit.Network != null)
-                NetworkVarVM.CurrentCBusApplication = Unit.Network.GetApplicationByAddress(0xCB);//by default use 203 ie, lighting app
+                NetworkVarVM.CurrentCBusApplication = Unit.Network.GetApplicationByAddress(PelreNexConst.GetInstance().EnableControlAddrInt);//by default use the enable control application
             NetworkVarVM.DelphiInterface = delphiInterface;
             NetworkVarVM.SelectItemHandler += OnNetworkVarVmOnSelectItemHandler;
             Initialize();
@@ -177,11 +177,11 @@ namespace MellaVik.ViewModel.DMXTab
             Initialize();
             var ppList = Unit.PPAttributes;
             var address = 0;
-            var temp = ppList.GetSingleHexIntValue("DMXEnableGroup", ref address); //network var retrieval
+            var hasEnableGroup = ppList.GetSingleHexIntValue("DMXEnableGroup", ref address); //network var retrieval
             // A stored group equal to UnusedAddrInt is still selected in the combo but does not
             // turn set use on.
-            IsDMXSetAlloc = temp && address != PelreNexConst.GetInstance().UnusedAddrInt;//indicate the use of network variable to enable DMX on/off
-            if (temp)
+            IsDMXSetAlloc = hasEnableGroup && address != PelreNexConst.GetInstance().UnusedAddrInt;//indicate the use of network variable to enable DMX on/off
+            if (hasEnableGroup)
             {
                 NetworkVarVM.Select(address, true);//try to select the given combo item
             }
@@ -210,10 +210,10 @@ namespace MellaVik.ViewModel.DMXTab
             // channel count and the values read.
             var bytes = new List<int>();
             // retrieving number of DMX chanel actually supported by the unit
-            var num = Conf.GetChannleNum();
+            var channelCount = Conf.GetChannleNum();
             if (ppList.GetHexIntValue("DMXChannelMapping", ref bytes))//retrive the chanel mapping
             {
-                for (var i = 0; i < Math.Min(num, bytes.Count / 2); i++) //to cover the case of a mismatch with the number of channel
+                for (var i = 0; i < Math.Min(channelCount, bytes.Count / 2); i++) //to cover the case of a mismatch with the number of channel
                 {
                     // Two values per channel, low nibble first; a low value of 4 and a high value
                     // of 2 give slot 2*16+4 = 36.
@@ -222,14 +222,14 @@ namespace MellaVik.ViewModel.DMXTab
             }
             if (ppList.GetHexIntValue("DMXOnFadeTime", ref bytes))
             {
-                for (var i = 0; i < Math.Min(num, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
+                for (var i = 0; i < Math.Min(channelCount, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
                 {
                     DMXChannelColl[i].EnableFadeTime = bytes[i];
                 }
             }
             if (ppList.GetHexIntValue("DMXDisableOperation", ref bytes))
             {
-                for (var i = 0; i < Math.Min(num, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
+                for (var i = 0; i < Math.Min(channelCount, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
                 {
                     // Stored 1 means the light is terminated; any other value means the DMX
                     // option, so the flag is true for anything but 1.
@@ -238,7 +238,7 @@ namespace MellaVik.ViewModel.DMXTab
             }
             if (ppList.GetHexIntValue("DMXDisableRampRate", ref bytes))
             {
-                for (var i = 0; i < Math.Min(num, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
+                for (var i = 0; i < Math.Min(channelCount, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
                 {
                     if (DMXDisableOptColl[i].IsDmxOnDMXDisable)
                         DMXDisableOptColl[i].Duration = Conf.GetCBusRampRateMap().FirstOrDefault(x => x.Key == bytes[i]).Value;//retrieve the value from the map
@@ -246,7 +246,7 @@ namespace MellaVik.ViewModel.DMXTab
             }
             if (ppList.GetHexIntValue("DMXOffFadeTime", ref bytes))
             {
-                for (var i = 0; i < Math.Min(num, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
+                for (var i = 0; i < Math.Min(channelCount, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
                 {
                     if (!DMXDisableOptColl[i].IsDmxOnDMXDisable)
                         DMXDisableOptColl[i].Duration = bytes[i];
@@ -254,28 +254,28 @@ namespace MellaVik.ViewModel.DMXTab
             }
             if (ppList.GetHexIntValue("DMXChannelMask1", ref bytes))
             {
-                for (var i = 0; i < Math.Min(num, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
+                for (var i = 0; i < Math.Min(channelCount, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
                 {
                     DMXSetColl[i].Sets[0] = bytes[i]!=0;
                 }
             }
             if (ppList.GetHexIntValue("DMXChannelMask2", ref bytes))
             {
-                for (var i = 0; i < Math.Min(num, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
+                for (var i = 0; i < Math.Min(channelCount, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
                 {
                     DMXSetColl[i].Sets[1] = bytes[i] != 0;
                 }
             }
             if (ppList.GetHexIntValue("DMXChannelMask3", ref bytes))
             {
-                for (var i = 0; i < Math.Min(num, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
+                for (var i = 0; i < Math.Min(channelCount, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
                 {
                     DMXSetColl[i].Sets[2] = bytes[i] != 0;
                 }
             }
             if (ppList.GetHexIntValue("DMXChannelMask4", ref bytes))
             {
-                for (var i = 0; i < Math.Min(num, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
+                for (var i = 0; i < Math.Min(channelCount, bytes.Count); i++) //to cover the case of a mismatch with the number of channel
                 {
                     DMXSetColl[i].Sets[3] = bytes[i] != 0;
                 }
@@ -299,8 +299,8 @@ namespace MellaVik.ViewModel.DMXTab
             ppList.SetSingleHexValue("DMXEnableGroup", NetworkVarVM.GetSelected().AddressAsInt);
             Action<string, int> setEnableValue = (s, i) =>
             {
-                var val = SetEnableValueVM == null ? null : SetEnableValueVM.CBusLevelVMList[i].GetSelected();
-                ppList.SetSingleHexValue(s, val==null?PelreNexConst.GetInstance().UnusedAddrInt:val.AddressAsInt);
+                var level = SetEnableValueVM == null ? null : SetEnableValueVM.CBusLevelVMList[i].GetSelected();
+                ppList.SetSingleHexValue(s, level==null?PelreNexConst.GetInstance().UnusedAddrInt:level.AddressAsInt);
             };
             // The level values are written only while sets are in use; otherwise the stored values
             // stay as they were.
@@ -400,8 +400,8 @@ namespace MellaVik.ViewModel.DMXTab
             {
                 WindowStartupLocation = WindowStartupLocation.CenterOwner,
             };
-            var armConfWnd = new WindowInteropHelper(wind);
-            armConfWnd.Owner = MainWinHnd; //let the app set the owner correctly
+            var helper = new WindowInteropHelper(wind);
+            helper.Owner = MainWinHnd; //let the app set the owner correctly
             // Needs SetEnableValueVM, which is created only after a group is picked or loaded.
             SetEnableValueVM.AttachToDialog(wind);
         }

@@ -454,7 +454,7 @@ namespace MellaVik.ViewModel.DiagnosticTab
                 finally
                 {
                     if (sw != null)
-                        ((IDisposable)sw).Dispose();
+                        sw.Dispose();
                 }
             }
         }

@@ -37,13 +37,13 @@ namespace MellaVik.ViewModel.ErrorReportingTab
             NetworkVarErrRpt = new CBusGroupVM(PelreNexGlobalName.GetInstance(), PelreNexConst.GetInstance())
             {
                 DelphiInterface = delphiInterface,
-                CurrentCBusApplication = Unit == null || Unit.Network == null ? null : Unit.Network.GetApplicationByAddress(203, true)
+                CurrentCBusApplication = Unit == null || Unit.Network == null ? null : Unit.Network.GetApplicationByAddress(PelreNexConst.GetInstance().EnableControlAddrInt, true)
             };
 
             TriggerGPRpt = new CBusGroupVM(PelreNexGlobalName.GetInstance(), PelreNexConst.GetInstance())
             {
                 DelphiInterface = delphiInterface,
-                CurrentCBusApplication = Unit == null || Unit.Network == null ? null : Unit.Network.GetApplicationByAddress(202, true)
+                CurrentCBusApplication = Unit == null || Unit.Network == null ? null : Unit.Network.GetApplicationByAddress(PelreNexConst.GetInstance().TriggerControlAddrInt, true)
             };
             // A new trigger group resets the filter so every address is available again, then both
             // selector lists are rebuilt.
@@ -328,16 +328,16 @@ namespace MellaVik.ViewModel.ErrorReportingTab
         /// </summary>
         protected override string GetItemDispName(int data)
         {
-            var regRstr = new System.Text.StringBuilder((data / 60).ToString());
-            regRstr.Append(" minutes ");
+            var text = new System.Text.StringBuilder((data / 60).ToString());
+            text.Append(" minutes ");
 
             var second = data % 60;
             if (second > 0)
             {
-                regRstr.Append(second);
-                regRstr.Append(" seconds");
+                text.Append(second);
+                text.Append(" seconds");
             }
-            return regRstr.ToString();
+            return text.ToString();
         }
 
         public override void Initialize()

@@ -150,7 +150,7 @@ namespace MellaVik.ViewModel.FadeTimesTab
         /// Copies the stored per-channel values into one grid column. Extra stored values or extra
         /// rows are ignored.
         /// </summary>
-        private void fillInFadeTimes(string globalFadeTime, int index)
+        private void fillInFadeTimes(string ppName, int index)
         {
             if (Unit == null)
             {
@@ -163,7 +163,7 @@ namespace MellaVik.ViewModel.FadeTimesTab
             }
             var intValues = new List<int>();
 
-            if (PPListHelpUtility.GetHexIntValue(ppAttributes, globalFadeTime, ref intValues))
+            if (PPListHelpUtility.GetHexIntValue(ppAttributes, ppName, ref intValues))
             {
                 for (int i = 0; i < Math.Min(ChannelFadeTimesColl.Count, intValues.Count); i++)
                 {
@@ -182,7 +182,7 @@ namespace MellaVik.ViewModel.FadeTimesTab
         /// <summary>
         /// Writes the column for every row in channel order.
         /// </summary>
-        private void dumpOutFadeTime(string globalFadeTime, int index)
+        private void dumpOutFadeTime(string ppName, int index)
         {
             if (Unit == null)
             {
@@ -194,10 +194,10 @@ namespace MellaVik.ViewModel.FadeTimesTab
                 return;
             }
 
-            var value = from x in ChannelFadeTimesColl
-                        select x.FadeTime[index];
+            var fadeTimes = from x in ChannelFadeTimesColl
+                            select x.FadeTime[index];
 
-            PPListHelpUtility.SetIntHexValue(ppAttributes, globalFadeTime, value);
+            PPListHelpUtility.SetIntHexValue(ppAttributes, ppName, fadeTimes);
         }
     }
 }

@@ -93,7 +93,7 @@ namespace MellaVik.ViewModel.LogicTab
         {
             if (Unit == null || Unit.PPAttributes == null) return;
             var pplist = Unit.PPAttributes;
-            var currentapp = (CBusApplication)(Unit.GetPrimaryApp(DelphiInterface));
+            var currentapp = Unit.GetPrimaryApp(DelphiInterface);
 
             foreach (var item in GroupRow)
             {
@@ -127,12 +127,12 @@ namespace MellaVik.ViewModel.LogicTab
                 GroupRow[i].LogicGroup.Select(retgroupaddr[retgroupaddr.Count + i - logicNum], true);
             }
 
-            List<int> temp = new List<int>();
-            PPListHelpUtility.GetHexIntValue(pplist, "LogicFunction", ref temp);
-            for (int i = 0; i < Math.Min(chNum, temp.Count); i++)
+            List<int> logicFunctions = new List<int>();
+            PPListHelpUtility.GetHexIntValue(pplist, "LogicFunction", ref logicFunctions);
+            for (int i = 0; i < Math.Min(chNum, logicFunctions.Count); i++)
             {
                 // A nonzero LogicFunction entry means max for that channel; zero means min.
-                if (temp[i] != 0)
+                if (logicFunctions[i] != 0)
                 {
                     ChannelMins[i] = false;
                     ChannelMaxs[i] = true;

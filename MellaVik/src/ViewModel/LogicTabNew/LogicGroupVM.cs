@@ -26,13 +26,13 @@ namespace MellaVik.ViewModel.LogicTabNew
         {
             if (e == null)
                 return;
-            var temp = e.NewValue;
-            if (temp == null || temp.Item == null)
+            var selected = e.NewValue;
+            if (selected == null || selected.Item == null)
                 return;
 
             // The old value is always default, so listeners get only the new name and address
             // pair, keyed by the shared LogicChannelGroup name.
-            OnPropertyChangedWithValue(ChannelGroupSelectionChangedHandler, "LogicChannelGroup", default(KeyValuePair<string, int>), new KeyValuePair<string, int>(temp.Name, temp.Item.AddressAsInt));
+            OnPropertyChangedWithValue(ChannelGroupSelectionChangedHandler, "LogicChannelGroup", default(KeyValuePair<string, int>), new KeyValuePair<string, int>(selected.Name, selected.Item.AddressAsInt));
         }
 
         #endregion

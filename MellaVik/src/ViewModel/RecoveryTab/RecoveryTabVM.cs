@@ -94,7 +94,7 @@ namespace MellaVik.ViewModel.RecoveryTab
             var sender = s as RecoveryChannel;
             if (sender is null)
                 return;
-            int val = e.NewValue;
+            int level = e.NewValue;
 
             // sync channels with the same address
             int addr = sender.GroupAddrInt;
@@ -103,7 +103,7 @@ namespace MellaVik.ViewModel.RecoveryTab
                     Channels.Where(p => p.GroupAddrInt != PelreNexConst.GetInstance().UnusedAddrInt &&
                                         p.GroupAddrInt.Equals(addr) &&
                                         p != sender))
-                p1.Level = val;
+                p1.Level = level;
 
             // sync slider when user is not dragging to adjust 
             if (!IsSyncSliders)
@@ -116,18 +116,18 @@ namespace MellaVik.ViewModel.RecoveryTab
             // In broadcast mode, every channel without automatic store follows the sender's level,
             // whatever its address.
             foreach (RecoveryChannel p in Channels.Where(p => !p.AutoLevelStore && p != sender))
-                p.Level = val;
+                p.Level = level;
             IsSyncSliders = true;
         }
 
-        private void SyncDelaySliders(object sender, PropertyChangedEventArgsWithValue<int> value)
+        private void SyncDelaySliders(object sender, PropertyChangedEventArgsWithValue<int> e)
         {
-            int val = value.NewValue;
+            int delay = e.NewValue;
 
             // Delay is matched by group name rather than by address. Skipping channels that
             // already hold the value cuts down the re-entrant events.
-            foreach (RecoveryChannel p in from p in Channels where p != sender where p.GroupAddrInt != PelreNexConst.GetInstance().UnusedAddrInt where p.GroupName == ((RecoveryChannel)sender).GroupName where p.Delay != val select p)
-                p.Delay = val;
+            foreach (RecoveryChannel p in from p in Channels where p != sender where p.GroupAddrInt != PelreNexConst.GetInstance().UnusedAddrInt where p.GroupName == ((RecoveryChannel)sender).GroupName where p.Delay != delay select p)
+                p.Delay = delay;
 
             // sync slider when user is not dragging to adjust 
             if (!IsSyncSliders)
@@ -136,7 +136,7 @@ namespace MellaVik.ViewModel.RecoveryTab
             // sync other channels if they are syncs
             IsSyncSliders = false;
             foreach (RecoveryChannel p in Channels.Where(p => p != sender))
-                    p.Delay = val;
+                    p.Delay = delay;
             IsSyncSliders = true;
         }
 
@@ -166,7 +166,7 @@ namespace MellaVik.ViewModel.RecoveryTab
             var sender = s as RecoveryLogicGroup;
             if (sender is null)
                 return;
-            int val = e.NewValue;
+            int level = e.NewValue;
 
             // sync channels with the same address
             int addr = sender.GroupAddrInt;
@@ -176,7 +176,7 @@ namespace MellaVik.ViewModel.RecoveryTab
                         p => p.GroupAddrInt != PelreNexConst.GetInstance().UnusedAddrInt &&
                              p.GroupAddrInt.Equals(addr) &&
                              p != sender))
-                p1.Level = val;
+                p1.Level = level;
 
             // sync slider when user is not dragging to adjust 
             if (!IsLogicGroupSyncSliders)
@@ -186,7 +186,7 @@ namespace MellaVik.ViewModel.RecoveryTab
             // logic groups.
             IsLogicGroupSyncSliders = false;
             foreach (RecoveryLogicGroup p in LogicGroups.Where(p => !p.AutoLevelStore && p != sender))
-                p.Level = val;
+                p.Level = level;
             IsLogicGroupSyncSliders = true;
         }
 

@@ -287,7 +287,7 @@ namespace MellaVik.ViewModel.ScenesTab
             this.MainWinHnd = hdl;
             // Application address 202 is looked up on the unit's network. The result is null when
             // there is no unit or network.
-            this.TriggerControl = this.Unit == null || this.Unit.Network == null? null:this.Unit.Network.GetApplicationByAddress(202, true);
+            this.TriggerControl = this.Unit == null || this.Unit.Network == null? null:this.Unit.Network.GetApplicationByAddress(PelreNexConst.GetInstance().TriggerControlAddrInt, true);
             AvailableGroups = new Dictionary<CBusGroup, List<int>>();
             this.AvailableChannels = channelGroupAddrMap;
             Initialize();
@@ -627,10 +627,10 @@ namespace MellaVik.ViewModel.ScenesTab
                         // component with no group, or a group missing from AvailableGroups, maps
                         // to no channels.
                         var selectedGroup = curScene.SceneCPColl[i].GroupColl.GetSelected();
-                        List<int> gpAddr;
-                        if (selectedGroup == null || !AvailableGroups.TryGetValue(selectedGroup, out gpAddr) || gpAddr == null)
-                            gpAddr = new List<int>();
-                        foreach (var channel in gpAddr)
+                        List<int> channels;
+                        if (selectedGroup == null || !AvailableGroups.TryGetValue(selectedGroup, out channels) || channels == null)
+                            channels = new List<int>();
+                        foreach (var channel in channels)
                         {
                             //  Set the FadeTime
                             int fadeTime = curScene.IsCrossFadeScene? curScene.CrossFadeTimeVM.TotalFadeTime:  curScene.SceneCPColl[i].FadeTimeVM.TotalFadeTime;

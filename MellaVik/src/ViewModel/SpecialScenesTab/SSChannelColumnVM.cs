@@ -19,7 +19,7 @@ namespace MellaVik.ViewModel.SpecialScenesTab
         /// free plus this row's own selection.
         /// </summary>
         public SSChannelColumnVM(BitArray channelFilter, PelreNexConf conf)
-            : base((IEnumerable<int>)null, (Dictionary<int, string>)null)
+            : base(null, null)
         {
             DimarConf = conf;
 

@@ -208,19 +208,19 @@ namespace MellaVik.ViewModel.SpecialScenesTab
         }
 
 
-        private void SelectSceneCatalog(object sender, PropertyChangedEventArgsWithValue<ComboItem<SpecialScene, string>> value)
+        private void SelectSceneCatalog(object sender, PropertyChangedEventArgsWithValue<ComboItem<SpecialScene, string>> e)
         {
-            var e = value.NewValue;
+            var selected = e.NewValue;
             OnPropertyChanged(() => IsAnySceneSelected);
-            if (e == null) return;
+            if (selected == null) return;
             // Clears the row selection of the grid being left so it is not still highlighted when
             // the user returns to that scene.
             if(CurrentGridVM != null) CurrentGridVM.SelectedItem = null;
-            CurrentGridVM = FindGridVM(e.Item);
+            CurrentGridVM = FindGridVM(selected.Item);
 
-            CBusLossVisibility = e.Item == SpecialScene.CBusLoss ? Visibility.Visible : Visibility.Collapsed;
-            HelogenCleanVisibility = e.Item == SpecialScene.HalogenClean ? Visibility.Visible : Visibility.Collapsed;
-            SceneGroupTitle = "Editting Scene: " + e.Name;
+            CBusLossVisibility = selected.Item == SpecialScene.CBusLoss ? Visibility.Visible : Visibility.Collapsed;
+            HelogenCleanVisibility = selected.Item == SpecialScene.HalogenClean ? Visibility.Visible : Visibility.Collapsed;
+            SceneGroupTitle = "Editting Scene: " + selected.Name;
         }
 
         /// <summary>
@@ -383,7 +383,7 @@ namespace MellaVik.ViewModel.SpecialScenesTab
             {
                 // The trigger group and action selector both work against the application at
                 // address 202 on the unit's network, when the unit has a network.
-                TriggerGroup.CurrentCBusApplication = Unit.Network.GetApplicationByAddress(202, true);
+                TriggerGroup.CurrentCBusApplication = Unit.Network.GetApplicationByAddress(PelreNexConst.GetInstance().TriggerControlAddrInt, true);
             }
 
             ActionSelector.CurrentCBusApplication = TriggerGroup.CurrentCBusApplication;
@@ -533,8 +533,8 @@ namespace MellaVik.ViewModel.SpecialScenesTab
             PPListHelpUtility.SetSingleHexValue(PPList, "HalogenFadeOn", HalogenFadeTime);
 
             // 255 is written when no trigger group is selected.
-            PPListHelpUtility.SetSingleHexValue(PPList, "HalogenCleanTriggerGroup", TriggerGroup.ItemSelected == null ? 255 : TriggerGroup.ItemSelected.Item.AddressAsInt);
-            PPListHelpUtility.SetSingleHexValue(PPList, "HalogenCleanActionSelector", ActionSelector.ItemSelected == null ? 255 : ActionSelector.ItemSelected.Item.AddressAsInt);
+            PPListHelpUtility.SetSingleHexValue(PPList, "HalogenCleanTriggerGroup", TriggerGroup.ItemSelected == null ? PelreNexConst.GetInstance().UnusedAddrInt : TriggerGroup.ItemSelected.Item.AddressAsInt);
+            PPListHelpUtility.SetSingleHexValue(PPList, "HalogenCleanActionSelector", ActionSelector.ItemSelected == null ? PelreNexConst.GetInstance().UnusedAddrInt : ActionSelector.ItemSelected.Item.AddressAsInt);
         }
 
         #endregion
