@@ -157,15 +157,15 @@ namespace CBusLogicModel
         {
             // List events stay off during the rebuild, and a single reset is raised at the end.
             NotifyPropertyChanging("Groups");
-            var tempUnits = new List<CBusObjects.CBusGroup>();
+            var readGroups = new List<CBusObjects.CBusGroup>();
             var xmlDocument = base.ReadXmlData(strXML);
 
             Groups.RaiseListChangedEvents = false;
 
             var xnlNodeList = xmlDocument.GetElementsByTagName("Group");
-            foreach (XmlNode a in xnlNodeList)
+            foreach (XmlNode groupNode in xnlNodeList)
             {
-                var address = ReadAddressFromXML(a.OuterXml);
+                var address = ReadAddressFromXML(groupNode.OuterXml);
                 // Only addresses 0 to 254 are taken. 255 belongs to the placeholder, and -1 marks
                 // an address that could not be read.
                 if ((address >= 0) && (address <= 254))
@@ -175,14 +175,14 @@ namespace CBusLogicModel
                     var grp = GetGroupByAddress(address, false);
                     if (grp != null)
                     {
-                        grp.ReadXmlData(a.OuterXml);
-                        tempUnits.Add(grp);
+                        grp.ReadXmlData(groupNode.OuterXml);
+                        readGroups.Add(grp);
                     }
                     else
                     {
                         var newGrp = new CBusObjects.CBusGroup(this);
-                        newGrp.ReadXmlData(a.OuterXml);
-                        tempUnits.Add(newGrp);
+                        newGrp.ReadXmlData(groupNode.OuterXml);
+                        readGroups.Add(newGrp);
                     }
                 }
             }
@@ -191,9 +191,9 @@ namespace CBusLogicModel
             {
                 var sortedList = new List<CBusObjects.CBusGroup>();
 
-                foreach (var obj in tempUnits)
+                foreach (var group in readGroups)
                 {
-                    sortedList.Add(obj);
+                    sortedList.Add(group);
                 }
 
                 if (GlobalSoftwareParameters.SortModeGroups == true)
@@ -209,9 +209,9 @@ namespace CBusLogicModel
                 // The placeholder is added first so it stays at index 0.
                 Groups.Add(new CBusObjects.CBusGroup(this, "<Unused>", 255));
 
-                foreach (var obj in sortedList)
+                foreach (var group in sortedList)
                 {
-                    Groups.Add(obj);
+                    Groups.Add(group);
                 }
 
                 Groups.RaiseListChangedEvents = true;

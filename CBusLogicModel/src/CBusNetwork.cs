@@ -227,12 +227,12 @@ namespace CBusLogicModel
         /// <summary>
         /// Returns null when no handler is attached or the handler leaves the value null.
         /// </summary>
-        public string AddApplicationRequest(string str1 = "")
+        public string AddApplicationRequest(string strApplication = "")
         {
             string outStr = null;
             if (addApplicationEvent != null)
             {
-                addApplicationEvent(str1, out outStr);
+                addApplicationEvent(strApplication, out outStr);
             }
             return outStr;
         }
@@ -240,12 +240,12 @@ namespace CBusLogicModel
         /// <summary>
         /// The edit events have no out parameter, so this always returns null.
         /// </summary>
-        public string EditApplicationRequest(string str1 = "")
+        public string EditApplicationRequest(string strApplication = "")
         {
             string outStr = null;
             if (editApplicationEvent != null)
             {
-                editApplicationEvent(str1);
+                editApplicationEvent(strApplication);
             }
             return outStr;
         }
@@ -265,42 +265,42 @@ namespace CBusLogicModel
         public event DynamicLabelDialogRequest dynamicLabelDialogRequest;
 
 
-        public void ShowDynamicLabelDialog(string str1, string str2, string str3, string FlavourID, string LanguageID = "")
+        public void ShowDynamicLabelDialog(string strApplication, string strGroup, string strLevel, string FlavourID, string LanguageID = "")
         {
             if (dynamicLabelDialogRequest != null)
             {
-                dynamicLabelDialogRequest(str1, str2, str3, FlavourID, LanguageID);
+                dynamicLabelDialogRequest(strApplication, strGroup, strLevel, FlavourID, LanguageID);
             }
         }
 
         public event DynamicLabelDialogHiddenRequest dynamicLabelDialogHiddenRequest;
 
 
-        public void ShowDynamicLabelHiddenDialog(string str1, string str2, string str3, string FlavourID, string LanguageID = "")
+        public void ShowDynamicLabelHiddenDialog(string strApplication, string strGroup, string strLevel, string FlavourID, string LanguageID = "")
         {
             if (dynamicLabelDialogHiddenRequest != null)
             {
-                dynamicLabelDialogHiddenRequest(str1, str2, str3, FlavourID, LanguageID);
+                dynamicLabelDialogHiddenRequest(strApplication, strGroup, strLevel, FlavourID, LanguageID);
             }
         }
 
         public event DynamicLabelDialogWithoutTextRequest dynamicLabelDialogWithoutTextRequest;
 
 
-        public void ShowDynamicLabelDialogWithoutText(string str1, string str2, string FlavourID, string LanguageID = "")
+        public void ShowDynamicLabelDialogWithoutText(string strApplication, string strGroup, string FlavourID, string LanguageID = "")
         {
             if (dynamicLabelDialogWithoutTextRequest != null)
             {
-                dynamicLabelDialogWithoutTextRequest(str1, str2, FlavourID, LanguageID);
+                dynamicLabelDialogWithoutTextRequest(strApplication, strGroup, FlavourID, LanguageID);
             }
         }
 
-        public string AddGroupRequest(string str1, string str2 = "")
+        public string AddGroupRequest(string strApplication, string strGroup = "")
         {
             string outStr = null;
             if (addGroupEvent != null)
             {
-                addGroupEvent(str1, str2, out outStr);
+                addGroupEvent(strApplication, strGroup, out outStr);
             }
             return outStr;
         }
@@ -308,12 +308,12 @@ namespace CBusLogicModel
         /// <summary>
         /// Always returns null, for the same reason.
         /// </summary>
-        public string EditGroupRequest(string str1, string str2)
+        public string EditGroupRequest(string strApplication, string strGroup)
         {
             string outStr = null;
             if (editGroupEvent != null)
             {
-                editGroupEvent(str1, str2);
+                editGroupEvent(strApplication, strGroup);
             }
             return outStr;
         }
@@ -540,13 +540,13 @@ namespace CBusLogicModel
             {
                 foreach (XmlNode node in elements)
                 {
-                    int strAddressInt = ReadAddressFromXML(node.OuterXml);
-                    if (strAddressInt >= 0 && strAddressInt <= 254)
+                    int address = ReadAddressFromXML(node.OuterXml);
+                    if (address >= 0 && address <= 254)
                     {
                         // create is false, so reading XML never opens an add dialog. An existing
                         // application object is updated in place so references to it stay valid,
                         // and unknown addresses get a new object.
-                        var app = GetApplicationByAddress(strAddressInt, false);
+                        var app = GetApplicationByAddress(address, false);
                         if (app != null)
                         {
                             app.ReadXmlData(node.OuterXml);
@@ -565,26 +565,26 @@ namespace CBusLogicModel
 
             if (Applications != null)
             {
-                List<CBusApplication> oldApps = new List<CBusApplication>();
+                List<CBusApplication> sortedApps = new List<CBusApplication>();
                 foreach (var app in lstApplications)
                 {
-                    oldApps.Add(app);
+                    sortedApps.Add(app);
                 }
                 // SortModeApplications picks numeric address order. Otherwise the CBusApplication
                 // default comparison decides the order.
                 if (GlobalSoftwareParameters.SortModeApplications)
                 {
-                    oldApps.Sort((x, y) => x.AddressAsInt - y.AddressAsInt);
+                    sortedApps.Sort((x, y) => x.AddressAsInt - y.AddressAsInt);
                 }
                 else
                 {
-                    oldApps.Sort();
+                    sortedApps.Sort();
                 }
                 // Applications is always rebuilt from what this read found, so applications no
                 // longer in the XML are dropped.
                 Applications.Clear();
                 Applications.RaiseListChangedEvents = true;
-                foreach (var app in oldApps)
+                foreach (var app in sortedApps)
                 {
                     Applications.Add(app);
                 }

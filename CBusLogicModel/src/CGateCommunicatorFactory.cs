@@ -1413,7 +1413,7 @@ namespace CBusLogicModel
             }
             // Integer division: with 3 tags the step is 23, ending at 89; with more than 70 tags
             // the step is 0 and progress stays at 20.
-            int ratio = (int)(70 / hsDlt.Count);
+            int ratio = 70 / hsDlt.Count;
             int totalProgress = 20;
 
             foreach (TagDLT tag in hsDlt)
@@ -1496,8 +1496,8 @@ namespace CBusLogicModel
                 }
                 else
                 {
-                    System.Drawing.Bitmap html = (System.Drawing.Bitmap)tag.Image;
-                    if (html != null)
+                    System.Drawing.Bitmap bitmap = (System.Drawing.Bitmap)tag.Image;
+                    if (bitmap != null)
                     {
                         string strFontSize = tag.TagValue;
                         if (tag.TagType == "FONT")
@@ -1514,11 +1514,11 @@ namespace CBusLogicModel
                         int fontSize = int.Parse(strFontSize);
                         if (tag.ParentLevel == null)
                         {
-                            rsp = connection.LightingDynamic(appAddress, languageId, groupId, tag.Variant, fontSize, 10, html, true);
+                            rsp = connection.LightingDynamic(appAddress, languageId, groupId, tag.Variant, fontSize, 10, bitmap, true);
                         }
                         else
                         {
-                            rsp = connection.TriggerDynamic(appAddress, languageId, groupId, tag.ParentLevel.AddressAsInt, tag.Variant, fontSize, 10, html);
+                            rsp = connection.TriggerDynamic(appAddress, languageId, groupId, tag.ParentLevel.AddressAsInt, tag.Variant, fontSize, 10, bitmap);
                         }
                         ReportErrorIfNotSucceed("Saving DLT Label", rsp);
 

@@ -233,14 +233,14 @@ namespace CBusLogicModel
         /// <param name="contextId">Specifies the help topic to load.</param>
         void ShowHelpForContextId(string contextId);
         /// <summary>
-        /// An empty str1 means no application is preselected; the returned string is a status
+        /// An empty strApplication means no application is preselected; the returned string is a status
         /// message.
         /// </summary>
-        string AddApplicationRequest(string str1 = "");
+        string AddApplicationRequest(string strApplication = "");
         /// <summary>
         /// The returned string is a status message to display.
         /// </summary>
-        string EditApplicationRequest(string str1 = "");
+        string EditApplicationRequest(string strApplication = "");
         #endregion
 
         #region addLanguage
@@ -267,15 +267,15 @@ namespace CBusLogicModel
         /// <summary>
         /// Public method to show dynamic label dialog
         /// </summary>
-        /// <param name="str1">DLTP Primary Key</param>
-        /// <param name="str2">Database table that is needed</param>
-        /// <param name="str3">Database column that is needed</param>
+        /// <param name="strApplication">Application address</param>
+        /// <param name="strGroup">Group address</param>
+        /// <param name="strLevel">Level address</param>
         /// <param name="FlavourID">The Flavour ID that uses these labels</param>
         /// <param name="LanguageID">Optional, for just one label</param>
         void ShowDynamicLabelDialog(
-            string str1,
-            string str2,
-            string str3,
+            string strApplication,
+            string strGroup,
+            string strLevel,
             string FlavourID,
             string LanguageID = "");
         #endregion
@@ -290,25 +290,25 @@ namespace CBusLogicModel
         /// <summary>
         /// Public method to show dynamic label dialog without text.
         /// </summary>
-        /// <param name="str1">DLTP Primary Key</param>
-        /// <param name="str2">Database table that is needed</param>
+        /// <param name="strApplication">Application address</param>
+        /// <param name="strGroup">Group address</param>
         /// <param name="FlavourID">The Flavour ID that uses these labels</param>
         /// <param name="LanguageID">Optional, for just one label</param>
         void ShowDynamicLabelDialogWithoutText(
-            string str1,
-            string str2,
+            string strApplication,
+            string strGroup,
             string FlavourID,
             string LanguageID = "");
         #endregion
 
         /// <summary>
-        /// str1 selects the application; an empty str2 means no group is preselected.
+        /// strApplication selects the application; an empty strGroup means no group is preselected.
         /// </summary>
-        string AddGroupRequest(string str1, string str2 = "");
+        string AddGroupRequest(string strApplication, string strGroup = "");
         /// <summary>
         /// Both the application and the group must be given to identify the group to edit.
         /// </summary>
-        string EditGroupRequest(string str1, string str2);
+        string EditGroupRequest(string strApplication, string strGroup);
         /// <summary>
         /// Application and group are required; an empty strLevel means no level is preselected.
         /// </summary>

@@ -36,21 +36,21 @@ namespace CBusLogicModel.Logic
                     net.ProjectName == strProject)
                     return net;
             }
-            CBusNetwork n = new CBusNetwork(strProject, strNetworkAddress, bIncludeImages);
-            n.NetworkAddress = strNetworkAddress;
-            int temp;
+            CBusNetwork network = new CBusNetwork(strProject, strNetworkAddress, bIncludeImages);
+            network.NetworkAddress = strNetworkAddress;
+            int address;
             // A non-numeric address throws here, before the Add below, so a model with a bad
             // address is never kept in the shared list.
-            if (System.Int32.TryParse(strNetworkAddress, out temp))
+            if (System.Int32.TryParse(strNetworkAddress, out address))
             {
-                n.AddressAsInt = temp;
+                network.AddressAsInt = address;
             }
             else
             {
                 throw new Exception("Wrong network address!");
             }
-            loadedCBusNetworks.Add(n);
-            return n;
+            loadedCBusNetworks.Add(network);
+            return network;
             }
         }
 

@@ -527,14 +527,14 @@ namespace CBusLogicModel.Units
 						{
 							foreach(var kvp in GetMappingCRCByteToParameterTag())
 							{
-								var appl = GetPPAttribute(kvp.Key);
+								var crcAttribute = GetPPAttribute(kvp.Key);
                                 // A CRC parameter that is unchanged locally and matches the
                                 // network value marks its tag as already in sync on the unit.
-                                if (appl != null && !appl.HasBeenChanged && crcBytes.ContainsKey(appl.Name) && crcBytes[appl.Name].Equals(appl.Value)) { tagsWithoutSpecChange.Add(kvp.Value); }
+                                if (crcAttribute != null && !crcAttribute.HasBeenChanged && crcBytes.ContainsKey(crcAttribute.Name) && crcBytes[crcAttribute.Name].Equals(crcAttribute.Value)) { tagsWithoutSpecChange.Add(kvp.Value); }
                                 // When the network reports "0xff 0xff" for a block, its tag is
                                 // treated as holding defaults. Parameters in that block are
                                 // skipped only if they still equal the spec default.
-                                if (appl != null && crcBytes.ContainsKey(appl.Name) && (crcBytes[appl.Name].Equals("0xff 0xff"))) { tagsSetToDefault.Add(kvp.Value); }
+                                if (crcAttribute != null && crcBytes.ContainsKey(crcAttribute.Name) && (crcBytes[crcAttribute.Name].Equals("0xff 0xff"))) { tagsSetToDefault.Add(kvp.Value); }
                             }
 						}
 					}
@@ -695,11 +695,11 @@ namespace CBusLogicModel.Units
 
             if (specGetParaNames.Any())
 			{
-				XElement newa = specGetParaNames.First();
-				if (newa.Element("DefaultValue")!=null)
+				XElement param = specGetParaNames.First();
+				if (param.Element("DefaultValue")!=null)
 				{
-					string getParaName = (string)newa.Element("DefaultValue");
-					return PPHelper.FormatValueFromUnitSpec(getParaName);
+					string defaultValue = (string)param.Element("DefaultValue");
+					return PPHelper.FormatValueFromUnitSpec(defaultValue);
 				}
 			}
 			return null;
@@ -737,17 +737,17 @@ namespace CBusLogicModel.Units
 				return false;
 
 			PPAttribute.bInitialiseMode = true;
-			PPAttribute ppAttr_Temp;
-			foreach (XElement newa in UnitSpec.Descendants("Param"))
+			PPAttribute attribute;
+			foreach (XElement param in UnitSpec.Descendants("Param"))
 			{
-				var nameOnSpec = (string)newa.Element("Name");
-				var defaultvalue = (string)newa.Element("DefaultValue");//received from edlt will come in this format. we will strip the '+' from value later
+				var nameOnSpec = (string)param.Element("Name");
+				var defaultvalue = (string)param.Element("DefaultValue");//received from edlt will come in this format. we will strip the '+' from value later
                 // KEYGL5 units keep the listed parameters out of the reset.
                 if (UnitType == "KEYGL5" && EDLT.Utilities.EdltPpParameters.ExcludeParametersForReset.Contains(nameOnSpec)) { continue; }
-				ppAttr_Temp = GetPPAttribute(nameOnSpec);
-				if (ppAttr_Temp!=null)
+				attribute = GetPPAttribute(nameOnSpec);
+				if (attribute!=null)
 				{
-					var testValue = ppAttr_Temp.Value;
+					var testValue = attribute.Value;
                     // UnitName is compared raw. All other parameters compare spec defaults against
                     // the current value with a "0x" prefix added if missing.
                     if(!nameOnSpec.Equals("UnitName"))//do not do anything to unit name
@@ -767,8 +767,8 @@ namespace CBusLogicModel.Units
                         }
                         else
                         {
-                            ppAttr_Temp.Value = defaultvalue;
-						ppAttr_Temp.HasBeenChanged = true;
+                            attribute.Value = defaultvalue;
+						attribute.HasBeenChanged = true;
                         }
 						
 					}
@@ -824,14 +824,14 @@ namespace CBusLogicModel.Units
             var specInfoForPP = from e1 in UnitSpec.Descendants("Param") where (string)e1.Element("Name") == parameterName select e1;
             if (specInfoForPP.Any())
             {
-				XElement specGetParaName;
+				XElement param;
 				// Only the first spec entry with this name counts. A parameter with no Tag element
 				// never matches.
-				specGetParaName = specInfoForPP.First();
-                if (specGetParaName.Element("Tag") != null)
+				param = specInfoForPP.First();
+                if (param.Element("Tag") != null)
                 {
-                    string getParaName = (string)specGetParaName.Element("Tag");
-                    if (tagList.Contains(getParaName)) { return true; }
+                    string tag = (string)param.Element("Tag");
+                    if (tagList.Contains(tag)) { return true; }
                 }
             }
             return false;
@@ -843,13 +843,13 @@ namespace CBusLogicModel.Units
 			var specInfoForPP = from e1 in UnitSpec.Descendants("Param") where (string)e1.Element("Name") == pPName select e1;
 			if (specInfoForPP.Any())
 			{
-				XElement specGetParaName;
-				specGetParaName = specInfoForPP.First();
+				XElement param;
+				param = specInfoForPP.First();
 
-				if (specGetParaName.Element("Tag") != null)
+				if (param.Element("Tag") != null)
 				{
-					string getParaName = (string)specGetParaName.Element("Tag");
-					return getParaName;
+					string tag = (string)param.Element("Tag");
+					return tag;
 				}
 			}
 			return string.Empty;
@@ -862,15 +862,15 @@ namespace CBusLogicModel.Units
             // parameter covers stay zero.
             byte[] memoryBlock = new byte[9216]; //size to hold the whole payload memory. currently her for CLA only 0.5k will be used. we can limit the size, if memory allocation is a concern.
             
-			IEnumerable<XElement> specGetParaNames;
-			XElement specGetParaName;
+			IEnumerable<XElement> matchingParams;
+			XElement param;
             foreach (var ppa in PPAttributes)
             {
-                specGetParaNames = from e1 in UnitSpec.Descendants("Param") where (string)e1.Element("Name") == ppa.Name select e1;
-                if (specGetParaNames.Any())
+                matchingParams = from e1 in UnitSpec.Descendants("Param") where (string)e1.Element("Name") == ppa.Name select e1;
+                if (matchingParams.Any())
                 {
-                    specGetParaName = specGetParaNames.First();
-                    PPHelper.SetMemoryFromParamStringValue(ref memoryBlock, specGetParaName, ppa.Values, ppa.Value);
+                    param = matchingParams.First();
+                    PPHelper.SetMemoryFromParamStringValue(ref memoryBlock, param, ppa.Values, ppa.Value);
                 }
             }
             

@@ -902,11 +902,11 @@ namespace CBusLogicModel.Units
             }
             // Only the first Param with a matching Name is used; a Param without a DefaultValue
             // element yields null, so the caller does not skip it.
-            IEnumerable<XElement> para1 = UnitSpec.Descendants("Param").Where(e1 => (string)e1.Element("Name") == ppaName).ToList();
+            IEnumerable<XElement> matchingParams = UnitSpec.Descendants("Param").Where(e1 => (string)e1.Element("Name") == ppaName).ToList();
 
-            if (para1.Any())
+            if (matchingParams.Any())
             {
-                XElement para = para1.First();
+                XElement para = matchingParams.First();
 
                 if (para.Element("DefaultValue") != null)
                 {

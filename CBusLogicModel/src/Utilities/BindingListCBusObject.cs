@@ -62,7 +62,7 @@ namespace CBusLogicModel.Utilities
             {
                 foreach (PPAttribute ppAttribute in listExcludePPValues)
                 {
-                    ppAttribute.PropertyChanged += PPTempPropertyChanged;
+                    ppAttribute.PropertyChanged += ExcludedValuePropertyChanged;
                 }
             }
 
@@ -88,7 +88,7 @@ namespace CBusLogicModel.Utilities
             {
                 foreach (PPAttribute ppAttribute in listExcludePPValues)
                 {
-                    ppAttribute.PropertyChanged += PPTempPropertyChanged;
+                    ppAttribute.PropertyChanged += ExcludedValuePropertyChanged;
                 }
             }
 
@@ -119,7 +119,7 @@ namespace CBusLogicModel.Utilities
             {
                 foreach (PPAttribute ppAttribute in listExcludePPValues)
                 {
-                    ppAttribute.PropertyChanged += PPTempPropertyChanged;
+                    ppAttribute.PropertyChanged += ExcludedValuePropertyChanged;
                 }
             }
 
@@ -140,7 +140,7 @@ namespace CBusLogicModel.Utilities
             {
                 foreach (PPAttribute ppAttribute in listExcludePPValues)
                 {
-                    ppAttribute.PropertyChanged += PPTempPropertyChanged;
+                    ppAttribute.PropertyChanged += ExcludedValuePropertyChanged;
                 }
             }
 
@@ -217,7 +217,7 @@ namespace CBusLogicModel.Utilities
             PopulateList();
         }
 
-        void PPTempPropertyChanged(object sender, PropertyChangedEventArgs e)
+        void ExcludedValuePropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             PopulateList();
         }

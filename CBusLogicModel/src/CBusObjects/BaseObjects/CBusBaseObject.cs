@@ -288,12 +288,12 @@ namespace CBusLogicModel.CBusObjects.BaseObjects
                         var value = pi.GetValue(this, null).ToString();
                         nameValuePairs.Add(pi.Name, value);
 
-                        var attrib = pi.GetCustomAttributes(typeof(AliasAttribute), false) as AliasAttribute[];
-                        if (attrib != null && attrib.Any())
+                        var aliases = pi.GetCustomAttributes(typeof(AliasAttribute), false) as AliasAttribute[];
+                        if (aliases != null && aliases.Any())
                         {
-                            foreach (var xmlAttrib in attrib)
+                            foreach (var alias in aliases)
                             {
-                                nameValuePairs.Add(xmlAttrib.AliasValue, value);
+                                nameValuePairs.Add(alias.AliasValue, value);
                             }
                         }
                     }
@@ -343,12 +343,12 @@ namespace CBusLogicModel.CBusObjects.BaseObjects
                             return true;
                         }
 
-                        var xmlAttrib = pi.GetCustomAttributes(typeof(AliasAttribute), false) as AliasAttribute[];
-                        if (xmlAttrib != null && xmlAttrib.Any())
+                        var aliases = pi.GetCustomAttributes(typeof(AliasAttribute), false) as AliasAttribute[];
+                        if (aliases != null && aliases.Any())
                         {
-                            foreach (var attrib in xmlAttrib)
+                            foreach (var alias in aliases)
                             {
-                                if (attrib.AliasValue == name)
+                                if (alias.AliasValue == name)
                                 {
                                     pi.SetValue(this, value, null);
                                     return true;

@@ -24,7 +24,7 @@ namespace CBusLogicModel.EDLT.WidgetData
 
 		public BindingList<CBusGroup> ZoneGroups
 		{
-			get { return ParentWidget.Unit.Network.GetApplicationByAddress(0xAC).Groups; }
+			get { return ParentWidget.Unit.Network.GetApplicationByAddress(CBusApplicationConstants.AirConditioning).Groups; }
 		}
 
 		public Boolean IsGroupEditable
@@ -39,7 +39,7 @@ namespace CBusLogicModel.EDLT.WidgetData
 			{
 				// A stored address that no longer exists in the network is reset to 0xFF as a side
 				// effect of reading, so the panel never keeps a dangling group.
-				var group = ParentWidget.Unit.Network.GetApplicationByAddress(0xAC).GetGroupByAddress(WidgetByte(1).ValueAsInt);
+				var group = ParentWidget.Unit.Network.GetApplicationByAddress(CBusApplicationConstants.AirConditioning).GetGroupByAddress(WidgetByte(1).ValueAsInt);
 				if (@group == null)
 				{
 					ZoneGroup = 0xFF;

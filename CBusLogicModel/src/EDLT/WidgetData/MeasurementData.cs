@@ -78,14 +78,14 @@ namespace CBusLogicModel.EDLT.WidgetData
 		{
 			get
 			{
-				Int32 val = GetIntValueFromTwoBytes(5, 4);
+				Int32 gain = GetIntValueFromTwoBytes(5, 4);
 				// A zero gain is treated as unset and written back as 1 when read.
-				if (val == 0) // check for default value
+				if (gain == 0) // check for default value
 				{
-					val = 1;
-					SetIntValueToTwoBytes(5, 4, val);
+					gain = 1;
+					SetIntValueToTwoBytes(5, 4, gain);
 				}
-				return val;
+				return gain;
 			}
 			set
 			{
@@ -115,11 +115,11 @@ namespace CBusLogicModel.EDLT.WidgetData
 				try
 				{
 					// Unlike gain, a zero offset is kept as zero.
-					var gain = Double.Parse(value);
+					var offset = Double.Parse(value);
 					int exponent;
 					Int32 preExp;
 					double mantissa;
-					PPHelper.BreakNumberIntoIntegerAndExponent(gain, out mantissa, out preExp, out exponent);
+					PPHelper.BreakNumberIntoIntegerAndExponent(offset, out mantissa, out preExp, out exponent);
 					Offset = preExp;
 					OffsetExponent = exponent;
 				}

@@ -209,7 +209,7 @@ namespace CBusLogicModel.Units.EDLT
             {
                 // A value of 255 means no trigger group. An address the network does not know is
                 // reset to 255 through the setter, so reading this can raise change notifications.
-                var group = Unit.Network.GetApplicationByAddress(202).GetGroupByAddress(_triggerGroup);
+                var group = Unit.Network.GetApplicationByAddress(CBusApplicationConstants.TriggerControllAddress).GetGroupByAddress(_triggerGroup);
                 if (group == null)
                 {
                     TriggerGroup = 255;
@@ -234,7 +234,7 @@ namespace CBusLogicModel.Units.EDLT
         /// </summary>
         public string TriggerGroupName
         {
-            get { return Unit.Network.GetApplicationByAddress(202).GetGroupByAddress(TriggerGroup).TagName; }
+            get { return Unit.Network.GetApplicationByAddress(CBusApplicationConstants.TriggerControllAddress).GetGroupByAddress(TriggerGroup).TagName; }
         }
 
 
@@ -263,7 +263,7 @@ namespace CBusLogicModel.Units.EDLT
                 {
                     // A selector that no longer exists is reset through the setter. That reset
                     // refreshes CurrentDynamicLabels and raises notifications during a read.
-                    var level = Unit.Network.GetApplicationByAddress(202).GetGroupByAddress(TriggerGroup).GetLevelByAddress(_actionSelector);
+                    var level = Unit.Network.GetApplicationByAddress(CBusApplicationConstants.TriggerControllAddress).GetGroupByAddress(TriggerGroup).GetLevelByAddress(_actionSelector);
                     if (level == null)
                     {
                         ActionSelector = -1;
@@ -281,7 +281,7 @@ namespace CBusLogicModel.Units.EDLT
                 if (TriggerGroupEditable)
                 {
 
-                    var level = Unit.Network.GetApplicationByAddress(202).GetGroupByAddress(TriggerGroup).GetLevelByAddress(value);
+                    var level = Unit.Network.GetApplicationByAddress(CBusApplicationConstants.TriggerControllAddress).GetGroupByAddress(TriggerGroup).GetLevelByAddress(value);
                     if (level != null)
                         _actionSelector = level.AddressAsInt;
                     else
@@ -312,7 +312,7 @@ namespace CBusLogicModel.Units.EDLT
             if (Unit == null || Unit.Network == null)
                 return;
 
-            var app = Unit.Network.GetApplicationByAddress(202);
+            var app = Unit.Network.GetApplicationByAddress(CBusApplicationConstants.TriggerControllAddress);
             if (app == null)
                 return;
 
@@ -358,7 +358,7 @@ namespace CBusLogicModel.Units.EDLT
             {
                 if (TriggerGroup == 255)
                     return "";
-                return Unit.Network.GetApplicationByAddress(202).GetGroupByAddress(TriggerGroup).GetLevelByAddress(ActionSelector).TagName;
+                return Unit.Network.GetApplicationByAddress(CBusApplicationConstants.TriggerControllAddress).GetGroupByAddress(TriggerGroup).GetLevelByAddress(ActionSelector).TagName;
             }
         }
 
@@ -390,7 +390,7 @@ namespace CBusLogicModel.Units.EDLT
         /// </summary>
         public BindingList<CBusGroup> AvailableTriggerGroups
         {
-            get { return Unit.Network.GetApplicationByAddress(202).Groups; }
+            get { return Unit.Network.GetApplicationByAddress(CBusApplicationConstants.TriggerControllAddress).Groups; }
         }
 
         public BindingList<CBusLevel> AvailableActionSelectors
@@ -400,7 +400,7 @@ namespace CBusLogicModel.Units.EDLT
                 // With no trigger group, a new empty list is returned on each call.
                 if (TriggerGroup == 255)
                     return new BindingList<CBusLevel>();
-                return Unit.Network.GetApplicationByAddress(202).GetGroupByAddress(TriggerGroup).Levels;
+                return Unit.Network.GetApplicationByAddress(CBusApplicationConstants.TriggerControllAddress).GetGroupByAddress(TriggerGroup).Levels;
             }
         }
 
@@ -462,7 +462,7 @@ namespace CBusLogicModel.Units.EDLT
 
         public void CheckGroupsAndTrigger()
         {
-            var app = Unit.Network.GetApplicationByAddress(202);
+            var app = Unit.Network.GetApplicationByAddress(CBusApplicationConstants.TriggerControllAddress);
             // Reading TriggerGroup here resets an unknown trigger to 255.
             var group = app.GetGroupByAddress(TriggerGroup);
 

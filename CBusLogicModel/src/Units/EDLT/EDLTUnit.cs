@@ -411,7 +411,7 @@ namespace CBusLogicModel.Units.EDLT
             {
                 return Network == null
                   ? new BindingList<CBusGroup>()
-                  : Network.GetApplicationByAddress(203, true).Groups;
+                  : Network.GetApplicationByAddress(CBusApplicationConstants.EnableControllAddress, true).Groups;
             }
         }
 
@@ -1053,7 +1053,7 @@ namespace CBusLogicModel.Units.EDLT
                 {
                     if (ProximityModeIsTrigger)
                     {
-                        return Network.GetApplicationByAddress(202, true).GetGroupByAddress(ProximityGroup.PPAttributeValue, true).Levels;
+                        return Network.GetApplicationByAddress(CBusApplicationConstants.TriggerControllAddress, true).GetGroupByAddress(ProximityGroup.PPAttributeValue, true).Levels;
                     }
 
                     return new BindingList<CBusLevel>();
@@ -1480,7 +1480,7 @@ namespace CBusLogicModel.Units.EDLT
                     return new BindingList<CBusGroup>();
                 }
 
-                var application = Network.GetApplicationByAddress(202, true);
+                var application = Network.GetApplicationByAddress(CBusApplicationConstants.TriggerControllAddress, true);
                 return application == null ? new BindingList<CBusGroup>() : application.Groups;
             }
         }
@@ -1576,7 +1576,7 @@ namespace CBusLogicModel.Units.EDLT
             // An unset primary application (255) defaults to 56.
             if (applcationAttribute != null && applcationAttribute.ValueAsInt == 255)
             {
-                applcationAttribute.ValueAsInt = 56;
+                applcationAttribute.ValueAsInt = CBusApplicationConstants.LightingAddress;
             }
 
             var invertAttribute = GetPPAttribute("InvertDisplay");
@@ -1641,11 +1641,11 @@ namespace CBusLogicModel.Units.EDLT
                 "Groups", "<Unused>", new List<PPAttribute> { GetPPAttribute("CorridorLinkingLinkGroup"), GetPPAttribute("CorridorLinkingOfficeGroup") }));
 
             KeySetsEnableGroup = new PPAttributeDataSourceLogic(Network, GetPPAttribute("KeySetsEnableGroup"), GetPPAttribute("KeySetsEnableGroup"), false, -1,
-              new BindingListCBusObject<DataStore>(Network.GetApplicationByAddress(203, true), "Groups", "<Disabled>"));
+              new BindingListCBusObject<DataStore>(Network.GetApplicationByAddress(CBusApplicationConstants.EnableControllAddress, true), "Groups", "<Disabled>"));
             // The proximity picker lists trigger groups (application 202) when ProximityMode is 3,
             // and primary application groups otherwise.
             ProximityGroup = new PPAttributeDataSourceLogic(Network, GetPPAttribute("ProximityGroup"), GetPPAttribute("ProximityGroup"), false, -1, new BindingListCBusObject<DataStore>(Network, "Applications", GetPPAttribute("PrimaryApplication"),
-                GetPPAttribute("ProximityMode"), 3, 202, "Groups", "<Unused>"));
+                GetPPAttribute("ProximityMode"), 3, CBusApplicationConstants.TriggerControllAddress, "Groups", "<Unused>"));
             IndicatorOnColourControlGroup = new PPAttributeDataSourceLogic(Network, GetPPAttribute("IndicatorOnColourControlGroup"), GetPPAttribute("IndicatorOnColourControlGroup"), true, 255,
               new BindingListCBusObject<DataStore>(Network, "Applications", GetPPAttribute("PrimaryApplication"),
                 "Groups"));
@@ -1713,16 +1713,16 @@ namespace CBusLogicModel.Units.EDLT
 
                     if (exitLoop)
                     {
-                        widget.WidgetType = 0;
+                        widget.WidgetType = WidgetTypes.Blank;
                     }
                     else
                     {
                         // A type of 255 marks the end of the configured widgets. From widget 6
                         // onwards, every widget after that marker is forced to type 0 (empty).
                         // Widgets 1-5 are never treated as the end of the list.
-                        if (widget.WidgetType == 255)
+                        if (widget.WidgetType == WidgetTypes.Unused)
                         {
-                            widget.WidgetType = 0;
+                            widget.WidgetType = WidgetTypes.Blank;
 
                             if (x >= 6)
                             {
@@ -1986,7 +1986,7 @@ namespace CBusLogicModel.Units.EDLT
                     var items = Convert.ToInt32(sceneBucketAttribute[startAddress++], 16);
 
                     scene.TriggerGroup = Convert.ToInt32(sceneBucketAttribute[startAddress++], 16);
-                    var group = Network.GetApplicationByAddress(202, true).GetGroupByAddress(scene.TriggerGroup, true);
+                    var group = Network.GetApplicationByAddress(CBusApplicationConstants.TriggerControllAddress, true).GetGroupByAddress(scene.TriggerGroup, true);
 
                     var actionSelector = Convert.ToInt32(sceneBucketAttribute[startAddress++], 16);
                     var level = group.GetLevelByAddress(actionSelector, true);
@@ -2378,7 +2378,7 @@ namespace CBusLogicModel.Units.EDLT
             // at 4 and position 5 becomes the end marker.
             for (; x >= 5; x--)
             {
-                if (Widgets[x].WidgetType > 0 && Widgets[x].WidgetType != 255)
+                if (Widgets[x].WidgetType > 0 && Widgets[x].WidgetType != WidgetTypes.Unused)
                 {
                     break;
                 }
@@ -2387,14 +2387,14 @@ namespace CBusLogicModel.Units.EDLT
             // If the last widget itself is in use, there is no slot left for an end marker.
             if (x + 1 < Widgets.Count)
             {
-                Widgets[x + 1].WidgetType = 255;
+                Widgets[x + 1].WidgetType = WidgetTypes.Unused;
             }
 
             for (var y = 5; y < x; y++)
             {
-                if (Widgets[y].WidgetType == 255)
+                if (Widgets[y].WidgetType == WidgetTypes.Unused)
                 {
-                    Widgets[y].WidgetType = 0;
+                    Widgets[y].WidgetType = WidgetTypes.Blank;
                 }
             }
 

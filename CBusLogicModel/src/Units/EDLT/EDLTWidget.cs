@@ -93,7 +93,7 @@ namespace CBusLogicModel.Units.EDLT
                     if (value == (int)WidgetType_Values.Date && _widgetNumber < Unit.Widgets.Count)
                     {
                         WidgetBaseData.DoNotFireNotifyPropertyChanged = true;
-                        Unit.Widgets[_widgetNumber].WidgetType = 0;
+                        Unit.Widgets[_widgetNumber].WidgetType = (int)WidgetType_Values.Blank;
                         WidgetBaseData.DoNotFireNotifyPropertyChanged = false;
                     }
 
@@ -171,7 +171,7 @@ namespace CBusLogicModel.Units.EDLT
                     WidgetData = new BlankData(this, _widgetPrefix, Attributes);
                     break;
                 case (int)WidgetType_Values.RemoveMe:
-                    WidgetType = 0;
+                    WidgetType = (int)WidgetType_Values.Blank;
                     break;
                 case (int)WidgetType_Values.Lighting:
                     WidgetData = new LightingData(this, _widgetPrefix, Attributes);

@@ -2,6 +2,7 @@ using CBusLogicModel.EDLT.WidgetData.WidgetDataInterfaces;
 using CBusLogicModel.Units.EDLT;
 using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
+using CBusLogicModel.Utilities;
 
 namespace CBusLogicModel.Units.EDLT.WidgetData
 {
@@ -133,7 +134,7 @@ namespace CBusLogicModel.Units.EDLT.WidgetData
         {
             // The application is always 203 whatever bit 7 says, so ApplicationVariant has no
             // effect here.
-            return ParentWidget.Unit.Network.GetApplicationByAddress(203, true);
+            return ParentWidget.Unit.Network.GetApplicationByAddress(CBusApplicationConstants.EnableControllAddress, true);
         }
 
         #region defaults

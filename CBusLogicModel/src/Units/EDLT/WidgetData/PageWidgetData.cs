@@ -98,7 +98,7 @@ namespace CBusLogicModel.Units.EDLT.WidgetData
                 // Zone group choices come from the groups of application 172. Each choice is named
                 // by the group's tag and valued by its address, and the list is empty when there
                 // are no groups.
-                BindingList<CBusGroup> hvacGroups = ParentWidget.Unit.Network.GetApplicationByAddress(172, true).Groups;
+                BindingList<CBusGroup> hvacGroups = ParentWidget.Unit.Network.GetApplicationByAddress(CBusApplicationConstants.AirConditioning, true).Groups;
                 BindingList<DataStore> retVal = new BindingList<DataStore>();
 
                 if (hvacGroups != null)
@@ -130,10 +130,10 @@ namespace CBusLogicModel.Units.EDLT.WidgetData
             get
             {
                 // 255 marks "no dynamic group", so no label is drawn and no lookup is made.
-                const int MagincWord = 255;
+                const int NoGroupAddress = 255;
 
                 // Get fast cut out
-                if (PageDynamicGroup == MagincWord)
+                if (PageDynamicGroup == NoGroupAddress)
                 {
                     return null;
                 }
@@ -291,14 +291,14 @@ namespace CBusLogicModel.Units.EDLT.WidgetData
         {
             get
             {
-                const int MagincWord = 255;
+                const int NoGroupAddress = 255;
 
                 // Assumes the primary application can be found. A missing group or group 255
                 // yields an empty list.
                 CBusGroup selectedGroup =
                     ParentWidget.Unit.Network.GetApplicationByAddress(
                         ParentWidget.Unit.PrimaryApplication.PPAttributeValue, true).GetGroupByAddress(PageDynamicGroup, true, false);
-                if (selectedGroup == null || selectedGroup.AddressAsInt == MagincWord)
+                if (selectedGroup == null || selectedGroup.AddressAsInt == NoGroupAddress)
                 {
                     return new BindingList<DataStore>();
                 }

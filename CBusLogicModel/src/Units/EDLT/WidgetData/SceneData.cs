@@ -654,7 +654,7 @@ namespace CBusLogicModel.Units.EDLT.WidgetData
 
                     if (sceneSelected != null)
                     {
-                        var triggerApp = ParentWidget.Unit.Network.GetApplicationByAddress(202, true);
+                        var triggerApp = ParentWidget.Unit.Network.GetApplicationByAddress(CBusApplicationConstants.TriggerControllAddress, true);
                         if (triggerApp != null)
                         {
                             var triggerGroup = triggerApp.GetGroupByAddress(sceneSelected.TriggerGroup, false, false);
@@ -686,7 +686,7 @@ namespace CBusLogicModel.Units.EDLT.WidgetData
                     var sceneSelected = ParentWidget.Unit.Scenes.FirstOrDefault(x => x.SceneIndex == pickedScene.ValueAsInt + 1);
                     if (sceneSelected != null)
                     {
-                        var triggerApp = ParentWidget.Unit.Network.GetApplicationByAddress(202, true);
+                        var triggerApp = ParentWidget.Unit.Network.GetApplicationByAddress(CBusApplicationConstants.TriggerControllAddress, true);
                         if (triggerApp != null)
                         {
                             var triggerGroup = triggerApp.GetGroupByAddress(sceneSelected.TriggerGroup, false, false);
