@@ -66,7 +66,7 @@ namespace FirmwareUpdater
 			this.WriteInformationToLog("Toolkit firmware version (Tiva + PCI) = 1.7.0");
 			this.WriteInformationToLog("Toolkit firmware version (Tiva + NCC) = 1.7.0");
 			// The default archive name is built from the toolkit version string.
-			this.tbFirmwareZip.Text = _defaultDirectory + string.Format("eDLTFirmware_{0}.zip", "1.7.0");
+			this.tbFirmwareZip.Text = _defaultDirectory + string.Format("eDLTFirmware_{0}.zip", EdltFirmware.PackageVersion);
 			this.WriteInformationToLog(string.Format("Toolkit firmware location = {0}", tbFirmwareZip.Text));
 
 			this.lblLoggingDisabled.Visible = Logger.IsLoggingDisabled;
@@ -415,12 +415,12 @@ namespace FirmwareUpdater
 
 			string hardwareVersion = "";
 			string firmwareVersion = "";
-			string message2 = "";
+			string message = "";
 
 			// send Identify command in order to detect device firmware version
-			if (!serialInterface.SendIdentifyCommand(args.SerialPortName, out hardwareVersion, out firmwareVersion, out message2))
+			if (!serialInterface.SendIdentifyCommand(args.SerialPortName, out hardwareVersion, out firmwareVersion, out message))
 			{
-				throw new Exception(message2);
+				throw new Exception(message);
 			}
 
 			worker.ReportProgress(0, new EdltUpgradeProgressArgs(string.Format("Device version = {0}", firmwareVersion), Severity.Information, true));
@@ -447,9 +447,9 @@ namespace FirmwareUpdater
 				string embeddedVersion = "";
 
 				// send IdentifyNCC command in order to detect NCC firmware version
-				if (!serialInterface.SendIdentifyNccCommand(args.SerialPortName, out currentVersion, out embeddedVersion, out message2))
+				if (!serialInterface.SendIdentifyNccCommand(args.SerialPortName, out currentVersion, out embeddedVersion, out message))
 				{
-					throw new Exception(message2);
+					throw new Exception(message);
 				}
 
 				// determine whether NCC update is required
@@ -468,17 +468,17 @@ namespace FirmwareUpdater
 					worker.ReportProgress(0, new EdltUpgradeProgressArgs("Sending NCC update command...", Severity.Information, true));
 
 					// send UpdateNCC command in order to update the NCC
-					if (!serialInterface.SendUpdateNccCommand(args.SerialPortName, out message2))
+					if (!serialInterface.SendUpdateNccCommand(args.SerialPortName, out message))
 					{
-						throw new Exception(message2);
+						throw new Exception(message);
 					}
 
 					worker.ReportProgress(0, new EdltUpgradeProgressArgs("Sending NCC identify command...", Severity.Information, true));
 
 					// send IdentifyNCC command in order to query NCC firmware versions
-					if (!serialInterface.SendIdentifyNccCommand(args.SerialPortName, out currentVersion, out embeddedVersion, out message2))
+					if (!serialInterface.SendIdentifyNccCommand(args.SerialPortName, out currentVersion, out embeddedVersion, out message))
 					{
-						throw new Exception(message2);
+						throw new Exception(message);
 					}
 
 					worker.ReportProgress(0, new EdltUpgradeProgressArgs(string.Format("Current NCC = {0}", currentVersion), Severity.Information, true));
@@ -495,9 +495,9 @@ namespace FirmwareUpdater
 						worker.ReportProgress(0, new EdltUpgradeProgressArgs("Sending restart command to device...", Severity.Information, true));
 
 						// send Restart command in order to restart firmware on device
-						if (!serialInterface.SendRestartCommand(args.SerialPortName, out message2))
+						if (!serialInterface.SendRestartCommand(args.SerialPortName, out message))
 						{
-							throw new Exception(message2);
+							throw new Exception(message);
 						}
 
 						// Fixed 10 second wait for the firmware to come back up before Identify is
@@ -505,7 +505,7 @@ namespace FirmwareUpdater
 						Thread.Sleep(10000);
 
 						// send Identify command in order to check device is up and running
-						if (!serialInterface.SendIdentifyCommand(args.SerialPortName, out hardwareVersion, out firmwareVersion, out message2))
+						if (!serialInterface.SendIdentifyCommand(args.SerialPortName, out hardwareVersion, out firmwareVersion, out message))
 						{
 							worker.ReportProgress(0, new EdltUpgradeProgressArgs("Device did not restart", Severity.Warning, true));
 
@@ -896,7 +896,7 @@ namespace FirmwareUpdater
 			try
 			{
 				// do the upgrade
-				UpgradeFirmware(sender as BackgroundWorker, args);
+				UpgradeFirmware(worker, args);
 			}
 			catch (Exception ex)
 			{

@@ -5,6 +5,7 @@ namespace eDLT
     using System.ComponentModel;
     using System.Drawing.Imaging;
     using CBusLogicModel.Units.EDLT;
+    using CBusLogicModel.Units.EDLT.Utilities;
     #endregion
 
     /// <summary>
@@ -27,7 +28,7 @@ namespace eDLT
 
             // Set after InitializeComponent so this value overrides whatever the base constructor
             // assigned.
-            this.WidgetType = 4;
+            this.WidgetType = WidgetTypes.FanController;
         }
 
         #endregion

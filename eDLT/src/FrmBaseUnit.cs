@@ -170,7 +170,7 @@ namespace eDLT
                             // shows _unit.Widgets[5].
                             WidgetBaseData wordGroupPlus4 = _unit.Widgets[i + 5].WidgetData;
                             wantedControl.GroupName = wordGroupPlus4.GetRestoreLevelText();
-                            if (wantedControl.Level.Value != (int)_unit.Widgets[i + 5].RestoreLevel)
+                            if (wantedControl.Level.Value != _unit.Widgets[i + 5].RestoreLevel)
                             {
                                 // Don't want this to trigger the whole unit to get re-written to the project file just because we checked the widgets restore level.
                                 wantedControl.SetValueWithoutChangedEvent(_unit.Widgets[i + 5].RestoreLevel);

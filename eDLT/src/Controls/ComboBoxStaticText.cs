@@ -147,7 +147,6 @@ namespace eDLT.Controls
 
         private void DataManager_ListChanged(Object sender, ListChangedEventArgs e)
         {
-            MethodInvoker m = null;
             // The flag is static, so setting it silences list changes for every instance.
             if (bDisableListChanged == true)
             {                
@@ -158,13 +157,10 @@ namespace eDLT.Controls
             // This call returns before that re-run happens.
             if (InvokeRequired)
             {
-                if (m == null)
+                MethodInvoker m = delegate
                 {
-                    m = delegate
-                    {
-                        this.DataManager_ListChanged(sender, e);
-                    };
-                }
+                    this.DataManager_ListChanged(sender, e);
+                };
                 BeginInvoke(m);
                 return;
             }

@@ -217,16 +217,11 @@ namespace eDLT.Controls
     /// <param name="e">control parameters</param>
     private void DataManager_ListChanged(object sender, ListChangedEventArgs e)
     {
-      MethodInvoker delegateListBoxRemove = null;
-
       // List changes may arrive on another thread. BeginInvoke re-runs this handler on the UI
       // thread without waiting for it.
       if (this.InvokeRequired)
       {
-        if (delegateListBoxRemove == null)
-        {
-          delegateListBoxRemove = () => this.DataManager_ListChanged(sender, e);
-        }
+        MethodInvoker delegateListBoxRemove = () => this.DataManager_ListChanged(sender, e);
 
         this.BeginInvoke(delegateListBoxRemove);
 

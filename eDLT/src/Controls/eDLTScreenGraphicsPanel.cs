@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using CBusLogicModel;
 using CBusLogicModel.Units.EDLT;
+using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Utilities;
 
 namespace eDLT.Controls
@@ -66,7 +67,7 @@ namespace eDLT.Controls
                 // 4 and widget 5 becomes the terminator. With 10 widgets and the last defined one
                 // at 7, widget 8 is forced to 0xFF.
                 if (_unit.Widgets[last].WidgetType > 0
-                    && _unit.Widgets[last].WidgetType != 255) break;
+                    && _unit.Widgets[last].WidgetType != WidgetTypes.Unused) break;
             }
             string sNameLastWidget = "";
             // If the final widget is defined, no terminator is set.
@@ -75,7 +76,7 @@ namespace eDLT.Controls
                 sNameLastWidget = _unit.Widgets[last + 1]._widgetPrefix + "WidgetType";
             }
 
-            byte[] temp = new byte[9216];
+            byte[] memoryBlock = new byte[9216];
             foreach (PPAttribute ppa in _unit.PPAttributes)
             {
                 // Attributes without a matching Param in the spec are skipped.
@@ -103,7 +104,7 @@ namespace eDLT.Controls
                     strValueList[0] = @"0x0";
                 }
 
-                PPHelper.SetMemoryFromParamStringValue(ref temp, param, strValueList, value);
+                PPHelper.SetMemoryFromParamStringValue(ref memoryBlock, param, strValueList, value);
 
 
                 if (ppa.Name.Equals("LCDBackground"))
@@ -121,10 +122,10 @@ namespace eDLT.Controls
 
             // The buffer is pinned only inside this block, so the native result is copied into a
             // Bitmap before the pin ends.
-            fixed (byte* pmem = temp)
+            fixed (byte* pmem = memoryBlock)
             {
                 Image img = new Bitmap(CBusEDLTGraphicsDllWrapper.GetEDLTScreen((byte)page, pmem, bgcolor, fgcolor));
-                pictureBoxScreen.Image = (Image)img;
+                pictureBoxScreen.Image = img;
             }
         }
     }

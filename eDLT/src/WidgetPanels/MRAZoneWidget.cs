@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using CBusLogicModel.Units.EDLT;
+using CBusLogicModel.Units.EDLT.Utilities;
 using eDLT.WidgetPanels.baseWidgePanels;
 
 namespace eDLT.WidgetPanels
@@ -10,7 +11,7 @@ namespace eDLT.WidgetPanels
             : base(unit)
         {
             InitializeComponent();
-            WidgetType = 7;
+            WidgetType = WidgetTypes.MRAZoneControl;
            
             pnlIcon.Visible = true;
             // Clear first, because adding a second binding to the same Visible property throws.

@@ -118,10 +118,10 @@ namespace eDLT.WidgetPanels
         /// <param name="e"></param>
         private void cmbGroup_SelectionChangeCommitted(object sender, EventArgs e)
         {
-            var cmbGroupCtrl = cmbGroup.DataSource as BindingSource;
+            var groupBindingSource = cmbGroup.DataSource as BindingSource;
             // Moves the group list's current item to match the combo before the value is written,
             // so the binding source and the data agree on the selected group.
-            cmbGroupCtrl.CurrencyManager.Position = cmbGroup.SelectedIndex;
+            groupBindingSource.CurrencyManager.Position = cmbGroup.SelectedIndex;
             if (cmbGroup.DataBindings["SelectedValue"] != null)
             {
                 //And this trick provides rewrites the current item .
@@ -140,7 +140,7 @@ namespace eDLT.WidgetPanels
                  // The label editor takes a one-based index, so LabelValueIndex 0 is passed as 1.
                  // ShowWindow returns before the form is closed and disposed, so the editor is
                  // expected to be modal.
-                 lm.ShowWindow(this, (int)md.GetSelectedApplication().AddressAsInt, md.GroupAddress, md.LabelValueIndex + 1, false, -1, false);
+                 lm.ShowWindow(this, md.GetSelectedApplication().AddressAsInt, md.GroupAddress, md.LabelValueIndex + 1, false, -1, false);
                  lm.Close();
                  lm.Dispose();
                  // Both tag lists are refreshed so that edits made in the label editor appear in
@@ -276,10 +276,9 @@ namespace eDLT.WidgetPanels
                   return;
               }
 
-              ComboBox cb = cmbGroup;
-              var selectedCBusGroup = cb.SelectedItem as CBusGroup;
+              var selectedCBusGroup = cmbGroup.SelectedItem as CBusGroup;
               // Groups whose tag name is "<Unused>" get no dynamic label update.
-              if (selectedCBusGroup != null && ((CBusBaseObject)selectedCBusGroup).TagName != "<Unused>")
+              if (selectedCBusGroup != null && selectedCBusGroup.TagName != "<Unused>")
               {
                   string labelType = cmbLabelType.Text;
                   string labelVariant = comboImageTagDLT1.DrawingString;

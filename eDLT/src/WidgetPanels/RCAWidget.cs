@@ -4,6 +4,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using CBusLogicModel.Units.EDLT;
+using CBusLogicModel.Units.EDLT.Utilities;
 
 namespace eDLT.WidgetPanels
 {
@@ -29,7 +30,7 @@ namespace eDLT.WidgetPanels
         {
             InitializeComponent();
             // Identifies this panel's widget type to the base class.
-            WidgetType = 15;
+            WidgetType = WidgetTypes.RoomCourtesy;
             //now override existing widgets binding to fix data value binding to new subclass.
             Binding b = this.btnOnIcon.DataBindings["Index"];
             // A control cannot hold two bindings to the same property, so any existing Index

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using CBusLogicModel;
 using CBusLogicModel.Units.EDLT;
+using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Units.EDLT.WidgetData;
 
 namespace eDLT.WidgetPanels
@@ -16,7 +17,7 @@ namespace eDLT.WidgetPanels
         {
             InitializeComponent();
             // Identifies this panel as the scene key widget type.
-            WidgetType = 6;
+            WidgetType = WidgetTypes.Scene;
         }
 
         #endregion
@@ -125,12 +126,12 @@ namespace eDLT.WidgetPanels
 
             if (currentItem != null && data != null)
             {
-                int x = data.SceneCycle.IndexOf(currentItem);
+                int removedIndex = data.SceneCycle.IndexOf(currentItem);
 
                 // Shifts every later entry up one slot to close the gap left by the deleted scene.
                 // Slot 8 has no successor, so it is filled with 255 instead of reading past the
                 // end; this assumes SceneCyclesFull holds nine entries.
-                for (int inx = x; inx < data.SceneCyclesFull.Count; inx++)
+                for (int inx = removedIndex; inx < data.SceneCyclesFull.Count; inx++)
                 {
                     if (inx == 8)
                     {

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using CBusLogicModel.Units.EDLT;
+using CBusLogicModel.Units.EDLT.Utilities;
 using eDLT.WidgetPanels.baseWidgePanels;
 
 namespace eDLT.WidgetPanels
@@ -9,7 +10,7 @@ namespace eDLT.WidgetPanels
         public TimerWidget(EDLTUnit unit) : base(unit)
         {
             InitializeComponent();
-            WidgetType = 5;
+            WidgetType = WidgetTypes.Timer;
         }
 
         public override void SetUpDataSource()

@@ -375,7 +375,7 @@ namespace eDLT.Controls.PPControls
       // so it never shrinks below that.
       int newWidth;
       // Every item must be a DataStore; any other type fails the cast.
-      foreach (DataStore s in ((ComboBox)sender).Items)
+      foreach (DataStore s in senderComboBox.Items)
       {
         newWidth = (int)g.MeasureString(s.FormattedDisplay, font).Width + vertScrollBarWidth;
 

@@ -86,8 +86,7 @@ namespace eDLT.Controls.SceneManagerControls
     {
       get
       {
-        var unit = cBusEDLTUnitBindingSource.DataSource as EDLTUnit;
-        return unit ?? null;
+        return cBusEDLTUnitBindingSource.DataSource as EDLTUnit;
       }
     }
 
@@ -165,7 +164,7 @@ namespace eDLT.Controls.SceneManagerControls
       availableGroupsBindingSource.ResetBindings(false);
     }
 
-    private void BtnAddTriggerGroupClick(object sender, EventArgs eventArgsventArges)
+    private void BtnAddTriggerGroupClick(object sender, EventArgs eventArgs)
     {
       string response = string.Empty;
       if (ParentForm != null)
@@ -301,10 +300,9 @@ namespace eDLT.Controls.SceneManagerControls
 
     private void StaticTextSuggestBindingSourceListChanged(object sender, ListChangedEventArgs changedEvent)
     {
-      var temp = comboBoxStaticText1;
       // The DataSource is reassigned so the combo picks up the changed suggestion list.
-      if (temp != null)
-        temp.DataSource = staticTextSuggestBindingSource;
+      if (comboBoxStaticText1 != null)
+        comboBoxStaticText1.DataSource = staticTextSuggestBindingSource;
     }
 
 
@@ -758,20 +756,20 @@ namespace eDLT.Controls.SceneManagerControls
       // RefreshDynamicLables repopulates the list, so the selection is saved here and restored
       // afterwards. The label editor is closed and disposed as soon as ShowWindow returns, so
       // ShowWindow has to block until editing ends.
-      int tempIndex = listDynamicLabel.SelectedIndex;
+      int selectedIndex = listDynamicLabel.SelectedIndex;
 
       if (FormBaseUnit == null || FormBaseUnit._unit == null) return;
-      var tempMain = new LabelsMain(FormBaseUnit._unit.Network, false);
-      tempMain.ShowWindow(this, 202,  //hardcoded to 202
+      var labelEditor = new LabelsMain(FormBaseUnit._unit.Network, false);
+      labelEditor.ShowWindow(this, 202,  //hardcoded to 202
                           scene.TriggerGroup,
                           scene.LabelValueIndex + 1,
                           false,
                           scene.ActionSelector,
                           false);
-      tempMain.Close();
-      tempMain.Dispose();
+      labelEditor.Close();
+      labelEditor.Dispose();
       scene.RefreshDynamicLables(scene.ActionSelector);
-      listDynamicLabel.SelectedIndex = tempIndex;
+      listDynamicLabel.SelectedIndex = selectedIndex;
     }
 
     private void levelsBindingSource_CurrentChanged(object sender, EventArgs e)

@@ -12,6 +12,7 @@ using CBusLogicModel.ProgramableProperties;
 using CBusLogicModel.Units;
 using CBusLogicModel.CBusObjects;
 using CBusLogicModel.Units.EDLT;
+using CBusLogicModel.Units.EDLT.Utilities;
 using CBusLogicModel.Units.EDLT.WidgetData;
 using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
 
@@ -33,14 +34,14 @@ namespace eDLT.WidgetPanels.baseWidgePanels
         {
             InitializeComponent();
 
-            WidgetType = 2;    
+            WidgetType = WidgetTypes.Lighting;    
         }
 
         public BaseAppGroupLabel()
         {
             InitializeComponent();
 
-            WidgetType = 2;    
+            WidgetType = WidgetTypes.Lighting;    
         }
 
         /// <summary>
@@ -98,16 +99,16 @@ namespace eDLT.WidgetPanels.baseWidgePanels
             cmbGroup.DataSource = null;
             cmbGroup.DataSource = selectedApplicationGroupsBindingSource;
 
-            StatusLabelAppGroupData temp = EDLTWidget.WidgetData as StatusLabelAppGroupData;
-            if (temp != null)
+            StatusLabelAppGroupData appGroupData = EDLTWidget.WidgetData as StatusLabelAppGroupData;
+            if (appGroupData != null)
             {
-                comboImageTagDLT1.BindingDataSource = temp;
-                comboImageTagDLT2.BindingDataSource = temp;
+                comboImageTagDLT1.BindingDataSource = appGroupData;
+                comboImageTagDLT2.BindingDataSource = appGroupData;
                 
                 // This binding is re-added straight onto the data object with OnValidation,
                 // replacing the designer's OnPropertyChanged binding that was cleared above.
                 // Commits are pushed by explicit WriteValue calls in the group handlers.
-                cmbGroup.DataBindings.Add("SelectedValue", temp, "GroupAddress", true, DataSourceUpdateMode.OnValidation);
+                cmbGroup.DataBindings.Add("SelectedValue", appGroupData, "GroupAddress", true, DataSourceUpdateMode.OnValidation);
             }
 
             {
@@ -199,7 +200,7 @@ namespace eDLT.WidgetPanels.baseWidgePanels
                 StatusLabelAppGroupData lblGrpData = statusLabelAppGroupDataBindingSource.DataSource as StatusLabelAppGroupData;
                 if (lblGrpData != null)
                 {
-                    if (lblGrpData.LabelDisplayType == 10)
+                    if (lblGrpData.LabelDisplayType == (int)ETagType.Dynamic)
                     {
                         LabelEditor.LabelsMain lblEditPopup = new LabelEditor.LabelsMain(_unit.Network, false);
 
@@ -227,7 +228,7 @@ namespace eDLT.WidgetPanels.baseWidgePanels
             StatusLabelAppGroupData statusData = statusLabelAppGroupDataBindingSource.DataSource as StatusLabelAppGroupData;
             if (statusData != null)
             {
-                if (statusData.StatusDisplayType == 10)
+                if (statusData.StatusDisplayType == (int)ETagType.Dynamic)
                 {
                     LabelEditor.LabelsMain lblEditPopup = new LabelEditor.LabelsMain(_unit.Network, false);
 
@@ -349,8 +350,7 @@ namespace eDLT.WidgetPanels.baseWidgePanels
             else
             {
 
-                ComboBox gpComboBox = cmbGroup;
-                var selectedGroupItem = gpComboBox.SelectedItem as CBusGroup;
+                var selectedGroupItem = cmbGroup.SelectedItem as CBusGroup;
 
                 if (selectedGroupItem != null)
                 {
@@ -360,14 +360,14 @@ namespace eDLT.WidgetPanels.baseWidgePanels
                         String lblComboStr = cmbLabelType.Text;
                         String statComboStr = cmbStatusType.Text;
 
-                        String temp = comboImageTagDLT1.DrawingString;
-                        String temp2 = comboImageTagDLT2.DrawingString;
+                        String labelVariant = comboImageTagDLT1.DrawingString;
+                        String statusVariant = comboImageTagDLT2.DrawingString;
 
                         // Dynamic labels are prepared only when a visible type combo shows
                         // "Dynamic Label/Icon" and its variant combo is still drawing "1 -
                         // <Default>". In every other case nothing happens.
-                        if ((cmbLabelType.Visible && comboImageTagDLT1.Visible && lblComboStr == "Dynamic Label/Icon" && temp == "1 - <Default>") ||
-                            (cmbStatusType.Visible && comboImageTagDLT2.Visible && statComboStr == "Dynamic Label/Icon" && temp2 == "1 - <Default>"))
+                        if ((cmbLabelType.Visible && comboImageTagDLT1.Visible && lblComboStr == "Dynamic Label/Icon" && labelVariant == "1 - <Default>") ||
+                            (cmbStatusType.Visible && comboImageTagDLT2.Visible && statComboStr == "Dynamic Label/Icon" && statusVariant == "1 - <Default>"))
                         {
                             // The progress dialog is placed over the enclosing FrmBaseUnit, so
                             // this panel must sit inside one.
@@ -521,7 +521,7 @@ namespace eDLT.WidgetPanels.baseWidgePanels
 
                 if (pageData != null)
                 {
-                    int appWT = (unit.PrimaryApplication as PPAttributeLogic).PPAttributeValue;
+                    int appWT = unit.PrimaryApplication.PPAttributeValue;
                     int grpAdd = pageData.PageDynamicGroup;
 
                     LabelEditor.LabelsMain lblEditPopup = new LabelEditor.LabelsMain(unit.Network, false);

@@ -4,6 +4,7 @@ namespace eDLT.WidgetPanels.baseWidgePanels
     using System.Windows.Forms;
 
     using CBusLogicModel.Units.EDLT;
+    using CBusLogicModel.Units.EDLT.Utilities;
     using CBusLogicModel.Units.EDLT.WidgetData.BaseObjects;
 
     using eDLT.Controls;
@@ -38,13 +39,13 @@ namespace eDLT.WidgetPanels.baseWidgePanels
             this.InitializeComponent();
             // Both constructors must set the same type number, so the designer-made and unit-bound
             // instances agree.
-            this.WidgetType = 2;
+            this.WidgetType = WidgetTypes.Lighting;
         }
 
         public BaseStatusLabel()
         {
             this.InitializeComponent();
-            this.WidgetType = 2;
+            this.WidgetType = WidgetTypes.Lighting;
         }
 
         public override void SetUpDataSource()
