@@ -286,16 +286,16 @@ namespace HydraWPFPlugins {
         private void UnitIdentificationTab_PreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e) {
             if ((e.SystemKey == global::System.Windows.Input.Key.F10)) {
                 if (this.Host is HydraCommon.ICBusNetworkGlobalDelphiPopUps) {
-                    string button = default(string);
-                    string barcode = default(string);
-                    (this.Host as HydraCommon.ICBusNetworkGlobalDelphiPopUps).BarCodeScan(out button, out barcode);
-                    // An empty result leaves the current value in place. The button value goes to
-                    // SerialNumber and the barcode value to CatalogNumber.
-                    if (!string.IsNullOrEmpty(button)) {
-                        ((MellaVik.ViewModel.UnitIdentificationTab.UnitIdentificationTabVM)this._dictionaryViewModel.Dictionary["UnitIdentificationTab"].Value).SerialNumber = button;
+                    string serialNumber = default(string);
+                    string catalogNumber = default(string);
+                    (this.Host as HydraCommon.ICBusNetworkGlobalDelphiPopUps).BarCodeScan(out serialNumber, out catalogNumber);
+                    // An empty result leaves the current value in place. The scanned serial number
+                    // goes to SerialNumber and the catalog number to CatalogNumber.
+                    if (!string.IsNullOrEmpty(serialNumber)) {
+                        ((MellaVik.ViewModel.UnitIdentificationTab.UnitIdentificationTabVM)this._dictionaryViewModel.Dictionary["UnitIdentificationTab"].Value).SerialNumber = serialNumber;
                     }
-                    if (!string.IsNullOrEmpty(barcode)) {
-                        ((MellaVik.ViewModel.UnitIdentificationTab.UnitIdentificationTabVM)this._dictionaryViewModel.Dictionary["UnitIdentificationTab"].Value).CatalogNumber = barcode;
+                    if (!string.IsNullOrEmpty(catalogNumber)) {
+                        ((MellaVik.ViewModel.UnitIdentificationTab.UnitIdentificationTabVM)this._dictionaryViewModel.Dictionary["UnitIdentificationTab"].Value).CatalogNumber = catalogNumber;
                     }
                 }
                 e.Handled = true;

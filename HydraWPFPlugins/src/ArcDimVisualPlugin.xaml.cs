@@ -92,7 +92,6 @@ namespace HydraWPFPlugins
             CBusNetwork cbn = ArcDimUnit.Network as CBusNetwork;
             if (cbn != null)
             {
-                CBusNetwork cbus = cbn as CBusNetwork;
                 // Only changes to the Applications property are forwarded, to every tab that
                 // listens for applications. Dispatcher.Invoke runs the broadcast on the dialog's
                 // thread and blocks the raising thread until it finishes. The value passed is null.
@@ -109,7 +108,7 @@ namespace HydraWPFPlugins
                     };
                     Dispatcher.Invoke(doit);
                 };
-                cbus.PropertyChanged += _networkChanged;
+                cbn.PropertyChanged += _networkChanged;
             }
             // ?? keeps an existing mapper list, but Unit, Conf and Dict are reassigned below on
             // every call.

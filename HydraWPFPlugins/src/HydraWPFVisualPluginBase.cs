@@ -204,7 +204,7 @@ namespace HydraWPFPlugins
         /// </summary>
         public bool StartTimeConsumingWork(string caption, Func<bool> action, ref Action<int> reportProgress)
         {
-            ((CBusBaseModel)this._unitController.Unit).ResetLoadSaveProgress();
+            this._unitController.Unit.ResetLoadSaveProgress();
             ProgressDialog dlg = new ProgressDialog(action, ref reportProgress, caption);
             WindowInteropHelper windowInteropHelper = new WindowInteropHelper(dlg);
             windowInteropHelper.Owner = this._parentHwnd;

@@ -84,20 +84,20 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 		}
 		// With no network for this project and address the dialog is not built and false is
 		// returned.
-		CBusNetwork val = CBusNetworkGlobalManager.GetNetwork(projectName, networkAddress, true) as CBusNetwork;
-		if (val == null)
+		CBusNetwork network = CBusNetworkGlobalManager.GetNetwork(projectName, networkAddress, true) as CBusNetwork;
+		if (network == null)
 		{
 			return false;
 		}
-		MultiSensorUnit val2 = new MultiSensorUnit(projectName, networkAddress, unitAddress, string.Empty, databaseUnit, val, unitCaption);
-		string parameterFromCGate = ((CBusBaseModel)val2).GetParameterFromCGate("Type", false);
+		MultiSensorUnit unit = new MultiSensorUnit(projectName, networkAddress, unitAddress, string.Empty, databaseUnit, network, unitCaption);
+		string networkType = unit.GetParameterFromCGate("Type", false);
 		// DoPSync runs only when the network is open, because && short-circuits. Saving to the
 		// network also needs the unit's Type to read as exactly "SENPILL" or "SENPIRIB".
-		_saveToNetworkEnabled = val.IsNetworkOpen && ((CBusBaseModel)val2).DoPSync();
-		_saveToNetworkEnabled = _saveToNetworkEnabled && (parameterFromCGate == "SENPILL" || parameterFromCGate == "SENPIRIB");
+		_saveToNetworkEnabled = network.IsNetworkOpen && unit.DoPSync();
+		_saveToNetworkEnabled = _saveToNetworkEnabled && (networkType == "SENPILL" || networkType == "SENPIRIB");
 		ProjectName = projectName;
 		NetworkAddrStr = networkAddress;
-		_unitController = new CBusBaseUnitController(this, val2, val)
+		_unitController = new CBusBaseUnitController(this, unit, network)
 		{
 			DelphiWindHandler = _parentHwnd,
 			DelphiInterface = Host
@@ -106,26 +106,26 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 		MultiSensorVM multiSensorVM = new MultiSensorVM();
 		multiSensorVM.DelphiHost = Host as ICBusNetworkGlobalDelphiFunctions;
 		multiSensorVM.UnitController = _unitController;
-		((MVVMBase.ViewModelBase)multiSensorVM).Unit = val2;
+		multiSensorVM.Unit = unit;
 		// A unit opened from the database is treated as not being a network unit.
 		multiSensorVM.IsNetworkUnit = !databaseUnit;
 		multiSensorVM.EnableSaveToNetwork = _saveToNetworkEnabled;
-		((MVVMBase.ViewModelBase)multiSensorVM.ScenarioVm).Unit = val2;
-		((MVVMBase.ViewModelBase)multiSensorVM.OccupancyDetectionVm).Unit = val2;
-		((MVVMBase.ViewModelBase)multiSensorVM.BankSwitchingVm).Unit = val2;
+		multiSensorVM.ScenarioVm.Unit = unit;
+		multiSensorVM.OccupancyDetectionVm.Unit = unit;
+		multiSensorVM.BankSwitchingVm.Unit = unit;
 		multiSensorVM.NotReadOnly = !isReadOnly;
 		multiSensorVM.UnitTypeDelphi = parameters;
 		SenPillVm = multiSensorVM;
 		SenPillVm.UnitTitle = unitCaption;
-		((MVVMBase.ViewModelBase)SenPillVm.OccupancyDetectionVm.LightLevelTargetVm).Unit = val2;
-		((MVVMBase.ViewModelBase)SenPillVm.OccupancyDetectionVm.PotA).Unit = val2;
-		((MVVMBase.ViewModelBase)SenPillVm.OccupancyDetectionVm.PotB).Unit = val2;
+		SenPillVm.OccupancyDetectionVm.LightLevelTargetVm.Unit = unit;
+		SenPillVm.OccupancyDetectionVm.PotA.Unit = unit;
+		SenPillVm.OccupancyDetectionVm.PotB.Unit = unit;
 		// Occupancy messages go through ShowMessage, so they appear as host message boxes owned by
 		// the parent window.
 		SenPillVm.OccupancyDetectionVm.ShowMsg = ShowMessage;
 		SenPillVm.OccupancyDetectionVm.UnitTypeDelphi = parameters;
 		SenPillVm.OccupancyDetectionVm.UnitController = SenPillVm.UnitController;
-		((FrameworkElement)this).DataContext = SenPillVm;
+		DataContext = SenPillVm;
 		// Loads the unit's settings in at most MAX_RETRY_PPLOAD attempts. With the value 2 there
 		// is a first try, one 1000 ms sleep on the calling thread, then a second try. A value of 0
 		// or 1 gives up after the first failure, because the test is i >= MAX_RETRY_PPLOAD.
@@ -145,10 +145,10 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 			{
 				if (i >= MAX_RETRY_PPLOAD)
 				{
-					ICBusNetworkGlobalDelphiFunctions val3 = _unitController.DelphiInterface as ICBusNetworkGlobalDelphiFunctions;
-					if (val3 != null)
+					ICBusNetworkGlobalDelphiFunctions delphiHost = _unitController.DelphiInterface as ICBusNetworkGlobalDelphiFunctions;
+					if (delphiHost != null)
 					{
-						val3.DelphiShowMessageBox("Failed to load data. Please close and try again", "Error", 1, 1, _parentHwnd);
+						delphiHost.DelphiShowMessageBox("Failed to load data. Please close and try again", "Error", 1, (int)MsgBoxImgType.Error, _parentHwnd);
 					}
 					CloseForm();
 					break;
@@ -159,10 +159,10 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 		// Attached only after the load loop, so scenario changes made while loading never reach
 		// ScenarioOptChanged.
 		SenPillVm.ScenarioVm.ScenarioSelectedHandle += ScenarioOptChanged;
-		((CBusBaseObject)val).PropertyChanged += NetworkOnPropertyChanged;
+		network.PropertyChanged += NetworkOnPropertyChanged;
 		_showChangeSaveOpt = Visibility.Hidden;
 		_showEntireSaveOpt = Visibility.Hidden;
-		((UIElement)MultiSenWizard).Focus();
+		MultiSenWizard.Focus();
 		return true;
 	}
 
@@ -182,84 +182,84 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 	/// </summary>
 	public override bool AbleOpenInCSharpWizard(bool showWarning)
 	{
-		List<PPAttribute> pPAttributes = ((CBusBaseModel)_unitController.Unit).PPAttributes;
-		bool flag = true;
+		List<PPAttribute> ppAttributes = _unitController.Unit.PPAttributes;
+		bool allAccepted = true;
 		// Three LightLevel patterns are accepted. They differ only in the last two bytes.
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightIndex") == "0x0";
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevel") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0 0xff 0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevel") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0 0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevel") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0 0xff 0x0");
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "DebounceTime") == "0xd";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "LongPressTime") == "0x19";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PIRDark") == "0x4";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "IRBank") == "0x0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "DisableIR") == "1";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "IRBankKeyOffset") == "0x0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "EEPROMLevelStore") == "0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "LearnMode") == "0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "LearnAnyApp") == "0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "LearnedFlag") == "1";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "EEPROMChecksumAlarm") == "0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "RampRate") == "0x1 0x3";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "StatusReportInterval") == "0x3";
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "CorridorLinkOfficeBlock") == "0x1" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "CorridorLinkOfficeBlock") == "0x0");
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "CorridorLinkBlock") == "0x0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "CorridorLinkActive") == "0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "IndicatorControl") == "0x0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "BroadcastActive") == "0x0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "TimerExpiryCommand") == "0xf 0xf 0xf 0xf 0xf 0xf 0xf 0xf";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "BlockGroupLogic") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "BlockBankSwitchActive") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SingleJoinEnablerGroup") == "0xff";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "DualJoinEnablerGroup") == "0xff";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "CorridorLinkEnablerGroup") == "0xff";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SingleJoinEnablerControlGroup") == "0xff";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "DualJoinEnablerControlGroup") == "0xff";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "ControlAppGroupAddress") == "0xff";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SceneKeySelector") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PECFunctionIRKey") == "0x0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PECFunctionIRActive") == "0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PIRFunctionIRKey") == "0x0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PIRFunctionIRActive") == "0";
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "PECLevelStore") == "1" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "PECLevelStore") == "0");
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PIRLevelStore") == "1";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PotentiometerBBankSwitchEnable") == "0x0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelStore1") == "0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelStore2") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SceneTablePointer") == "0xa2 0xb6 0xca 0xde 0xff 0xff 0xff 0xff";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "PatchEnable") == "0xff 0xff";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SceneTable") == "0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff";
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "CUSTYPE") == "0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "CUSTYPE") == "0xaa 0xff 0xff 0xff 0xff 0xff 0xff 0xff");
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "DisableIRNEC") == "1";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SceneToggleSelector") == "0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "KeyDisableInverted") == "0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SceneCycleSelector") == "0";
-		flag = flag && PPListHelpUtility.GetSingleStrValue(pPAttributes, "SecondApplicationBlocks") == "0x0";
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "RetardationIndex") == "0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "RetardationIndex") == "0x0");
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightIndex") == "0x0";
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevel") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0 0xff 0xff" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevel") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0 0xff" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevel") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0 0xff 0x0");
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "DebounceTime") == "0xd";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "LongPressTime") == "0x19";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "PIRDark") == "0x4";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "IRBank") == "0x0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "DisableIR") == "1";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "IRBankKeyOffset") == "0x0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "EEPROMLevelStore") == "0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "LearnMode") == "0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "LearnAnyApp") == "0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "LearnedFlag") == "1";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "EEPROMChecksumAlarm") == "0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "RampRate") == "0x1 0x3";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "StatusReportInterval") == "0x3";
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "CorridorLinkOfficeBlock") == "0x1" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "CorridorLinkOfficeBlock") == "0x0");
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "CorridorLinkBlock") == "0x0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "CorridorLinkActive") == "0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "IndicatorControl") == "0x0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "BroadcastActive") == "0x0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "TimerExpiryCommand") == "0xf 0xf 0xf 0xf 0xf 0xf 0xf 0xf";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "BlockGroupLogic") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "BlockBankSwitchActive") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "SingleJoinEnablerGroup") == "0xff";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "DualJoinEnablerGroup") == "0xff";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "CorridorLinkEnablerGroup") == "0xff";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "SingleJoinEnablerControlGroup") == "0xff";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "DualJoinEnablerControlGroup") == "0xff";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "ControlAppGroupAddress") == "0xff";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "SceneKeySelector") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "PECFunctionIRKey") == "0x0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "PECFunctionIRActive") == "0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "PIRFunctionIRKey") == "0x0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "PIRFunctionIRActive") == "0";
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "PECLevelStore") == "1" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "PECLevelStore") == "0");
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "PIRLevelStore") == "1";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "PotentiometerBBankSwitchEnable") == "0x0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevelStore1") == "0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevelStore2") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "SceneTablePointer") == "0xa2 0xb6 0xca 0xde 0xff 0xff 0xff 0xff";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "PatchEnable") == "0xff 0xff";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "SceneTable") == "0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff";
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "CUSTYPE") == "0xff 0xff 0xff 0xff 0xff 0xff 0xff 0xff" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "CUSTYPE") == "0xaa 0xff 0xff 0xff 0xff 0xff 0xff 0xff");
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "DisableIRNEC") == "1";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "SceneToggleSelector") == "0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "KeyDisableInverted") == "0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "SceneCycleSelector") == "0";
+		allAccepted = allAccepted && PPListHelpUtility.GetSingleStrValue(ppAttributes, "SecondApplicationBlocks") == "0x0";
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "RetardationIndex") == "0xff" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "RetardationIndex") == "0x0");
 		// From here on, an empty value is accepted next to the listed values.
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "PowerUpTargetGroupLevel") == "0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "PowerUpTargetGroupLevel") == "");
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "PowerUpMarginGroupLevel") == "0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "PowerUpMarginGroupLevel") == "");
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "PowerUpBankSwitchGroupLevel") == "0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "PowerUpBankSwitchGroupLevel") == "");
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelTargetGroup") == "0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelTargetGroup") == "");
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelMarginGroup") == "0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelMarginGroup") == "");
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchThresholdGroup") == "0xff" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchThresholdGroup") == "");
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelTargetGroupLevelStore") == "0" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelTargetGroupLevelStore") == "1" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelTargetGroupLevelStore") == "");
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelMarginGroupLevelStore") == "0" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelMarginGroupLevelStore") == "1" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "LightLevelMarginGroupLevelStore") == "");
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchGroupLevelStore") == "0" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchGroupLevelStore") == "1" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchGroupLevelStore") == "");
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchThresholdBehaviour") == "0x0" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchThresholdBehaviour") == "0x1" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchThresholdBehaviour") == "");
-		flag = flag && (PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchGroupUsed") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0" || PPListHelpUtility.GetSingleStrValue(pPAttributes, "BankSwitchGroupUsed") == "");
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "PowerUpTargetGroupLevel") == "0xff" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "PowerUpTargetGroupLevel") == "");
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "PowerUpMarginGroupLevel") == "0xff" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "PowerUpMarginGroupLevel") == "");
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "PowerUpBankSwitchGroupLevel") == "0xff" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "PowerUpBankSwitchGroupLevel") == "");
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevelTargetGroup") == "0xff" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevelTargetGroup") == "");
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevelMarginGroup") == "0xff" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevelMarginGroup") == "");
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "BankSwitchThresholdGroup") == "0xff" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "BankSwitchThresholdGroup") == "");
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevelTargetGroupLevelStore") == "0" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevelTargetGroupLevelStore") == "1" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevelTargetGroupLevelStore") == "");
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevelMarginGroupLevelStore") == "0" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevelMarginGroupLevelStore") == "1" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "LightLevelMarginGroupLevelStore") == "");
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "BankSwitchGroupLevelStore") == "0" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "BankSwitchGroupLevelStore") == "1" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "BankSwitchGroupLevelStore") == "");
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "BankSwitchThresholdBehaviour") == "0x0" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "BankSwitchThresholdBehaviour") == "0x1" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "BankSwitchThresholdBehaviour") == "");
+		allAccepted = allAccepted && (PPListHelpUtility.GetSingleStrValue(ppAttributes, "BankSwitchGroupUsed") == "0x0 0x0 0x0 0x0 0x0 0x0 0x0 0x0" || PPListHelpUtility.GetSingleStrValue(ppAttributes, "BankSwitchGroupUsed") == "");
 		// The warning is shown only when asked for and when the host offers message boxes. The
 		// caller still gets false either way.
-		if (!flag)
+		if (!allAccepted)
 		{
 			if (showWarning)
 			{
-				ICBusNetworkGlobalDelphiFunctions val = _unitController.DelphiInterface as ICBusNetworkGlobalDelphiFunctions;
-				if (val != null)
+				ICBusNetworkGlobalDelphiFunctions delphiHost = _unitController.DelphiInterface as ICBusNetworkGlobalDelphiFunctions;
+				if (delphiHost != null)
 				{
-					val.DelphiShowMessageBox("You cannot switch to the Rapid Commissioning Tool from the Classic view until returning the unsupported parameters to their original values. Alternatively, you can reset the unit configuration by clicking the Reset Unit button and Apply. Using the Reset Unit button, resets the unit to its default configuration.", "Warning", 1, 8, _parentHwnd);
+					delphiHost.DelphiShowMessageBox("You cannot switch to the Rapid Commissioning Tool from the Classic view until returning the unsupported parameters to their original values. Alternatively, you can reset the unit configuration by clicking the Reset Unit button and Apply. Using the Reset Unit button, resets the unit to its default configuration.", "Warning", 1, (int)MsgBoxImgType.Warning, _parentHwnd);
 				}
 			}
 		}
-		return flag;
+		return allAccepted;
 	}
 
 	/// <summary>
@@ -288,10 +288,10 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 	/// </summary>
 	private void NetworkOnPropertyChanged(object s, PropertyChangedEventArgs e)
 	{
-		((CBusComboVM<CBusApplication>)(object)SenPillVm.OccupancyDetectionVm.VirtualKeyApp).RefreshDataSource(true);
-		((CBusComboVM<CBusGroup>)(object)SenPillVm.OccupancyDetectionVm.VirtualKeyGroup).RefreshDataSource(true);
-		((CBusComboVM<CBusGroup>)(object)SenPillVm.OccupancyDetectionVm.Override.OverrideGroup).RefreshDataSource(true);
-		((CBusComboVM<CBusGroup>)(object)SenPillVm.OccupancyDetectionVm.LightLevelHarvestVm.EnableGroup).RefreshDataSource(true);
+		SenPillVm.OccupancyDetectionVm.VirtualKeyApp.RefreshDataSource(true);
+		SenPillVm.OccupancyDetectionVm.VirtualKeyGroup.RefreshDataSource(true);
+		SenPillVm.OccupancyDetectionVm.Override.OverrideGroup.RefreshDataSource(true);
+		SenPillVm.OccupancyDetectionVm.LightLevelHarvestVm.EnableGroup.RefreshDataSource(true);
 	}
 
 	/// <summary>
@@ -301,7 +301,7 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 	private void MultiSensorWizard_OnCancel(object sender, RoutedEventArgs e)
 	{
 		WPFCommonControls.MessageBox messageBox = new WPFCommonControls.MessageBox();
-		new WindowInteropHelper((Window)(object)messageBox)
+		new WindowInteropHelper(messageBox)
 		{
 			Owner = _parentHwnd
 		};
@@ -332,7 +332,7 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 	public void SwitchToClassicView(object sender, RoutedEventArgs e)
 	{
 		WPFCommonControls.MessageBox messageBox = new WPFCommonControls.MessageBox();
-		new WindowInteropHelper((Window)(object)messageBox)
+		new WindowInteropHelper(messageBox)
 		{
 			Owner = _parentHwnd
 		};
@@ -363,15 +363,15 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 	{
 		int errCode;
 		string msg;
-		if (!((MVVMBase.ViewModelBase)SenPillVm.OccupancyDetectionVm).Validate(out errCode, out msg))
+		if (!SenPillVm.OccupancyDetectionVm.Validate(out errCode, out msg))
 		{
 			if (errCode != 20093)
 			{
 				return false;
 			}
 			SenpillDialog senpillDialog = new SenpillDialog(msg, "Unrecommended Configuration", System.Drawing.SystemIcons.Warning);
-			new WindowInteropHelper((Window)(object)senpillDialog).Owner = _parentHwnd;
-			((Window)senpillDialog).ShowDialog();
+			new WindowInteropHelper(senpillDialog).Owner = _parentHwnd;
+			senpillDialog.ShowDialog();
 			if (!senpillDialog.Continue)
 			{
 				return false;
@@ -390,8 +390,7 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 		{
 			return;
 		}
-		bool flag = _unitController.SaveUnit();
-		if (flag)
+		if (_unitController.SaveUnit())
 		{
 			CloseForm();
 		}
@@ -402,7 +401,7 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 	/// </summary>
 	private void ToClassicView()
 	{
-		if (((object)Host as IVisualCSharpToDelphi) != null)
+		if (Host is IVisualCSharpToDelphi)
 		{
 			Log.Info("Change to Classic View.");
 			((IVisualCSharpToDelphi)Host).ChangeToClassicView();
@@ -434,7 +433,7 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 	/// </summary>
 	public void ShowMessage(string tittle, string message, MessageBoxImage img)
 	{
-		ICBusNetworkGlobalDelphiFunctions val = _unitController.DelphiInterface as ICBusNetworkGlobalDelphiFunctions;
+		ICBusNetworkGlobalDelphiFunctions delphiHost = _unitController.DelphiInterface as ICBusNetworkGlobalDelphiFunctions;
 		MsgBoxImgType imgType;
 		if (img == MessageBoxImage.Asterisk)
 		{
@@ -456,9 +455,9 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 		{
 			imgType = MsgBoxImgType.Information;
 		}
-		if (val != null)
+		if (delphiHost != null)
 		{
-			val.DelphiShowMessageBox(message, tittle, 1, (int)imgType, _parentHwnd);
+			delphiHost.DelphiShowMessageBox(message, tittle, 1, (int)imgType, _parentHwnd);
 		}
 	}
 
@@ -479,7 +478,7 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 
 	/// <summary>
 	/// The help topic depends on unit type, then page, then scenario. Page1 is checked first and
-	/// the first true scenario flag wins. For another unit type, or no flag set, num stays 0 and
+	/// the first true scenario flag wins. For another unit type, or no flag set, helpId stays 0 and
 	/// the host is still asked to show help.
 	/// </summary>
 	private void Wizard_OnHelp(object sender, RoutedEventArgs e)
@@ -488,51 +487,51 @@ public partial class SENVisualPlugin : HydraWPFVisualPluginBase, IVisualControl,
 		{
 			return;
 		}
-		int num = 0;
-		MultiSensorVM multiSensorVM = ((FrameworkElement)this).DataContext as MultiSensorVM;
+		int helpId = 0;
+		MultiSensorVM multiSensorVM = DataContext as MultiSensorVM;
 		if (multiSensorVM == null)
 		{
 			return;
 		}
 		if (multiSensorVM.UnitTypeDelphi == "SENPILL")
 		{
-			if (((object)MultiSenWizard.CurrentPage).Equals((object)Page1))
+			if (MultiSenWizard.CurrentPage.Equals(Page1))
 			{
-				num = 22397;
+				helpId = 22397;
 			}
 			else if (SenPillVm.ScenarioVm.IsNightMove)
 			{
-				num = 22404;
+				helpId = 22404;
 			}
 			else if (SenPillVm.ScenarioVm.IsDayNightMove)
 			{
-				num = 22403;
+				helpId = 22403;
 			}
 			else if (SenPillVm.ScenarioVm.IsAbsenceDetect)
 			{
-				num = 22402;
+				helpId = 22402;
 			}
 		}
 		else if (multiSensorVM.UnitTypeDelphi == "SENPIRIB")
 		{
-			if (((object)MultiSenWizard.CurrentPage).Equals((object)Page1))
+			if (MultiSenWizard.CurrentPage.Equals(Page1))
 			{
-				num = 22747;
+				helpId = 22747;
 			}
 			else if (SenPillVm.ScenarioVm.IsNightMove)
 			{
-				num = 22749;
+				helpId = 22749;
 			}
 			else if (SenPillVm.ScenarioVm.IsDayNightMove)
 			{
-				num = 22748;
+				helpId = 22748;
 			}
 			else if (SenPillVm.ScenarioVm.IsAbsenceDetect)
 			{
-				num = 22750;
+				helpId = 22750;
 			}
 		}
-		((ICBusNetworkGlobalDelphiFunctions)Host).ShowDelphiHelp(num);
+		((ICBusNetworkGlobalDelphiFunctions)Host).ShowDelphiHelp(helpId);
 	}
 
 	/// <summary>

@@ -581,7 +581,7 @@ namespace MVVMBase.SharedControl
             var item = e.NewValue;
             if (item == null || item.Item == null) return;
             // The level combo box is disabled for group address 255.
-            IsEnabled = item.Item.AddressAsInt != 255;
+            IsEnabled = item.Item.AddressAsInt != UnitConstants.UnusedAddrInt;
             CurrentCBusGroup = item.Item;
         }
 

@@ -15,7 +15,7 @@ namespace MultiSensorPage.ViewModel
     /// </summary>
     public class BankSwitchingVM : BaseVM
     {
-        private const int _MaxBanks = 8;
+        private const int _MaxBanks = MultiSensorConst.MaxNumberOfBanks;
 
         private int _numberOfBanks;
         private List<BankGroupVM> _bankGroups;
