@@ -312,28 +312,15 @@ namespace CBusLogicModel
                     CreatedPPSessions.Remove(sessionName);
                 }
 
-                string lockName = GetLockName(projectName, netAddress, isDb);
-                KeyValuePair<string, int> item = CreatedLocks.FirstOrDefault(e => { return e.Key == lockName; });
-                if (item.Key != null)
-                {
-                    CreatedLocks[item.Key]--;
-                    if (CreatedLocks[item.Key] == 0)
-                    {
-                        CGateRspResult rsp = connection.PPUnlock(lockName);
-                        if (rsp.Status != ResultStatus.OK)
-                        {
-                            SharpLogger.Log.Error("Could not PPUnlock " + lockName);
-                            result = false;
-                        }
-                        CreatedLocks.Remove(item.Key);
-                    }
-                }
-
-                return result;
+                return releaseLockUse(projectName, netAddress, isDb) && result;
             }
         }
 
-        private static void releaseLockUse(string projectName, string netAddress, bool isDb)
+        /// <summary>
+        /// Gives back one use of a lock this process counted; the last use unlocks it on the
+        /// gateway. False only when that unlock fails.
+        /// </summary>
+        private static bool releaseLockUse(string projectName, string netAddress, bool isDb)
         {
             lock (lockObject)
             {
@@ -343,12 +330,16 @@ namespace CBusLogicModel
                     CreatedLocks[lockName]--;
                     if (CreatedLocks[lockName] == 0)
                     {
+                        CreatedLocks.Remove(lockName);
                         CGateRspResult rsp = GetConnection().PPUnlock(lockName);
                         if (rsp.Status != ResultStatus.OK)
+                        {
                             SharpLogger.Log.Error("Could not PPUnlock " + lockName);
-                        CreatedLocks.Remove(lockName);
+                            return false;
+                        }
                     }
                 }
+                return true;
             }
         }
 

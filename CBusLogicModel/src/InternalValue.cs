@@ -689,14 +689,7 @@ namespace CBusLogicModel
             byte[] fixedUp = new byte[6];
             for (int i = 0; i < 6; i++)
             {
-                if (ret.Length > 6)
-                {
-                    fixedUp[i] = ret[i];
-                }
-                else
-                {
-                    fixedUp[i] = ret[i];
-                }
+                fixedUp[i] = ret[i];
             }
             return fixedUp;
 		}
