@@ -151,6 +151,17 @@ namespace Tests
             Assert.Equal(10, recovery.Channels[2].GroupAddrInt);
             dialog.FlushData();
             Assert.Equal("0x1 0x2 0xA", string.Join(" ", dialog.Unit.PPAttributes.GetSingleStrValue("ChannelOutputGroups").Split(' ').Take(3)));
+
+            // a special scene emptied and saved has no rows when the unit is opened again: Remove does nothing
+            SpecialScenesTabVM special = dialog.Tab<SpecialScenesTabVM>(Names.SpecialScenesTab);
+            special.SpecialSceneCatalog.Select(SpecialScene.Aux2);
+            foreach (var row in special.CurrentGridVM.CGTTVRowColl) row.IsSelected = true;
+            special.RemoveChannelScene.Execute(null);
+            Assert.True(dialog.Controller.SaveUnit());
+            special = new Dialog(net, false).Tab<SpecialScenesTabVM>(Names.SpecialScenesTab);
+            special.SpecialSceneCatalog.Select(SpecialScene.Aux2);
+            special.RemoveChannelScene.Execute(null);
+            Assert.Null(special.CurrentGridVM.CGTTVRowColl);
         }
 
         [Fact]
@@ -251,6 +262,14 @@ namespace Tests
             var dialog = new Dialog(net, false);
             dialog.Tab<DMXTabVM>(Names.DMXTab).IsDMXSetAlloc = true;    // no set group picked
             Assert.True(dialog.Controller.SaveUnit());
+            // groups the host does not create leave none selected, which the tabs accept: saved as unused
+            ErrorReportingTabVM errors = dialog.Tab<ErrorReportingTabVM>(Names.ErrorReportingTab);
+            errors.NetworkVarErrRpt.Select(77, true);
+            errors.TriggerGPRpt.Select(77, true);
+            dialog.Tab<DMXTabVM>(Names.DMXTab).NetworkVarVM.Select(77, true);
+            Assert.Null(errors.TriggerGPRpt.GetSelected());
+            Assert.True(dialog.Controller.SaveUnit());
+            Assert.Equal("0xff", dialog.Unit.PPAttributes.GetSingleStrValue("TriggerErrorGroup").ToLower());
             var channels = dialog.Tab<ChannelsTabVM>(Names.ChannelsTab).ChannelColl;
             channels[10].CBusGroupColl.Select(255, false);
             channels[11].CBusGroupColl.Select(255, false);

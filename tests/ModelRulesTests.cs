@@ -85,6 +85,14 @@ namespace Tests
                 new Collection<string>(), "Hi");
             Assert.Equal(new byte[] { (byte)'H', (byte)'i', 0 }, new[] { memory[1], memory[2], memory[3] });
 
+            // a 16-bit long is stored least significant byte first unless its Endian is big
+            PPHelper.SetMemoryFromParamStringValue(ref memory, Param("$0106", "long", ("BitSize", "16")),
+                new Collection<string> { "0x1234" }, "0x1234");
+            Assert.Equal(new byte[] { 0x34, 0x12 }, new[] { memory[6], memory[7] });
+            PPHelper.SetMemoryFromParamStringValue(ref memory, Param("$0106", "long", ("BitSize", "16"), ("Endian", "big")),
+                new Collection<string> { "0x1234" }, "0x1234");
+            Assert.Equal(new byte[] { 0x12, 0x34 }, new[] { memory[6], memory[7] });
+
             // addresses below $100 are not in the map
             var before = (byte[])memory.Clone();
             PPHelper.SetMemoryFromParamStringValue(ref memory, Param("$0050", "int"), new Collection<string> { "0x7" }, "0x7");

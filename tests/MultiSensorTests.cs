@@ -111,6 +111,13 @@ namespace Tests
                 Assert.Equal("0x4", PP(unit, "PECEnablerGroup"));
             }
             Assert.Equal("OFFICE", Open(true).OccupancyDetectionVm.TagName);
+
+            // a group the host does not create leaves none selected: saved, the block keeps the default group
+            vm = Open(false);
+            vm.OccupancyDetectionVm.VirtualKeyGroup.Select(77, true);
+            Assert.Null(vm.OccupancyDetectionVm.VirtualKeyGroup.GetSelected());
+            Assert.True(vm.UnitController.SaveUnit());
+            Assert.StartsWith("0xff ", PP(Open(false).Unit, "GroupAddress").ToLower());
         }
 
         [Fact]

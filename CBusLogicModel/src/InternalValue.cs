@@ -603,9 +603,9 @@ namespace CBusLogicModel
         }
 
         /// <summary>
-        /// ToByteArray gives the least significant byte first. With bigEndian true that order is
-        /// kept; otherwise the bytes are reversed. For 0x1234 and byteCount 2, true gives 34 12 and
-        /// false gives 12 34. With bigEndian true padding goes after the copied bytes, otherwise
+        /// ToByteArray gives the least significant byte first. With bigEndian false that order is
+        /// kept; otherwise the bytes are reversed. For 0x1234 and byteCount 2, false gives 34 12 and
+        /// true gives 12 34. With bigEndian false padding goes after the copied bytes, otherwise
         /// before them, and bytes beyond byteCount are dropped.
         /// </summary>
         private static byte[] BigIntToByteArray(BigInteger bigInt, int byteCount, bool bigEndian)
@@ -614,7 +614,7 @@ namespace CBusLogicModel
             byte[] bigIntByteArray = bigInt.ToByteArray();
             bool isNegative = bigInt.CompareTo(BigInteger.Zero) < 0;
 
-            if(bigEndian) 
+            if(!bigEndian) 
             {
                 for (int i = 0; i < byteCount; ++i)
                 {

@@ -694,10 +694,9 @@ namespace MellaVik.Mapping
 
             // Convert the list into a list of CBusGroup items
             var channelGroupOrder = channelsColl.Select(dinChannel => dinChannel).OrderBy(dinChannel => dinChannel.ChannelNo).Select(c => c.CBusGroupColl.ItemSelected).ToList();
-            // Channels with no group selected are dropped, not stored as blank entries. This makes
-            // the list shorter and moves later channels' groups to lower indices in
-            // "ChannelOutputGroups".
-            var channelGroupOrderCBusGroup = channelGroupOrder.Where(grp => grp != null).Select(grp => (object)grp.Item.Address).ToList();
+            // A channel with no group selected keeps its index and is stored as the unused address,
+            // so later channels' groups stay at their own indices in "ChannelOutputGroups".
+            var channelGroupOrderCBusGroup = channelGroupOrder.Select(grp => (object)(grp == null ? PelreNexConst.GetInstance().UnusedAddrInt.ToString() : grp.Item.Address)).ToList();
             // Modify the channel groups
             var channelGroups = unit.PPAttributes.Where(ppAtt => ppAtt.Name == "ChannelOutputGroups").Single();
             conversionList.ConvertToModel(channelGroupOrderCBusGroup, channelGroups);

@@ -652,8 +652,9 @@ namespace MultiSensorPage.ViewModel
             List<int> gps = new List<int>();
             PPListHelpUtility.GetHexIntValue(PPList, "GroupAddress", ref gps);
      
-            // The group is written only when the list is long enough to hold this block's entry.
-            if (gps.Count > index)
+            // The group is written only when one is selected and the list is long enough to hold
+            // this block's entry.
+            if (gps.Count > index && this.VirtualKeyGroup.GetSelected() != null)
             {
                 gps[index] = this.VirtualKeyGroup.GetSelected().AddressAsInt;
                 PPListHelpUtility.SetIntHexValue(PPList, "GroupAddress", gps);

@@ -101,8 +101,8 @@ namespace MellaVik.ViewModel.CBusDisableTab
                         return;
 
                     // NOTE Attention
-                    // In PP, the mask of channel is 0, channel is unselected
-                    // In VM, the mask of channel is false(bool), channel is unselected
+                    // In PP, the mask of channel is 0, channel is selected
+                    // In VM, the mask of channel is true(bool), channel is selected
                     for (int i = 0; i < ChannelMaskColl.Count; i++)
                         ChannelMaskColl[i].Masks[idx] = masks[i] == 0;
                 };

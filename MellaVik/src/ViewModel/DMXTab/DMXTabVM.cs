@@ -296,7 +296,7 @@ namespace MellaVik.ViewModel.DMXTab
             if (ppList == null) return;
 
             // process network var : A-1
-            ppList.SetSingleHexValue("DMXEnableGroup", NetworkVarVM.GetSelected().AddressAsInt);
+            ppList.SetSingleHexValue("DMXEnableGroup", NetworkVarVM.GetSelected() == null ? PelreNexConst.GetInstance().UnusedAddrInt : NetworkVarVM.GetSelected().AddressAsInt);
             Action<string, int> setEnableValue = (s, i) =>
             {
                 var level = SetEnableValueVM == null ? null : SetEnableValueVM.CBusLevelVMList[i].GetSelected();

@@ -265,8 +265,9 @@ namespace MellaVik.ViewModel.ErrorReportingTab
             }
             PPListHelpUtility.SetSingleHexValue(ppAttributes, "ErrorRefreshTime", index + 3);
             
-            PPListHelpUtility.SetSingleHexValue(ppAttributes, "EnableErrorGroup", NetworkVarErrRpt.GetSelected().AddressAsInt);
-            var tgIntValue = TriggerGPRpt.GetSelected().AddressAsInt;
+            // A group left unselected, which Validate accepts, is written as the unused address.
+            PPListHelpUtility.SetSingleHexValue(ppAttributes, "EnableErrorGroup", NetworkVarErrRpt.GetSelected() == null ? PelreNexConst.GetInstance().UnusedAddrInt : NetworkVarErrRpt.GetSelected().AddressAsInt);
+            var tgIntValue = TriggerGPRpt.GetSelected() == null ? PelreNexConst.GetInstance().UnusedAddrInt : TriggerGPRpt.GetSelected().AddressAsInt;
             PPListHelpUtility.SetSingleHexValue(ppAttributes, "TriggerErrorGroup", tgIntValue);
 
             // With no trigger group, the action selector attributes are left as they were.

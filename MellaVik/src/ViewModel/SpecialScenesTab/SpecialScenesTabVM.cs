@@ -355,7 +355,7 @@ namespace MellaVik.ViewModel.SpecialScenesTab
 
         private void OnRemove(object obj)
         {
-            if (CurrentGridVM == null) return;
+            if (CurrentGridVM == null || CurrentGridVM.CGTTVRowColl == null) return;
 
             // Copied to a list first so rows can be removed from the collection while it is being
             // looped over.
